@@ -22,8 +22,11 @@ public static class Scenes
         Placeholders.Fill(loading);
     }
 
+    /// <summary>
+    /// The game's scene: its objects, their fields, the config assets and the prefabs (Game5Scene).
+    /// </summary>
     private static void BuildGame5()
     {
-        new GameObject("Game5");
+        Game5Scene.Build();
     }
 }

@@ -417,7 +417,7 @@ public class NewRewardShow : MonoBehaviour
                     MergeDlg._instance.RefreshAchieveNum();
                     AppData.Instance._GetADTimes++;
                     AppData.Instance.getDiamondNum++;
-                    UIControl._instance.CollectCoin(diaPos, UIControl._instance.diamondEnd, 10, 20);
+                    UIControl._instance.CollectCoin(diaPos, UIControl._instance.diamondEnd, 10, 20, 1);
                     showParent.gameObject.SetActive(true);
                     NoDiamondUI.SetActive(false);
                 });

@@ -124,7 +124,7 @@ public class PointInfo : MonoBehaviour {
         // Each mode saves under its own key and adds its own offset to the statistics ID; for
         // example JumpGame level 2 reports 37.
         if (UIControl._instance.gameMode == GameMode.Checkpoint) {
-			UserData._instance.currentBallID = pointID;
+			UserData._instance.currentPointID = pointID;
             GameData._instance.SetInt("currentPointID", pointID);
             SDKTool._instan.UMStatistics(13 + pointID,"球球向前冲第"+pointID+"关开始次数");
             ChoosePointDlg._intance.GoInCheckpoint ();

@@ -8,8 +8,8 @@ using System.Runtime.CompilerServices;
 namespace UnityEngine
 {
     /// <summary>
-    /// Copies a whole GameObject tree: every instance field of every component (through the class
-    /// hierarchy); references into the copied tree point at the copies (also inside lists and
+    /// Copies a whole GameObject tree: the serialized fields of every game component and every field
+    /// of the engine's own (through the class hierarchy); references into the copied tree point at the copies (also inside lists and
     /// arrays, which are copied); other references stay. Event objects (UnityEvent) start empty,
     /// as runtime listeners are not copied in Unity.
     /// </summary>
@@ -123,8 +123,15 @@ namespace UnityEngine
         {
             for (Type t = type; t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
             {
+                bool engineType = t.Assembly == typeof(Cloner).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
+                    // A game script's copy keeps only what Unity serializes; the rest stays as its
+                    // constructor left it.
+                    if (!engineType && (f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null))
+                    {
+                        continue;
+                    }
                     f.SetValue(to, Map(f.GetValue(from), map));
                 }
             }

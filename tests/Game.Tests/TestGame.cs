@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,10 +16,31 @@ public static class TestGame
         return Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
     }
 
+    /// <summary>
+    /// A fresh start of the program: the game's save singletons are new, as in a new process.
+    /// </summary>
     public static Host Start(StringWriter log, string folder = null)
     {
+        foreach (Type type in new[] { typeof(GameData), typeof(AppData), typeof(LocalData) })
+        {
+            type.GetField("s_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        }
         Host host = new Host(log);
         host.Start(folder ?? NewFolder());
+        return host;
+    }
+
+    /// <summary>
+    /// Starts the program and plays until the Game5 scene has started.
+    /// </summary>
+    public static Host Game5(StringWriter log, string folder = null)
+    {
+        Host host = Start(log, folder);
+        for (int i = 0; i < 400 && EngineHost.ActiveScene != "Game5"; i++)
+        {
+            host.Execute("frames 1");
+        }
+        host.Execute("frames 5");
         return host;
     }
 }

@@ -20,7 +20,7 @@ namespace JalveTia.Comp
 			if (obj == null) {
 				GameObject go = new GameObject(name);
 				obj = go.AddComponent<T>();
-				m_singletons.Add(name, obj);
+				m_singletons[name] = obj;
 			}
 			// If the stored object is not a T, this returns null.
 			return obj as T;
