@@ -26,8 +26,8 @@ public static class Game5Scene
     // keeps inactive: a dialog is woken when it is first shown; "Prefabs" holds the templates the
     // code copies. The UI root is "Canvas_UI", the name DragOnPic looks for. MainDlg, MergeDlg,
     // RunDlg and CheckpointRunDlg start active, because their _instance is used before they are
-    // first shown (UserData.Update, ResultDlg.OnEnable, DaojishiControl); their OnEnable skips the
-    // run while the countdown (Player.daojishi) is still active, and UIControl.Start hides them.
+    // first shown (UserData.Update, ResultDlg.OnEnable in every mode); UIControl.Start hides them,
+    // and Player.Start hides the countdown their OnEnable shows before it ends.
     private static readonly (string path, Type[] types)[] Objects =
     {
         ("ConfigList", new[] { typeof(ConfigList) }),
@@ -53,8 +53,8 @@ public static class Game5Scene
         ("Player/Ball", new[] { typeof(PlayerTrigger), typeof(SphereCollider), typeof(Animation) }),
         ("!PlayerControl", new[] { typeof(PlayerControl) }),
         ("PlayerControl/Ball", new[] { typeof(PlayerCollision), typeof(SphereCollider), typeof(MeshRenderer) }),
-        ("PlayerControl/JumpBall", new[] { typeof(JumpBallInfo) }),
-        ("PlayerControl/JumpBall/Ball", new[] { typeof(JumpTrigger), typeof(SphereCollider) }),
+        ("!JumpBall", new[] { typeof(JumpBallInfo) }),
+        ("JumpBall/Ball", new[] { typeof(JumpTrigger), typeof(SphereCollider) }),
         ("AIPlayer1", new[] { typeof(AIPlayer) }),
         ("AIPlayer1/Ball", new[] { typeof(AIPlayerTrigger), typeof(SphereCollider), typeof(Animation) }),
         ("AIPlayer2", new[] { typeof(AIPlayer) }),
@@ -128,11 +128,16 @@ public static class Game5Scene
         { "PlayerTrigger.MainCamera", "Main Camera" },
         { "PlayerTrigger.canvas", "Canvas_UI" },
         { "PlayerControl.Ball", "PlayerControl/Ball" },
-        { "PlayerControl.jumpBall", "PlayerControl/JumpBall" },
+        { "PlayerControl.jumpBall", "JumpBall" },
         { "PlayerControl.mCamera", "Main Camera" },
-        { "JumpBallInfo.player", "PlayerControl/JumpBall/Ball" },
+        { "JumpBallInfo.player", "JumpBall/Ball" },
         { "InSituReviveDlg.playerCollision", "PlayerControl/Ball" },
-        { "Road.jumpBallInfo", "PlayerControl/JumpBall" },
+        { "Road.jumpBallInfo", "JumpBall" },
+        { "ScrollRectHelper.listItem", "Canvas_UI/TypeDlg/Scroll/Pages" },
+        { "ScrollRectHelper.PageList", "Canvas_UI/TypeDlg/Scroll/Pages/Page 0,Canvas_UI/TypeDlg/Scroll/Pages/Page 1,Canvas_UI/TypeDlg/Scroll/Pages/Page 2,"
+            + "Canvas_UI/TypeDlg/Scroll/Pages/Page 3,Canvas_UI/TypeDlg/Scroll/Pages/Page 4" },
+        { "TypeDlg.LeveList", "Canvas_UI/TypeDlg/Scroll/Pages/Page 0,Canvas_UI/TypeDlg/Scroll/Pages/Page 1,Canvas_UI/TypeDlg/Scroll/Pages/Page 2,"
+            + "Canvas_UI/TypeDlg/Scroll/Pages/Page 3,Canvas_UI/TypeDlg/Scroll/Pages/Page 4" },
     };
 
     // Lists the code indexes: how many blank items each needs. 48 skins (RoleConfig's 47 and the
@@ -194,8 +199,6 @@ public static class Game5Scene
         { "ChoosePointDlg.pointInfos", 2 },
         { "JumpObj.objList", 3 },
         { "LevelItem._levelStarList", 3 },
-        { "TypeDlg.LeveList", 5 },
-        { "ScrollRectHelper.PageList", 5 },
         { "NewRewardShow.Players", 30 },
         { "NewRewardShow.Tails", 3 },
         { "NewRewardShow.trailRenderers", 3 },
@@ -208,21 +211,20 @@ public static class Game5Scene
     private static readonly Dictionary<string, int> Children = new Dictionary<string, int>
     {
         { "ScrollHelper.listItem", 30 },
-        { "ScrollRectHelper.listItem", 5 },
         { "ScrollRectPointControl.listItem", 23 },
     };
 
     // Plain data the scene holds (names, texts, numbers): field → value.
-    private static readonly Dictionary<string, object> Values = new Dictionary<string, object>
+    private static readonly Dictionary<string, Func<object>> Values = new Dictionary<string, Func<object>>
     {
-        { "UserData.TailName", new List<string> { "默认", "星空", "火焰" } },
-        { "UserData.dailyInfo", Texts("每日任务", 5) },
-        { "UserData.achieveInfo", Texts("成就", 25) },
-        { "UserData.ballInfoNames", Texts("球球", 30) },
-        { "UserData.balllInfoWords", Texts("球球简介", 30) },
-        { "UserData.TimeLimits", new List<int> { 60, 60 } },
-        { "UserData.ReviveTime", 1 },
-        { "AudioManager.audioArray", Sounds("Main BG_result SameBallBg BG001_1 BG001_2 BG002_1 BG002_2 BG003_1 BG003_2 BG004_1 BG004_2 BG005_1 BG005_2 BG006_1 BG006_2 BG007_1 BG007_2 "
+        { "UserData.TailName", () => new List<string> { "默认", "星空", "火焰" } },
+        { "UserData.dailyInfo", () => Texts("每日任务", 5) },
+        { "UserData.achieveInfo", () => Texts("成就", 25) },
+        { "UserData.ballInfoNames", () => Texts("球球", 30) },
+        { "UserData.balllInfoWords", () => Texts("球球简介", 30) },
+        { "UserData.TimeLimits", () => new List<int> { 60, 60 } },
+        { "UserData.ReviveTime", () => 1 },
+        { "AudioManager.audioArray", () => Sounds("Main BG_result SameBallBg BG001_1 BG001_2 BG002_1 BG002_2 BG003_1 BG003_2 BG004_1 BG004_2 BG005_1 BG005_2 BG006_1 BG006_2 BG007_1 BG007_2 "
             + "Btn CountDown2 Down GroundDown Jump LuckDrawEnd Merge OpenBox R_des R_prop Same SwithTank UiOut VO_2 VO_3 VO_Go caidai chuizi coin daojishi death dianchi feidie "
             + "getNewBall huzhaoxiaoshi jiasu jiguang jindan jinqiu jump macth matchsuccess openBox qiehuanguanqia qipao_baozhu qipao_posui quanji relive s1 s2 s3 s4 s5 s6 "
             + "taxian upLv xiadan xinjilu zuanshi Fly1 Fly2 Fly3 Fly4 Fly5 ToHit1 ToHit2 ToHit3 ToHit4") },
@@ -282,6 +284,8 @@ public static class Game5Scene
     {
         // the revive countdown: 3, 2, Go, then Go() resumes the run
         { "RunIngDlg2.daojishi", ("daojishi", 3f, new[] { (0f, "PlayThreeSound"), (1f, "PlayTwoSound"), (2f, "PlayGoSound"), (3f, "Go") }) },
+        // the race's 3-2-1 before UIControl.StartGame (DaojishiControl waits for it to end)
+        { "DaojishiControl.daojishiAnima", ("daojishi", 3f, new (float, string)[0]) },
     };
 
     // The handler the scene wires to each button of these classes (Button.onClick).
@@ -293,7 +297,7 @@ public static class Game5Scene
     // Placeholders the scene keeps inactive until the code shows them (countdowns).
     private static readonly HashSet<string> Hidden = new HashSet<string>
     {
-        "RunIngDlg2.daojishi", "UIControl.lastTime",
+        "RunIngDlg2.daojishi", "Player.daojishi", "UIControl.lastTime",
     };
 
     // OtherPool's item of index i; item 0 is the ball the same-ball road lays, which the ball
@@ -342,6 +346,7 @@ public static class Game5Scene
             go.SetActive(active);
             s_Paths[p] = go;
         }
+        SkinShop();
         LoadConfigs(Find<ConfigList>());
         s_Made.Clear();
         s_Made["Road.jumpObj"] = JumpPlatform();
@@ -402,7 +407,7 @@ public static class Game5Scene
             + "RoadPerfad307 RoadPerfad308 RoadPerfad309 RoadPerfad310 RoadPerfad311 RoadPerfad312 RoadPerfad313 RoadPerfad314").Split(' '))
         {
             GameObject piece = Piece(name, true);
-            Part(piece, "Obs", "Item_Obs", 0, new Vector3(0, 0.5f, 0), new Vector3(2, 2, 1));
+            Part(piece.GetComponent<RoadPerfad>().Obstacles.gameObject, "Obs", "Item_Obs", 0, new Vector3(0, 0.5f, 0), new Vector3(2, 2, 1));
             EngineHost.RegisterResource("Prefab/Road/" + name, piece);
         }
         // the same-ball road (CollectRoadNameConfig): three balls to collect in the middle lane
@@ -426,11 +431,13 @@ public static class Game5Scene
     }
 
     /// <summary>
-    /// A road piece 100 long (a RoadPerfad); an endless one lays the next piece from its RoadEnd.
+    /// A road piece 100 long: a RoadPerfad with the parent of its obstacles (PlayerCollision.Hide
+    /// reads it); an endless one recycles the piece passed and lays the next from its RoadEnd.
     /// </summary>
     private static GameObject Piece(string name, bool endless)
     {
         GameObject piece = new GameObject(name, typeof(RoadPerfad));
+        piece.GetComponent<RoadPerfad>().Obstacles = Part(piece, "Obstacles", "Untagged", 0, Vector3.zero, Vector3.zero).transform;
         if (endless)
         {
             Part(piece, "RoadEnd", "Untagged", 0, new Vector3(0, 0, 50), Vector3.zero, typeof(RoadEnd));
@@ -456,6 +463,33 @@ public static class Game5Scene
     }
 
     /// <summary>
+    /// The skin shop's pages (TypeDlg.LeveList, ScrollRectHelper's pages): pages 0-3 hold the ball
+    /// buttons of skins 0-10, 11-22, 23-34 and 35-46, each after one other child (skin n is child
+    /// n + 1 of page 0); page 4 holds the props.
+    /// </summary>
+    private static void SkinShop()
+    {
+        GameObject pages = new GameObject("Pages", typeof(RectTransform));
+        pages.transform.SetParent(s_Paths["Canvas_UI/TypeDlg/Scroll"].transform);
+        s_Paths["Canvas_UI/TypeDlg/Scroll/Pages"] = pages;
+        int[] first = { 0, 11, 23, 35, 47 };
+        for (int page = 0; page < 5; page++)
+        {
+            GameObject go = new GameObject("Page " + page, typeof(RectTransform));
+            go.transform.SetParent(pages.transform);
+            s_Paths["Canvas_UI/TypeDlg/Scroll/Pages/Page " + page] = go;
+            new GameObject("title", typeof(RectTransform)).transform.SetParent(go.transform);
+            for (int id = first[page]; page < 4 && id < first[page + 1]; id++)
+            {
+                GameObject ball = new GameObject("Ball " + id, typeof(RectTransform), typeof(Image), typeof(Button), typeof(TypeBallBtn));
+                ball.transform.SetParent(go.transform);
+                ball.GetComponent<TypeBallBtn>().ballID = id;
+                s_Paths["Canvas_UI/TypeDlg/Scroll/Pages/Page " + page + "/Ball " + id] = ball;
+            }
+        }
+    }
+
+    /// <summary>
     /// The jump platform Road pools (Road.jumpObj): a board the ball lands on ("TiaoBan", whose
     /// parent's parent is the JumpObj), its centre ("jump_xin") and a golden egg ("jindan").
     /// </summary>
@@ -465,7 +499,7 @@ public static class Game5Scene
         platform.transform.SetParent(s_Paths["Prefabs"].transform);
         JumpObj jump = platform.GetComponent<JumpObj>();
         jump.tiaoBanObj = Part(platform, "tiaoBanObj", "Untagged", 0, Vector3.zero, Vector3.zero);
-        Part(jump.tiaoBanObj, "TiaoBan", "TiaoBan", 0, Vector3.zero, new Vector3(3, 0.5f, 3));
+        Part(jump.tiaoBanObj, "TiaoBan", "TiaoBan", 0, Vector3.zero, new Vector3(6, 0.5f, 3));
         jump.xin = Part(jump.tiaoBanObj, "xin", "jump_xin", 0, new Vector3(0, 0.3f, 0), new Vector3(0.5f, 0.5f, 0.5f), typeof(Animation));
         jump.jindan = Part(jump.tiaoBanObj, "jindan", "jindan", 0, new Vector3(0, 1, 0), new Vector3(0.5f, 0.5f, 0.5f));
         AllComponents().Add(jump);
@@ -542,7 +576,7 @@ public static class Game5Scene
             string key = f.DeclaringType.Name + "." + f.Name;
             Transform parent = PrefabFields.Contains(key) ? s_Paths["Prefabs"].transform : at;
             string links;
-            object value;
+            Func<object> value;
             int count;
             object current = f.GetValue(owner);
             GameObject made;
@@ -556,7 +590,7 @@ public static class Game5Scene
             }
             else if (Values.TryGetValue(key, out value))
             {
-                f.SetValue(owner, value);
+                f.SetValue(owner, value());
             }
             else if (Counts.TryGetValue(key, out count) && (current == null || ((IList)current).Count == 0))
             {

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Placeholders
 {
@@ -53,7 +54,13 @@ public static class Placeholders
             {
                 return go.transform;
             }
-            return typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(go, null);
+            object component = typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(go, null);
+            if (component is InputField input)
+            {
+                // An input field shows what is typed in its child Text, as Unity's default one does.
+                input.textComponent = (Text)Blank(typeof(Text), "Text", go.transform);
+            }
+            return component;
         }
         if (typeof(UnityEngine.Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
         {

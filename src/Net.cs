@@ -547,8 +547,8 @@ public class Net : MonoBehaviour
                         var temp = new TJGame();
                         if (msgs[i]["smallimages"] != null)
                         {
-                            // The server returns a path, so the image host is prepended.
-                            temp.smallimages = "https://admin.game-service.example" + msgs[i]["smallimages"].ToString();
+                            // The server returns a path, resolved against the recommended-games server.
+                            temp.smallimages = new System.Uri(new System.Uri(tjURL), msgs[i]["smallimages"].ToString()).ToString();
                         }
 
                         if (msgs[i]["gameURL"] != null)

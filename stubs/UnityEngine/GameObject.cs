@@ -103,12 +103,12 @@ namespace UnityEngine
         }
 
         /// <summary>Self first, then the children depth first; active objects only, as Unity.</summary>
+        /// <summary>
+        /// The object's own component, even while it is hidden (the game reads the particles of its
+        /// hidden burst effects so), else the first in its active children, depth first.
+        /// </summary>
         public T GetComponentInChildren<T>()
         {
-            if (!activeInHierarchy)
-            {
-                return default(T);
-            }
             T found = GetComponent<T>();
             if (found != null)
             {
@@ -116,10 +116,13 @@ namespace UnityEngine
             }
             foreach (Transform child in _transform.children.ToArray())
             {
-                found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null)
+                if (child.gameObject.activeInHierarchy)
                 {
-                    return found;
+                    found = child.gameObject.GetComponentInChildren<T>();
+                    if (found != null)
+                    {
+                        return found;
+                    }
                 }
             }
             return default(T);

@@ -1,0 +1,207 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The jobs that talk to the game's server (JOBS.md 3, 20, 22, 23, 24), played through the host's
+/// scene against the server stand-in, and the game without its server.
+/// </summary>
+public class ServerJobsTests
+{
+    // Other players' games, posting to the same server.
+    private static readonly HttpClient others = new HttpClient(new HttpClientHandler { UseCookies = false });
+
+    // Runs frames until done, giving the server's replies the time they take.
+    private static void Until(Host host, Func<bool> done)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (!done() && watch.ElapsedMilliseconds < 10000)
+        {
+            host.Execute("frames 1");
+            Thread.Sleep(2);
+        }
+        Assert.True(done(), "no reply within 10 s");
+    }
+
+    // Opens a panel as the scene's button for it would.
+    private static GameObject Open(string name)
+    {
+        Transform canvas = GameObject.Find("Canvas_UI").transform;
+        GameObject panel = Enumerable.Range(0, canvas.childCount).Select(i => canvas.GetChild(i).gameObject).First(go => go.name == name);
+        panel.SetActive(true);
+        return panel;
+    }
+
+    // The size of a downloaded image (the engine keeps it from the PNG header); a failed
+    // download gives 1.
+    private static int Width(Texture texture)
+    {
+        return texture == null ? 0 : (int)typeof(Texture2D).GetField("width", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(texture);
+    }
+
+    // A button named as the scene's, for the handler the scene wires to it.
+    private static UnityEngine.UI.Button Button(string name)
+    {
+        return new GameObject(name).AddComponent<UnityEngine.UI.Button>();
+    }
+
+    private static void Post(string json)
+    {
+        others.PostAsync(TestGame.ServerUrl, new StringContent(json)).Result.EnsureSuccessStatusCode();
+    }
+
+    [Fact]
+    public void Job03_FirstStartSavesTheIdentityLogsInAndListsTheRecommendedGames()
+    {
+        string folder = TestGame.NewFolder();
+        Host host = TestGame.Game5(new StringWriter(), folder);
+        Until(host, () => GameData._instance.GetInt("EndlessIndex_", 0) == 10000 && Net._Instance.tJGame.Count > 0);
+
+        string name = GameData._instance.GetString("PlayerID", "");
+        int avatar = GameData._instance.GetInt("TouxiangID", -1);
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, GameData._instance.GetString("deviceID", ""));
+        Assert.InRange(avatar, 0, UserData._instance._touxiangSprites.Count - 1);
+        Assert.Matches("^User_[0-9A-F]{6}$", name);
+        Assert.Equal(name, UIControl._instance.MyName.text);
+        Assert.Equal(new[] { "https://games.example/rec-1", "https://games.example/rec-2" }, Net._Instance.tJGame.Select(g => g.gemeURL));
+        Assert.Equal(TestGame.ServerUrl + "images/rec-1.png", Net._Instance.tJGame[0].smallimages);
+
+        // A reinstall keeps the device but not the saved data: the login reply brings back the
+        // nickname and avatar the server has for the device.
+        File.Delete(Path.Combine(folder, "PlayerPrefs.json"));
+        host = TestGame.Game5(new StringWriter(), folder);
+        Until(host, () => GameData._instance.GetString("PlayerID", "") == name);
+        Assert.Equal(avatar, GameData._instance.GetInt("TouxiangID", -1));
+        Assert.Equal(name, UIControl._instance.MyName.text);
+    }
+
+    [Fact]
+    public void Job20_SettingsSendTheNicknameAvatarAndFeedback()
+    {
+        StringWriter log = new StringWriter();
+        Host host = TestGame.Game5(log);
+        Until(host, () => GameData._instance.GetInt("EndlessIndex_", 0) == 10000);
+        SetDlg set = Open("SetDlg").GetComponent<SetDlg>();
+
+        set.InputField.text = "";
+        set.onBtnLisenter(Button("UploadNameBtn"));
+        Assert.Equal("昵称不能为空!", set.tipMsg.text);
+        set.InputField.text = "小球";
+        set.onBtnLisenter(Button("UploadNameBtn"));
+        Until(host, () => set.tipMsg.text == "修改成功！");
+        Assert.Equal("小球", GameData._instance.GetString("PlayerID", ""));
+        Assert.Equal("小球", UIControl._instance.MyName.text);
+
+        set.CheckTouxiang(2);
+        Until(host, () => log.ToString().Contains("头像修改成功..."));
+
+        set.proposalInput.text = "";
+        set.onBtnLisenter(Button("UploadProposalBtn"));
+        Assert.Equal("输入不能为空!", set.tipMsg.text);
+        set.proposalInput.text = "再多几关";
+        set.onBtnLisenter(Button("UploadProposalBtn"));
+        Until(host, () => set.tipMsg.text == "反馈成功！");
+    }
+
+    [Fact]
+    public void Job22_RedeemCodeShowsItsGoodsOnceAndTipsOtherwise()
+    {
+        Host host = TestGame.Game5(new StringWriter());
+        Until(host, () => GameData._instance.GetInt("EndlessIndex_", 0) == 10000);
+        NoticeTip notice = Open("NoticeTip").GetComponent<NoticeTip>();
+
+        notice.inputField.text = "COIN500";
+        notice.OnClickList(new GameObject("OKBtn"));
+        Until(host, () => OpenBoxTip._instance != null && OpenBoxTip._instance.gameObject.activeSelf);
+        Assert.Equal("金币x500", OpenBoxTip._instance.RewardT.text);
+        Assert.True(OpenBoxTip._instance.Coin.activeSelf);
+        Assert.Equal(500, OpenBoxTip._instance.addNum);
+
+        notice.OnClickList(new GameObject("OKBtn"));
+        Until(host, () => notice.text2.text == "兑换码已经兑换过了");
+        notice.inputField.text = "NO-SUCH-CODE";
+        notice.OnClickList(new GameObject("OKBtn"));
+        Until(host, () => notice.text2.text == "无效的兑换码");
+        notice.inputField.text = "";
+        notice.OnClickList(new GameObject("OKBtn"));
+        Assert.Equal("请输入兑换码!", notice.text2.text);
+        Assert.True(notice.tip.activeSelf);
+    }
+
+    [Fact]
+    public void Job23_RankingsShowTheTopThreeAndMyRankFromTheScoresSent()
+    {
+        // Three other players' games log in and send their records of level 7.
+        string[] names = { "小明", "小红", "小刚" };
+        int[] scores = { 12, 9, 2 };
+        for (int i = 0; i < 3; i++)
+        {
+            string device = Guid.NewGuid().ToString("N");
+            Post("{\"data\":{\"rpc\":100,\"deviceID\":\"" + device + "\",\"avatarID\":" + i + ",\"nickName\":\"" + names[i] + "\",\"type\":0}}");
+            Post("{\"data\":{\"rpc\":104,\"deviceID\":\"" + device + "\",\"level\":-1,\"startsNum\":-1,\"score\":" + scores[i] + ",\"type\":7}}");
+        }
+        Host host = TestGame.Game5(new StringWriter());
+        Until(host, () => GameData._instance.GetInt("EndlessIndex_", 0) == 10000);
+        Net._Instance.UploadTime(7);
+        Until(host, () => Net._Instance.isGet);
+        GameData._instance.SetInt("MaxPointID", 7);
+        GameData._instance.SetInt("currentPointID", 7);
+
+        RankingsDlg rankings = Open("RankingsDlg").GetComponent<RankingsDlg>();
+        Until(host, () => rankings.MyRank.text == "3");
+        Assert.Equal(new[] { "小明", "小红", GameData._instance.GetString("PlayerID", "") }, new[] { rankings.FirstName.text, rankings.SecondName.text, rankings.ThirdName.text });
+        Assert.Equal(new[] { "12M", "9M", "7M" }, new[] { rankings.FirstScore.text, rankings.SecondScore.text, rankings.ThirdScore.text });
+        Assert.Equal(GameData._instance.GetString("PlayerID", ""), rankings.MyName.text);
+    }
+
+    [Fact]
+    public void Job24_RecommendedGamesAreShownRotatedAndOpened()
+    {
+        StringWriter log = new StringWriter();
+        Host host = TestGame.Game5(log);
+        Until(host, () => Net._Instance.tJGame.Count == 2);
+        // Back on the home screen, the banner shows the games the server recommended.
+        host.Execute("open ChoosePointDlg");
+        host.Execute("open MainDlg");
+        RecommendInfo banner = RecommendInfo._instan;
+        Assert.Equal(2, banner.recItemList.Count);
+        Until(host, () => Width(banner.recItemList[0].img.texture) == 2);
+        Assert.True(banner.recItemList[0].gameObject.activeSelf);
+        Assert.False(banner.recItemList[1].gameObject.activeSelf);
+
+        host.Execute("frames 240");
+        Assert.False(banner.recItemList[0].gameObject.activeSelf);
+        Assert.True(banner.recItemList[1].gameObject.activeSelf);
+        Until(host, () => Width(banner.recItemList[1].img.texture) == 3);
+
+        banner.recItemList[1].BtnClick();
+        Assert.Contains("jumpWebView(https://games.example/rec-2)", log.ToString());
+    }
+
+    [Fact]
+    public void WithoutTheServerTheGameGoesOnWithItsSavedData()
+    {
+        string folder = TestGame.NewFolder();
+        Host host = TestGame.Game5(new StringWriter(), folder);
+        Until(host, () => GameData._instance.GetInt("EndlessIndex_", 0) == 10000);
+        string name = GameData._instance.GetString("PlayerID", "");
+        int avatar = GameData._instance.GetInt("TouxiangID", -1);
+
+        StringWriter log = new StringWriter();
+        host = TestGame.Game5(log, folder, "http://127.0.0.1:9/");
+        Until(host, () => log.ToString().Split("连接网络出错,读取本地数据...").Length == 3);
+        host.Execute("frames 50");
+        Assert.Equal(name, Net._Instance.PlayerID);
+        Assert.Equal(avatar, Net._Instance.TouxiangID);
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, Net._Instance.deviceID);
+        Assert.Equal(10000, GameData._instance.GetInt("EndlessIndex_", 0));
+        Assert.Empty(Net._Instance.tJGame);
+        Assert.Equal("Game5", EngineHost.ActiveScene);
+    }
+}
