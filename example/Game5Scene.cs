@@ -50,15 +50,19 @@ public static class Game5Scene
         ("Main Camera", new[] { typeof(Camera), typeof(CameraMove) }),
         ("EffectManager", new[] { typeof(EffectManager) }),
         ("Player", new[] { typeof(Player) }),
-        ("Player/Ball", new[] { typeof(PlayerTrigger), typeof(SphereCollider), typeof(Animation) }),
+        // a ball sits under the object its lane changes move (PlayerTrigger/AIPlayerTrigger._slideControlObj)
+        ("Player/Slide", new Type[0]),
+        ("Player/Slide/Ball", new[] { typeof(PlayerTrigger), typeof(SphereCollider), typeof(Animation) }),
         ("!PlayerControl", new[] { typeof(PlayerControl) }),
         ("PlayerControl/Ball", new[] { typeof(PlayerCollision), typeof(SphereCollider), typeof(MeshRenderer) }),
         ("!JumpBall", new[] { typeof(JumpBallInfo) }),
         ("JumpBall/Ball", new[] { typeof(JumpTrigger), typeof(SphereCollider) }),
         ("AIPlayer1", new[] { typeof(AIPlayer) }),
-        ("AIPlayer1/Ball", new[] { typeof(AIPlayerTrigger), typeof(SphereCollider), typeof(Animation) }),
+        ("AIPlayer1/Slide", new Type[0]),
+        ("AIPlayer1/Slide/Ball", new[] { typeof(AIPlayerTrigger), typeof(SphereCollider), typeof(Animation) }),
         ("AIPlayer2", new[] { typeof(AIPlayer) }),
-        ("AIPlayer2/Ball", new[] { typeof(AIPlayerTrigger), typeof(SphereCollider), typeof(Animation) }),
+        ("AIPlayer2/Slide", new Type[0]),
+        ("AIPlayer2/Slide/Ball", new[] { typeof(AIPlayerTrigger), typeof(SphereCollider), typeof(Animation) }),
         // UIControl.dlgList, by DlgId, then the skin shop, the settings and (12) the in-place revive
         ("Canvas_UI/MainDlg", new[] { typeof(RectTransform), typeof(MainDlg) }),
         ("Canvas_UI/MainDlg/Scroll", new[] { typeof(RectTransform), typeof(ScrollRect), typeof(ScrollHelper) }),
@@ -85,6 +89,8 @@ public static class Game5Scene
         ("Canvas_UI/TypeDlg/Scroll", new[] { typeof(RectTransform), typeof(ScrollRect), typeof(ScrollRectHelper) }),
         ("Canvas_UI/TypeDlg/RotaryTable", new[] { typeof(RectTransform), typeof(RotaryTable) }),
         ("Canvas_UI/TypeDlg/RandomChooseBtn", new[] { typeof(RectTransform), typeof(Image), typeof(Button), typeof(RandomChooseBtn) }),
+        ("Canvas_UI/TypeDlg/PayJiesuoBtn", new[] { typeof(RectTransform), typeof(Image), typeof(Button) }),
+        ("Canvas_UI/TypeDlg/PayWatchBtn", new[] { typeof(RectTransform), typeof(Image), typeof(Button) }),
         ("!Canvas_UI/SetDlg", new[] { typeof(RectTransform), typeof(SetDlg) }),
         ("!Canvas_UI/InSituReviveDlg", new[] { typeof(RectTransform), typeof(InSituReviveDlg) }),
         // the other panels and the tips
@@ -127,6 +133,14 @@ public static class Game5Scene
         { "MaterialControl.mainCamera", "Main Camera" },
         { "PlayerTrigger.MainCamera", "Main Camera" },
         { "PlayerTrigger.canvas", "Canvas_UI" },
+        { "PlayerTrigger._slideControlObj", "Player/Slide" },
+        // each AI ball with its own AIPlayer (a key "OWNER:Class.field" holds for that owner only)
+        { "AIPlayer1:AIPlayer.AIplayer", "AIPlayer1/Slide/Ball" },
+        { "AIPlayer2:AIPlayer.AIplayer", "AIPlayer2/Slide/Ball" },
+        { "AIPlayer1/Slide/Ball:AIPlayerTrigger.AIPlayer", "AIPlayer1" },
+        { "AIPlayer2/Slide/Ball:AIPlayerTrigger.AIPlayer", "AIPlayer2" },
+        { "AIPlayer1/Slide/Ball:AIPlayerTrigger._slideControlObj", "AIPlayer1/Slide" },
+        { "AIPlayer2/Slide/Ball:AIPlayerTrigger._slideControlObj", "AIPlayer2/Slide" },
         { "PlayerControl.Ball", "PlayerControl/Ball" },
         { "PlayerControl.jumpBall", "JumpBall" },
         { "PlayerControl.mCamera", "Main Camera" },
@@ -136,13 +150,18 @@ public static class Game5Scene
         { "ScrollRectHelper.listItem", "Canvas_UI/TypeDlg/Scroll/Pages" },
         { "ScrollRectHelper.PageList", "Canvas_UI/TypeDlg/Scroll/Pages/Page 0,Canvas_UI/TypeDlg/Scroll/Pages/Page 1,Canvas_UI/TypeDlg/Scroll/Pages/Page 2,"
             + "Canvas_UI/TypeDlg/Scroll/Pages/Page 3,Canvas_UI/TypeDlg/Scroll/Pages/Page 4" },
+        // the buy and watch buttons every ball button of the skin shop hands its listeners to
+        { "TypeDlg.PayJiesuoBtn", "Canvas_UI/TypeDlg/PayJiesuoBtn" },
+        { "TypeDlg.PayWatchBtn", "Canvas_UI/TypeDlg/PayWatchBtn" },
+        { "TypeBallBtn.payJiesuoBtn", "Canvas_UI/TypeDlg/PayJiesuoBtn" },
+        { "TypeBallBtn.payWatchBtn", "Canvas_UI/TypeDlg/PayWatchBtn" },
         { "TypeDlg.LeveList", "Canvas_UI/TypeDlg/Scroll/Pages/Page 0,Canvas_UI/TypeDlg/Scroll/Pages/Page 1,Canvas_UI/TypeDlg/Scroll/Pages/Page 2,"
             + "Canvas_UI/TypeDlg/Scroll/Pages/Page 3,Canvas_UI/TypeDlg/Scroll/Pages/Page 4" },
     };
 
     // Lists the code indexes: how many blank items each needs. 48 skins (RoleConfig's 47 and the
     // random ball, 47), 30 balls (AppData's top level; curTank picks one), 7 tiers (LevelConfig
-    // rows 1-7), 2 levels (RoadConfig rows), 3 avatars, 3 trails (AppData), 5 daily tasks and 25
+    // rows 1-7), 21 levels (RoadConfig rows, 0-20), 3 avatars, 3 trails (AppData), 5 daily tasks and 25
     // achievements (UserData's masks), 12 parks (AppData), one prefab per pooled index.
     private static readonly Dictionary<string, int> Counts = new Dictionary<string, int>
     {
@@ -196,7 +215,7 @@ public static class Game5Scene
         { "MatchResultDlg.ThirdBall", 30 },
         { "MatchResultDlg.rankSprites", 3 },
         { "ChoosePointDlg.Sprites", 3 },
-        { "ChoosePointDlg.pointInfos", 2 },
+        { "ChoosePointDlg.pointInfos", 21 },
         { "JumpObj.objList", 3 },
         { "LevelItem._levelStarList", 3 },
         { "NewRewardShow.Players", 30 },
@@ -222,8 +241,13 @@ public static class Game5Scene
         { "UserData.achieveInfo", () => Texts("成就", 25) },
         { "UserData.ballInfoNames", () => Texts("球球", 30) },
         { "UserData.balllInfoWords", () => Texts("球球简介", 30) },
-        { "UserData.TimeLimits", () => new List<int> { 60, 60 } },
+        { "UserData.TimeLimits", () => Enumerable.Repeat(60, 21).ToList() },
         { "UserData.ReviveTime", () => 1 },
+        // a lane change's first step leaves the middle lane's snap (±0.5) and the steps add up
+        // to the 4 between lanes
+        { "PlayerTrigger.ShezhiSlideSpeed", () => 0.8f },
+        { "AIPlayerTrigger.ShezhiSlideSpeed", () => 0.8f },
+        { "AIPlayerTrigger.slideStep", () => 0.025f },
         { "AudioManager.audioArray", () => Sounds("Main BG_result SameBallBg BG001_1 BG001_2 BG002_1 BG002_2 BG003_1 BG003_2 BG004_1 BG004_2 BG005_1 BG005_2 BG006_1 BG006_2 BG007_1 BG007_2 "
             + "Btn CountDown2 Down GroundDown Jump LuckDrawEnd Merge OpenBox R_des R_prop Same SwithTank UiOut VO_2 VO_3 VO_Go caidai chuizi coin daojishi death dianchi feidie "
             + "getNewBall huzhaoxiaoshi jiasu jiguang jindan jinqiu jump macth matchsuccess openBox qiehuanguanqia qipao_baozhu qipao_posui quanji relive s1 s2 s3 s4 s5 s6 "
@@ -261,18 +285,23 @@ public static class Game5Scene
         { "UIControl.lastTime", new[] { typeof(LastTimeControl) } },
         { "AudioManagerPool.audioItem", new[] { typeof(AudioItem) } },
         { "OtherPool.otherPrefabList", new[] { typeof(OtherItem) } },
-        { "EffectControl.effectList", new[] { typeof(Effecttem) } },
+        { "EffectControl.effectList", new[] { typeof(Effecttem), typeof(ParticleSystem) } },
         { "ObstacleControl.obsPrefabList", new[] { typeof(Obstem) } },
         { "Road.matchingRoadList", new[] { typeof(RoadPerfad) } },
         { "MainDlg.skinInfoList", new[] { typeof(SkinInfo) } },
         { "MergeDlg.skinInfoList", new[] { typeof(SkinInfo) } },
         { "MergeDlg.ball", new[] { typeof(RectTransform), typeof(Image), typeof(Animator), typeof(DragOnPic) } },
+        { "MergeDlg.image3", new[] { typeof(Animation) } },
+        { "MergeDlg.image4", new[] { typeof(Animation) } },
         { "MergeDlg.giftBox", new[] { typeof(RectTransform) } },
         { "ReadyDlg.levelItem", new[] { typeof(RectTransform) } },
         { "RecommendInfo.item", new[] { typeof(RectTransform), typeof(RecItem) } },
         { "WordAnimPool.wordAnimPrefab", new[] { typeof(Text) } },
         { "ChoosePointDlg.pointInfos", new[] { typeof(Image), typeof(Button) } },
         { "TypeBallBtn.showBall", new[] { typeof(MeshRenderer) } },
+        { "TypeDlg.GetSuipianBtn", new[] { typeof(Button) } },
+        { "TypeDlg.GetSkinBtn", new[] { typeof(Button) } },
+        { "TypeDlg.CloseTipBtn", new[] { typeof(Button) } },
         { "RunIngDlg2.daojishi", new[] { typeof(Animation), typeof(DojishiEvent), typeof(PlayAutomatically) } },
         { "RunIngCheckpointInfo.collectHaveNum", new[] { typeof(Animation) } },
         { "RunIngCheckpointInfo.jumpNumT", new[] { typeof(Animation) } },
@@ -286,18 +315,27 @@ public static class Game5Scene
         { "RunIngDlg2.daojishi", ("daojishi", 3f, new[] { (0f, "PlayThreeSound"), (1f, "PlayTwoSound"), (2f, "PlayGoSound"), (3f, "Go") }) },
         // the race's 3-2-1 before UIControl.StartGame (DaojishiControl waits for it to end)
         { "DaojishiControl.daojishiAnima", ("daojishi", 3f, new (float, string)[0]) },
+        // the reward box opening: the popup reads what it shows (isThreeShow) when the clip ends
+        { "OpenBoxTip.openAnima", ("lihe_kai", 1f, new (float, string)[0]) },
     };
 
     // The handler the scene wires to each button of these classes (Button.onClick).
     private static readonly Dictionary<Type, string> Wires = new Dictionary<Type, string>
     {
         { typeof(PointInfo), "ChoosePoint" },
+        { typeof(RandomChooseBtn), "RandomChoose" },
     };
 
     // Placeholders the scene keeps inactive until the code shows them (countdowns).
     private static readonly HashSet<string> Hidden = new HashSet<string>
     {
         "RunIngDlg2.daojishi", "Player.daojishi", "UIControl.lastTime",
+    };
+
+    // The tags the merge drop reads (DragOnPic.OnEndDrag): a ball, a park, the sell area.
+    private static readonly Dictionary<string, string> Tags = new Dictionary<string, string>
+    {
+        { "MergeDlg.ball", "ball" }, { "LayoutPark.parks", "park" }, { "MergeDlg.desObj", "des" },
     };
 
     // OtherPool's item of index i; item 0 is the ball the same-ball road lays, which the ball
@@ -363,6 +401,12 @@ public static class Game5Scene
                 c.GetComponent<Button>().onClick.AddListener(() => owner.GetType().GetMethod(method).Invoke(owner, null));
             }
         }
+        // each ball of the skin shop at its own place: RotaryTable finds the ball its marquee stopped
+        // on by position
+        foreach (TypeBallBtn ball in AllComponents().OfType<TypeBallBtn>())
+        {
+            ball.transform.localPosition = new Vector3(100 * ball.ballID, 0, 0);
+        }
         RegisterResources();
         Net net = Find<Net>();
         net.url = ServerUrl;
@@ -378,6 +422,7 @@ public static class Game5Scene
     {
         // the merge ball: DragOnPic asks its object for an Image, a RectTransform and an Animator
         GameObject tank = new GameObject("Tank", typeof(RectTransform), typeof(Image), typeof(Animator), typeof(DragOnPic));
+        tank.tag = "ball";
         Fill(tank.GetComponent<DragOnPic>(), tank.transform);
         EngineHost.RegisterResource("TankUIPrefabs/Tank", tank);
         for (int i = 1; i <= 30; i++)
@@ -491,7 +536,9 @@ public static class Game5Scene
 
     /// <summary>
     /// The jump platform Road pools (Road.jumpObj): a board the ball lands on ("TiaoBan", whose
-    /// parent's parent is the JumpObj), its centre ("jump_xin") and a golden egg ("jindan").
+    /// parent's parent is the JumpObj), its centre ("jump_xin") and a golden egg ("jindan"). The
+    /// ball flies to the platform's point (JumpBallInfo), so the board's top lies a ball's radius
+    /// below it: the ball lands at the centre, through the centre mark and the egg above it.
     /// </summary>
     private static GameObject JumpPlatform()
     {
@@ -499,7 +546,7 @@ public static class Game5Scene
         platform.transform.SetParent(s_Paths["Prefabs"].transform);
         JumpObj jump = platform.GetComponent<JumpObj>();
         jump.tiaoBanObj = Part(platform, "tiaoBanObj", "Untagged", 0, Vector3.zero, Vector3.zero);
-        Part(jump.tiaoBanObj, "TiaoBan", "TiaoBan", 0, Vector3.zero, new Vector3(6, 0.5f, 3));
+        Part(jump.tiaoBanObj, "TiaoBan", "TiaoBan", 0, new Vector3(0, -0.7f, 0), new Vector3(6, 0.5f, 3));
         jump.xin = Part(jump.tiaoBanObj, "xin", "jump_xin", 0, new Vector3(0, 0.3f, 0), new Vector3(0.5f, 0.5f, 0.5f), typeof(Animation));
         jump.jindan = Part(jump.tiaoBanObj, "jindan", "jindan", 0, new Vector3(0, 1, 0), new Vector3(0.5f, 0.5f, 0.5f));
         AllComponents().Add(jump);
@@ -584,7 +631,7 @@ public static class Game5Scene
             {
                 f.SetValue(owner, Of(made, f.FieldType));
             }
-            else if (Links.TryGetValue(key, out links))
+            else if (Links.TryGetValue(s_Paths.FirstOrDefault(p => p.Value == at.gameObject).Key + ":" + key, out links) || Links.TryGetValue(key, out links))
             {
                 f.SetValue(owner, Linked(f.FieldType, links.Split(',')));
             }
@@ -703,6 +750,11 @@ public static class Game5Scene
         if (Hidden.Contains(key))
         {
             go.SetActive(false);
+        }
+        string tag;
+        if (Tags.TryGetValue(key, out tag))
+        {
+            go.tag = tag;
         }
         int children;
         if (Children.TryGetValue(key, out children))

@@ -62,10 +62,11 @@ public class Host
                 Touch(words[1], words.Length > 3 ? new Vector2(float.Parse(words[2]), float.Parse(words[3])) : new Vector2(0, 0));
                 break;
             case "click":
-                Click(words[1]);
+                // a name may hold spaces ("pointInfos 1"): the rest of the line
+                Click(string.Join(" ", words.Skip(1)));
                 break;
             case "tap":
-                Tap(words[1]);
+                Tap(string.Join(" ", words.Skip(1)));
                 break;
             case "drag":
                 Drag(words[1], words.Length > 2 ? words[2] : null);

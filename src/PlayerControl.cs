@@ -975,6 +975,7 @@ public class PlayerControl : MonoBehaviour
         UserData._instance.isPass = false;
         increaseNum3 = 0;
         gearIndex = 0;
+        gearPosition = 0;
         Road.Instance.ShowMaxScore();
         invincible = false;
         checkpoinDelSpeed = false;

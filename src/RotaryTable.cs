@@ -120,7 +120,7 @@ public class RotaryTable : MonoBehaviour
         // charges 1800 coins.
         UserData._instance.CoinNum -= 1800 * AppData.Instance.getSpeed / 2;
         AppData.Instance.CoinNum = UserData._instance.CoinNum;
-        ConfigList._instance.RoleConfig.GetInfo(id).Have = 1;//已经拥有该角色
+        GameData._instance.SetBool("Player" + id, true);//已经拥有该角色
         UserData._instance.chooseBallID = id;
         UserData._instance.reallyBallID = id;
         UserData._instance.currentBallID = id;

@@ -72,32 +72,45 @@ public class RunDlg : MonoBehaviour
     {
         if (!Player._instance.daojishi.activeSelf)
         {
-            Tips.SetActive(true);
-            PauseBtn.SetActive(false);
-            toEndDistance.gameObject.SetActive(false);
-            daojishiText.gameObject.SetActive(false);
-            PropObj.SetActive(false);
-            useMoshui.gameObject.SetActive(false);
-            useQipao.gameObject.SetActive(false);
-            NopersonBefore.SetActive(false);
-            NopersonAfter.SetActive(false);
-            Missattack.SetActive(false);
-            EggsNum.sprite = NumSprites[0];
-            maskImage.SetActive(true);
-            useTime.SetActive(false);
-            LastTime.gameObject.SetActive(false);
-            resultUI.gameObject.SetActive(false);
-            matchResultDlg.gameObject.SetActive(false);
-            Player._instance.player.dianchiNum = 0;
-            CheckDianchiNum();
-
-            UIControl._instance.isStart = true;
-            Player._instance.daojishi.SetActive(true);
+            StartRun();
         }
+    }
+
+    /// <summary>
+    /// 新的一局：界面回到开局的样子，开始倒计时
+    /// </summary>
+    void StartRun()
+    {
+        Tips.SetActive(true);
+        PauseBtn.SetActive(false);
+        toEndDistance.gameObject.SetActive(false);
+        daojishiText.gameObject.SetActive(false);
+        PropObj.SetActive(false);
+        useMoshui.gameObject.SetActive(false);
+        useQipao.gameObject.SetActive(false);
+        NopersonBefore.SetActive(false);
+        NopersonAfter.SetActive(false);
+        Missattack.SetActive(false);
+        EggsNum.sprite = NumSprites[0];
+        maskImage.SetActive(true);
+        useTime.SetActive(false);
+        LastTime.gameObject.SetActive(false);
+        resultUI.gameObject.SetActive(false);
+        matchResultDlg.gameObject.SetActive(false);
+        Player._instance.player.dianchiNum = 0;
+        CheckDianchiNum();
+
+        UIControl._instance.isStart = true;
+        Player._instance.daojishi.SetActive(true);
     }
 
     void Update()
     {
+        // 对战结算界面上的再战（MatchResultDlg）：这个界面一直显示着，只置了 isStart，在这里开始新的一局
+        if (UIControl._instance.isStart && !Player._instance.daojishi.activeSelf)
+        {
+            StartRun();
+        }
         // 终点线是赛道上最后一个终点
         if (toEndDistance.gameObject.activeSelf)
         {

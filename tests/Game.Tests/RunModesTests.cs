@@ -1,0 +1,297 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The modes of the second ball (JOBS.md 7 endless, 8 jump, 9 word, 10 same-ball) and the in-place
+/// revive they share (12), played through the host's scene: the level buttons, the start button,
+/// touch drags and the revive dialog's buttons.
+/// </summary>
+public class RunModesTests
+{
+    private readonly StringWriter log = new StringWriter();
+
+    // Runs frames until done, at most max of them.
+    private static void Until(Host host, Func<bool> done, int max = 3000)
+    {
+        for (int i = 0; i < max && !done(); i++)
+        {
+            host.Execute("frames 1");
+        }
+        Assert.True(done(), "not reached within " + max + " frames");
+    }
+
+    private static bool Showing(DlgId id)
+    {
+        return UIControl._instance.dlgList[(int)id].activeSelf;
+    }
+
+    private static GameObject ReviveDlg
+    {
+        get { return UIControl._instance.dlgList[12]; }
+    }
+
+    // The home screen's mode buttons are not in the first commit: the mode is set as they would
+    // set it, then the level chooser opens and the player clicks a level button.
+    private static void ChooseLevel(Host host, GameMode mode, int level)
+    {
+        UIControl._instance.gameMode = mode;
+        host.Execute("open ChoosePointDlg");
+        host.Execute("click pointInfos " + level);
+        host.Execute("frames 2");
+    }
+
+    // Endless has no level chooser and its home-screen button is not in the first commit: this is
+    // what that button would do (the start every mode of the second ball shares, as
+    // ChoosePointDlg's level buttons run it), then the player presses the start button.
+    private static void StartEndless(Host host)
+    {
+        UIControl._instance.gameMode = GameMode.EndlessGame;
+        GameInfo._instance.ShowGameTypeInfn();
+        PlayerControl._instance.Info();
+        PlayerControl._instance.Revive(true);
+        UIControl._instance.ShowDlg(DlgId.RunIngDlg2);
+        host.Execute("frames 2");
+        host.Execute("tap StartBtn");
+    }
+
+    // What a road piece's prefab would hold: a trigger with its tag, two levels below the piece
+    // (PlayerCollision reads the piece as the trigger's parent's parent).
+    private static GameObject Place(GameObject piece, string tag, float z)
+    {
+        GameObject holder = new GameObject("holder");
+        holder.transform.SetParent(piece.transform);
+        holder.transform.localPosition = Vector3.zero;
+        GameObject item = new GameObject(tag);
+        item.transform.SetParent(holder.transform);
+        item.transform.localPosition = new Vector3(0, 0.5f, z);
+        item.tag = tag;
+        item.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
+        return item;
+    }
+
+    private static float BallZ
+    {
+        get { return PlayerControl._instance.transform.position.z; }
+    }
+
+    private static void PlayJumpLevel(Host host, int level)
+    {
+        ChooseLevel(host, GameMode.JumpGame, level);
+        host.Execute("tap StartBtn");
+        Until(host, () => Showing(DlgId.ResultDlg2));
+    }
+
+    // Starts jump level 0 on a fixed layout and steers to the far side from each platform the ball
+    // flies to, until it misses one and falls.
+    private static void FallOffAPlatform(Host host)
+    {
+        EngineHost.Seed(1);
+        ChooseLevel(host, GameMode.JumpGame, 0);
+        host.Execute("tap StartBtn");
+        host.Execute("touch began 0 0");
+        for (int i = 0; i < 600 && !JumpBallInfo._instance.die; i++)
+        {
+            float board = JumpBallInfo._instance.endPoint.GetComponent<JumpObj>().tiaoBanObj.transform.position.x;
+            host.Execute("touch moved " + (board < 0 ? 100 : -100) + " 0");
+            host.Execute("frames 1");
+        }
+        Assert.True(JumpBallInfo._instance.die);
+        Assert.True(PlayerControl._instance.death);
+        Assert.InRange(JumpBallInfo._instance.transform.position.y, -1.5f, -1f);
+        Until(host, () => ReviveDlg.activeSelf, 100);
+    }
+
+    [Fact]
+    public void Job07_EndlessRunSpeedsUpDiesRevivesWithAHeartAndEndsInTheResult()
+    {
+        Host host = TestGame.Game5(log);
+        // the R-prop tutorial already seen and one heart, as a save would hold them
+        AppData.Instance._RteachTimes = 1;
+        AppData.Instance._xinNum = 1;
+        UserData._instance._xinNum = 1;
+        StartEndless(host);
+        // a big jump pad on the third start piece shifts the gear
+        Place(Road.Instance.road5List[2], "DaTiaoBan", 0);
+
+        Until(host, () => BallZ > 100);
+        Assert.Equal(20f, PlayerControl._instance.playerSpeed);
+        Until(host, () => BallZ > 300);
+        Assert.Equal(1, PlayerControl._instance.increaseId);
+        Assert.Equal(22f, PlayerControl._instance.playerSpeed);
+
+        // W jumps over the obstacle in the middle of the first ordinary piece (z 375); the one of
+        // the second (z 475) kills it, and the revive dialog opens 1.5 s later
+        Until(host, () => BallZ > 364);
+        host.Execute("key W");
+        Until(host, () => BallZ > 380);
+        Assert.False(PlayerControl._instance.death);
+        Until(host, () => PlayerControl._instance.death);
+        float diedAt = BallZ;
+        Assert.InRange(diedAt, 470f, 476f);
+        Until(host, () => ReviveDlg.activeSelf, 100);
+        Assert.Equal("1", ReviveDlg.GetComponent<InSituReviveDlg>().xinNumT.text);
+
+        host.Execute("click AdRebornBtn");
+        Assert.Equal(0, AppData.Instance._xinNum);
+        Assert.False(ReviveDlg.activeSelf);
+        // the countdown clip's last event lets the run go on from where it stopped, shielded
+        Until(host, () => !PlayerControl._instance.death, 200);
+        Assert.Equal(diedAt, BallZ, 1);
+        Assert.True(PlayerControl._instance.huzhao.activeSelf);
+        Until(host, () => BallZ > diedAt + 30);
+
+        // the revive is spent: the next obstacle ends the run in the result
+        Until(host, () => Showing(DlgId.ResultDlg2));
+        Assert.False(ReviveDlg.activeSelf);
+
+        // a new run starts again from the first gear
+        StartEndless(host);
+        Until(host, () => BallZ > 100);
+        Assert.Equal(0, PlayerControl._instance.increaseId);
+        Assert.Equal(20f, PlayerControl._instance.playerSpeed);
+    }
+
+    [Fact]
+    public void Job08_JumpLevelLandsOnEveryPlatformUnlocksTheNextAndShowsTheResult()
+    {
+        Host host = TestGame.Game5(log);
+        ChooseLevel(host, GameMode.JumpGame, 0);
+        Assert.True(Showing(DlgId.RunIngDlg2));
+        Assert.Equal("0/10", RunIngDlg2._instance.RunIngCheckpointInfo.jumpNumT.text);
+
+        host.Execute("tap StartBtn");
+        host.Execute("touch began 0 0");
+        // the player steers onto the centre of each platform the ball flies to
+        JumpTrigger trigger = JumpBallInfo._instance.player.GetComponent<JumpTrigger>();
+        for (int i = 0; i < 3000 && !Showing(DlgId.ResultDlg2); i++)
+        {
+            Transform board = JumpBallInfo._instance.endPoint.GetComponent<JumpObj>().tiaoBanObj.transform;
+            float dx = board.position.x - PlayerControl._instance.Ball.transform.localPosition.x;
+            host.Execute("touch moved " + dx / PlayerControl._instance._speed + " 0");
+            host.Execute("frames 1");
+        }
+
+        Assert.True(Showing(DlgId.ResultDlg2));
+        Assert.Equal("10/10", RunIngDlg2._instance.RunIngCheckpointInfo.jumpNumT.text);
+        // nine landings after the start, each through the platform's centre
+        Assert.Equal(9, trigger._Num);
+        Assert.Equal(1, UserData._instance.jumpMaxID);
+        Assert.Equal(1, GameData._instance.GetInt("JumpMaxID", 0));
+    }
+
+    [Fact]
+    public void Job09_WordLevelSpellsTheWordUnlocksTheNextAndShowsTheResult()
+    {
+        Host host = TestGame.Game5(log);
+        ChooseLevel(host, GameMode.WordGame, 0);
+        host.Execute("tap StartBtn");
+
+        // the letters A and B lie on the middle lane of the letters road
+        Until(host, () => Showing(DlgId.ResultDlg2));
+        Assert.Equal("AB", RunIngDlg2._instance.allWord);
+        Assert.Equal(new[] { "A", "B" }, WordAnimPool._instance.wordAnimList.Select(a => a.GetComponentInChildren<Text>().text));
+        Assert.Equal(1, GameData._instance.GetInt("WordGameMaxID", 0));
+    }
+
+    [Fact]
+    public void Job10_SameBallLevelCountsTheBallsUnlocksTheNextAndShowsTheResult()
+    {
+        Host host = TestGame.Game5(log);
+        ChooseLevel(host, GameMode.SameBallGame, 0);
+        Assert.Equal("0/3", RunIngDlg2._instance.RunIngCheckpointInfo.collectHaveNum.text);
+        host.Execute("tap StartBtn");
+
+        Until(host, () => Showing(DlgId.ResultDlg2));
+        Assert.Equal("3/3", RunIngDlg2._instance.RunIngCheckpointInfo.collectHaveNum.text);
+        Assert.Equal(1, GameData._instance.GetInt("SameBallMaxID", 0));
+    }
+
+    [Fact]
+    public void Endless_ShieldAndRPowerSpareTheBall_AndTheReviveCountdownRunsOutIntoTheResult()
+    {
+        Host host = TestGame.Game5(log);
+        AppData.Instance._RteachTimes = 1;
+        StartEndless(host);
+        // an obstacle met while the start shield is up, and an R prop before the first ordinary
+        // piece, whose obstacle the power breaks
+        GameObject early = Place(Road.Instance.road5List[0], "Item_Obs", -50);
+        Place(Road.Instance.road5List[4], "Prop_R", 30);
+        GameObject first = Road.Instance.roadList[0].GetComponent<RoadPerfad>().Obstacles.GetChild(0).gameObject;
+
+        Until(host, () => BallZ > 45);
+        Assert.True(PlayerControl._instance.huzhao.activeSelf);
+        Until(host, () => BallZ > 60);
+        Assert.False(PlayerControl._instance.death);
+        Assert.True(early.activeSelf);
+
+        Until(host, () => BallZ > 340);
+        Assert.True(PlayerControl._instance._isR);
+        Assert.Equal(50f, PlayerControl._instance.playerSpeed);
+        Until(host, () => BallZ > 390);
+        Assert.False(PlayerControl._instance.death);
+        Assert.False(first.activeSelf);
+
+        // when the power is over an obstacle kills; nobody touches the revive dialog
+        Until(host, () => ReviveDlg.activeSelf);
+        Assert.False(PlayerControl._instance._isR);
+        Until(host, () => Showing(DlgId.ResultDlg2), 600);
+        Assert.False(ReviveDlg.activeSelf);
+    }
+
+    [Fact]
+    public void Jump_AFallBelowMinusOneKills_AndCloseBtnEndsInTheResultWithoutAnUnlock()
+    {
+        Host host = TestGame.Game5(log);
+        FallOffAPlatform(host);
+        RunIngCheckpointInfo info = RunIngDlg2._instance.RunIngCheckpointInfo;
+        Assert.Equal("还差" + (100 - 100 * info.jumpNum / info.jumpAllNum) + "%到达终点", ReviveDlg.GetComponent<InSituReviveDlg>().toEnd.text);
+
+        Until(host, () => ReviveDlg.GetComponent<InSituReviveDlg>().CloseBtn.activeSelf, 200);
+        host.Execute("click CloseBtn");
+        Assert.True(Showing(DlgId.ResultDlg2));
+        Assert.False(ReviveDlg.activeSelf);
+        Assert.Equal(0, GameData._instance.GetInt("JumpMaxID", 0));
+    }
+
+    [Fact]
+    public void Revive_WithNoHeartLeftStillGoesOnWithTheTipShown()
+    {
+        // a fresh save holds no heart
+        Host host = TestGame.Game5(log);
+        FallOffAPlatform(host);
+        int landed = RunIngDlg2._instance.RunIngCheckpointInfo.jumpNum;
+        Assert.Equal("0", ReviveDlg.GetComponent<InSituReviveDlg>().xinNumT.text);
+
+        host.Execute("click AdRebornBtn");
+        Assert.True(UserData._instance.isClickRelive);
+        Assert.True(RunIngDlg2._instance.noXinReliveTip.activeSelf);
+        Assert.Equal(1, AppData.Instance._xinNum);
+
+        // the ball waits on the platform it last landed on until the countdown's Go, then flies to
+        // the one it missed
+        Until(host, () => JumpBallInfo._instance.jumpIng, 200);
+        Until(host, () => RunIngDlg2._instance.RunIngCheckpointInfo.jumpNum == landed + 1, 100);
+        Assert.False(JumpBallInfo._instance.die);
+    }
+
+    [Fact]
+    public void Jump_ReplayingALevelOrPassingTheLastOneUnlocksNothing()
+    {
+        Host host = TestGame.Game5(log);
+        // level 1, the last of JumpConfig, already unlocked, as a save would hold it
+        GameData._instance.SetInt("JumpMaxID", 1);
+        UserData._instance.jumpMaxID = 1;
+
+        PlayJumpLevel(host, 0);
+        Assert.Equal(1, GameData._instance.GetInt("JumpMaxID", 0));
+        Assert.False(UserData._instance.isJiesuo);
+
+        PlayJumpLevel(host, 1);
+        Assert.Equal(1, GameData._instance.GetInt("JumpMaxID", 0));
+        Assert.False(UserData._instance.isJiesuo);
+    }
+}

@@ -1,0 +1,106 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Jobs of the Game5 scene (issue 7): saved data through a restart of the host (JOBS.md 2), the
+/// ball carousel (4), sound (25) and exit (26).
+/// </summary>
+public class SceneJobsTests
+{
+    private static ScrollHelper HomeCarousel()
+    {
+        return MainDlg._instance.GetComponentInChildren<ScrollHelper>();
+    }
+
+    // A finger swipes the carousel forward and lets go a little short of the page (one of 30).
+    private static void Swipe(ScrollHelper carousel, int page)
+    {
+        PointerEventData data = new PointerEventData(EventSystem.current);
+        carousel.OnBeginDrag(data);
+        carousel.GetComponent<ScrollRect>().horizontalNormalizedPosition = page / 29f - 0.02f;
+        carousel.OnEndDrag(data);
+    }
+
+    [Fact]
+    public void Job02_TheChosenBallAndTheMergeParksSurviveARestartOfTheHost()
+    {
+        string folder = TestGame.NewFolder();
+        TestGame.Game5(new StringWriter(), folder);
+        AppData.Instance.curTank = 3;
+        AppData.Instance.ballLv[4] = 2;
+        AppData.Instance.SaveData();
+
+        Host host = TestGame.Game5(new StringWriter(), folder);
+        host.Execute("frames 20");
+
+        Assert.Equal(2, HomeCarousel().nowindex);
+        host.Execute("open MergeDlg");
+        host.Execute("frames 1");
+        Assert.Equal(new[] { 2 }, MergeDlg._instance.drags.Select(d => d.id));
+        Assert.Equal(4, MergeDlg._instance.drags[0].GetComponentInParent<Park>().index);
+    }
+
+    [Fact]
+    public void Job04_TheCarouselKeepsTheChosenBallAndHidesTheBallsNotYetMade()
+    {
+        Host host = TestGame.Game5(new StringWriter());
+        host.Execute("frames 20");
+        AppData.Instance.MaxBallLv = 3;
+        ScrollHelper carousel = HomeCarousel();
+
+        Swipe(carousel, 2);
+        Assert.Equal(3, AppData.Instance.curTank);
+        Assert.Equal("球球3", MainDlg._instance.skinName.text);
+
+        Swipe(carousel, 5);
+        Assert.Equal(3, AppData.Instance.curTank);
+        Assert.Equal("???", MainDlg._instance.skinName.text);
+    }
+
+    [Fact]
+    public void Job25_MusicAndEffectsPlayUnlessTheSettingsTurnThemOff()
+    {
+        string folder = TestGame.NewFolder();
+        Host host = TestGame.Game5(new StringWriter(), folder);
+        AudioSource music = AudioManager._instance.GetComponent<AudioSource>();
+        Assert.Equal("Main", music.clip.name);
+        Assert.True(music.isPlaying);
+        AudioManager._instance.PlayAudioEffect("coin");
+        Assert.Contains(Effects(), s => s.clip.name == "coin" && s.isPlaying);
+
+        GameData._instance.SetInt("Music", 1);
+        GameData._instance.SetInt("Sound", 1);
+        host = TestGame.Game5(new StringWriter(), folder);
+        Assert.False(AudioManager._instance.GetComponent<AudioSource>().isPlaying);
+        AudioManager._instance.PlayAudioEffect("jump");
+        Assert.DoesNotContain(Effects(), s => s.clip != null && s.clip.name == "jump");
+    }
+
+    // The sources of the effects AudioManagerPool has handed out.
+    private static AudioSource[] Effects()
+    {
+        GameObject pool = GameObject.Find("Pool_Shooting");
+        return pool == null ? new AudioSource[0] : pool.transform.Cast<Transform>().Select(t => t.GetComponent<AudioItem>())
+            .Where(i => i != null && i.gameObject.activeSelf).Select(i => i.audioSource).ToArray();
+    }
+
+    [Fact]
+    public void Job26_TheBackKeyAsksToExitExceptDuringARun()
+    {
+        Host host = TestGame.Game5(new StringWriter());
+        GameObject exitTip = UIControl._instance.exitTip.gameObject;
+
+        host.Execute("open ChoosePointDlg");
+        host.Execute("click pointInfos 0");
+        SDKTool._instan.ExitAndroid();
+        Assert.False(exitTip.activeSelf);
+
+        host.Execute("open MainDlg");
+        SDKTool._instan.ExitAndroid();
+        Assert.True(exitTip.activeSelf);
+    }
+}
