@@ -248,6 +248,9 @@ public static class Game5Scene
         { "PlayerTrigger.ShezhiSlideSpeed", () => 0.8f },
         { "AIPlayerTrigger.ShezhiSlideSpeed", () => 0.8f },
         { "AIPlayerTrigger.slideStep", () => 0.025f },
+        // the AI balls start in the left and the right lane, the player's in the middle
+        { "AIPlayer1:AIPlayer.X", () => -4f },
+        { "AIPlayer2:AIPlayer.X", () => 4f },
         { "AudioManager.audioArray", () => Sounds("Main BG_result SameBallBg BG001_1 BG001_2 BG002_1 BG002_2 BG003_1 BG003_2 BG004_1 BG004_2 BG005_1 BG005_2 BG006_1 BG006_2 BG007_1 BG007_2 "
             + "Btn CountDown2 Down GroundDown Jump LuckDrawEnd Merge OpenBox R_des R_prop Same SwithTank UiOut VO_2 VO_3 VO_Go caidai chuizi coin daojishi death dianchi feidie "
             + "getNewBall huzhaoxiaoshi jiasu jiguang jindan jinqiu jump macth matchsuccess openBox qiehuanguanqia qipao_baozhu qipao_posui quanji relive s1 s2 s3 s4 s5 s6 "
@@ -406,6 +409,14 @@ public static class Game5Scene
         foreach (TypeBallBtn ball in AllComponents().OfType<TypeBallBtn>())
         {
             ball.transform.localPosition = new Vector3(100 * ball.ballID, 0, 0);
+        }
+        // each AI ball looks ahead for what blocks a lane (AIPlayer.OnTriggerEnter fills its
+        // TriggerList): a box across the three lanes, AIPlayerTrigger.distance long, in front
+        foreach (AIPlayer ai in AllComponents().OfType<AIPlayer>())
+        {
+            BoxCollider ahead = ai.gameObject.AddComponent<BoxCollider>();
+            ahead.size = new Vector3(12, 2, ai.AIplayer.distance);
+            ahead.center = new Vector3(0, 0, ai.AIplayer.distance / 2);
         }
         RegisterResources();
         Net net = Find<Net>();
@@ -621,6 +632,7 @@ public static class Game5Scene
         foreach (FieldInfo f in SerializedFields(owner.GetType()))
         {
             string key = f.DeclaringType.Name + "." + f.Name;
+            string owned = s_Paths.FirstOrDefault(p => p.Value == at.gameObject).Key + ":" + key;
             Transform parent = PrefabFields.Contains(key) ? s_Paths["Prefabs"].transform : at;
             string links;
             Func<object> value;
@@ -631,11 +643,11 @@ public static class Game5Scene
             {
                 f.SetValue(owner, Of(made, f.FieldType));
             }
-            else if (Links.TryGetValue(s_Paths.FirstOrDefault(p => p.Value == at.gameObject).Key + ":" + key, out links) || Links.TryGetValue(key, out links))
+            else if (Links.TryGetValue(owned, out links) || Links.TryGetValue(key, out links))
             {
                 f.SetValue(owner, Linked(f.FieldType, links.Split(',')));
             }
-            else if (Values.TryGetValue(key, out value))
+            else if (Values.TryGetValue(owned, out value) || Values.TryGetValue(key, out value))
             {
                 f.SetValue(owner, value());
             }

@@ -137,7 +137,7 @@ public class MatchDlg : MonoBehaviour
             }
             AI1._dIndex = Lindex;
 
-            AI2._AIInfo._LevelIndex = Lindex;
+            AI1._AIInfo._LevelIndex = Lindex;
 
             int id = Random.Range(0, _players1.Count);
             UIControl._instance.AIPlayers[0].AIreallyBallID = id;

@@ -615,6 +615,7 @@ public class Player : MonoBehaviour
 
 
         GetCoinNum = 0;
+        myUseTimes = 0;
         player._prop = PropType.NO;
         isGetQipao = false;
         stopTimer = 0;
