@@ -126,20 +126,11 @@ public class CheckpointRunDlg : MonoBehaviour
     }
 
     /// <summary>
-    /// 教学关中死亡不复活：重新铺第0关的赛道，从头开始教学
+    /// 教学关中死亡不复活：和选关进入一样重新铺第0关的赛道，从头开始教学
     /// </summary>
     public void AgainTeach()
     {
-        UIControl._instance.gameMode = GameMode.Checkpoint;
-        RoadControl._instance.DesObjAll();
-        UIControl._instance.Init();
-        RoadControl._instance.CreateStart();
-        RoadControl._instance.CreateCheckpoint();
-        RoadControl._instance.CreateEnd();
-        timer = 0;
-        num0 = 0;
-        _fNum = 0f;
-        gameTime.text = "00:00";
+        ChoosePointDlg._intance.GoInCheckpoint();
         StartRun();
     }
 
