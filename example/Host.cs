@@ -116,14 +116,15 @@ public class Host
     }
 
     /// <summary>
-    /// A click on the button of that name: an active Button with listeners gets its onClick; else
+    /// A click on the topmost (last drawn) active button of that name: a Button with listeners gets
+    /// its onClick; else
     /// what the scene would wire to it: its own BtnClick(), or the handler of the dialog it is on
     /// (onBtnLisenter, OnClickList, BtnClickList); a button the scene has but the host did not make
     /// goes to the topmost active dialog with such a handler.
     /// </summary>
     private void Click(string name)
     {
-        GameObject target = Active().FirstOrDefault(go => go.name == name);
+        GameObject target = Active().LastOrDefault(go => go.name == name);
         Button button = target != null ? target.GetComponent<Button>() : null;
         if (button != null && Listeners(button) > 0)
         {
@@ -227,7 +228,7 @@ public class Host
 
     private GameObject Find(string name)
     {
-        GameObject target = Active().FirstOrDefault(go => go.name == name);
+        GameObject target = Active().LastOrDefault(go => go.name == name);
         if (target == null)
         {
             throw new ArgumentException("no active object " + name);
