@@ -13,6 +13,8 @@ public class Host
 {
     private readonly TextWriter output;
     private string shownScene;
+    private Text loadingText;
+    private string shownLoading = "";
     private Vector2 touchAt;
 
     public Host(TextWriter output)
@@ -32,6 +34,7 @@ public class Host
         EngineHost.PrefsFolder = prefsFolder;
         Scenes.Register();
         EngineHost.LoadScene("Loading");
+        loadingText = EngineHost.Roots[0].GetComponent<Loading>().percent;
         SceneChanged();
     }
 
@@ -86,8 +89,16 @@ public class Host
         return true;
     }
 
+    /// <summary>
+    /// Prints the loading screen's text as it climbs, and each scene as it comes.
+    /// </summary>
     private void SceneChanged()
     {
+        if (loadingText != null && loadingText.text != shownLoading)
+        {
+            shownLoading = loadingText.text;
+            output.WriteLine("  " + shownLoading);
+        }
         if (EngineHost.ActiveScene != shownScene)
         {
             shownScene = EngineHost.ActiveScene;
