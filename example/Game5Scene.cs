@@ -74,11 +74,17 @@ public static class Game5Scene
         ("!Canvas_UI/ReliveDlg", new[] { typeof(RectTransform), typeof(ReliveDlg) }),
         ("!Canvas_UI/ResultDlg", new[] { typeof(RectTransform), typeof(ResultDlg) }),
         ("Canvas_UI/CheckpointRunDlg", new[] { typeof(RectTransform), typeof(CheckpointRunDlg) }),
+        ("!Canvas_UI/CheckpointRunDlg/pauseUI", new[] { typeof(RectTransform) }),
+        ("Canvas_UI/CheckpointRunDlg/pauseUI/ContinueBtn", new[] { typeof(RectTransform), typeof(Image), typeof(Button) }),
+        ("Canvas_UI/CheckpointRunDlg/pauseUI/ReturnBtn", new[] { typeof(RectTransform), typeof(Image), typeof(Button) }),
         ("!Canvas_UI/ChoosePointDlg", new[] { typeof(RectTransform), typeof(ChoosePointDlg) }),
         ("Canvas_UI/ChoosePointDlg/Scroll", new[] { typeof(RectTransform), typeof(ScrollRect), typeof(ScrollRectPointControl) }),
         ("!Canvas_UI/RunIngDlg2", new[] { typeof(RectTransform), typeof(RunIngDlg2) }),
         ("Canvas_UI/RunIngDlg2/StartBtn", new[] { typeof(RectTransform), typeof(Image), typeof(Button), typeof(OnButtonPressed) }),
         ("Canvas_UI/RunIngDlg2/WordAnimPool", new[] { typeof(RectTransform), typeof(WordAnimPool) }),
+        ("!Canvas_UI/RunIngDlg2/pauseUI", new[] { typeof(RectTransform) }),
+        ("Canvas_UI/RunIngDlg2/pauseUI/ContinueBtn", new[] { typeof(RectTransform), typeof(Image), typeof(Button) }),
+        ("Canvas_UI/RunIngDlg2/pauseUI/ReturnBtn", new[] { typeof(RectTransform), typeof(Image), typeof(Button) }),
         ("Canvas_UI/MergeDlg", new[] { typeof(RectTransform), typeof(MergeDlg) }),
         ("Canvas_UI/MergeDlg/Scroll", new[] { typeof(RectTransform), typeof(ScrollRect), typeof(ScrollHelper) }),
         ("Canvas_UI/MergeDlg/LayoutPark", new[] { typeof(RectTransform), typeof(LayoutPark) }),
@@ -146,6 +152,9 @@ public static class Game5Scene
         { "PlayerControl.mCamera", "Main Camera" },
         { "JumpBallInfo.player", "JumpBall/Ball" },
         { "InSituReviveDlg.playerCollision", "PlayerControl/Ball" },
+        // the pause panels, with their continue and return buttons
+        { "CheckpointRunDlg.pauseUI", "Canvas_UI/CheckpointRunDlg/pauseUI" },
+        { "RunIngDlg2.pauseUI", "Canvas_UI/RunIngDlg2/pauseUI" },
         { "Road.jumpBallInfo", "JumpBall" },
         { "ScrollRectHelper.listItem", "Canvas_UI/TypeDlg/Scroll/Pages" },
         { "ScrollRectHelper.PageList", "Canvas_UI/TypeDlg/Scroll/Pages/Page 0,Canvas_UI/TypeDlg/Scroll/Pages/Page 1,Canvas_UI/TypeDlg/Scroll/Pages/Page 2,"
@@ -418,6 +427,9 @@ public static class Game5Scene
             ahead.size = new Vector3(12, 2, ai.AIplayer.distance);
             ahead.center = new Vector3(0, 0, ai.AIplayer.distance / 2);
         }
+        // the in-place countdown also resumes a paused run, so it plays while Time.timeScale is 0
+        // (DojishiEvent.Go sets it back), as an animation set to unscaled time does
+        Find<RunIngDlg2>().daojishi.GetComponent<Animation>().unscaledTime = true;
         RegisterResources();
         Net net = Find<Net>();
         net.url = ServerUrl;

@@ -51,7 +51,11 @@ public class Host
         switch (words[0])
         {
             case "frames":
-                int n = words.Length > 1 ? int.Parse(words[1]) : 1;
+                int n;
+                if (words.Length == 1 || !int.TryParse(words[1], out n))
+                {
+                    n = 1;
+                }
                 for (int i = 0; i < n; i++)
                 {
                     EngineHost.Step();
@@ -59,10 +63,28 @@ public class Host
                 }
                 break;
             case "key":
-                EngineHost.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+                KeyCode key;
+                if (words.Length > 1 && Enum.TryParse(words[1], out key) && Enum.IsDefined(typeof(KeyCode), key))
+                {
+                    EngineHost.SetKey(key);
+                }
+                else
+                {
+                    output.WriteLine("no key " + string.Join(" ", words.Skip(1)));
+                }
                 break;
             case "touch":
-                Touch(words[1], words.Length > 3 ? new Vector2(float.Parse(words[2]), float.Parse(words[3])) : new Vector2(0, 0));
+                TouchPhase phase;
+                float x = 0, y = 0;
+                if (words.Length > 1 && Enum.TryParse(words[1], true, out phase) && Enum.IsDefined(typeof(TouchPhase), phase)
+                    && (words.Length < 4 || float.TryParse(words[2], out x) && float.TryParse(words[3], out y)))
+                {
+                    Touch(phase, new Vector2(x, y));
+                }
+                else
+                {
+                    output.WriteLine("no touch " + string.Join(" ", words.Skip(1)));
+                }
                 break;
             case "click":
                 // a name may hold spaces ("pointInfos 1"): the rest of the line
@@ -72,10 +94,22 @@ public class Host
                 Tap(string.Join(" ", words.Skip(1)));
                 break;
             case "drag":
-                Drag(words[1], words.Length > 2 ? words[2] : null);
+                if (words.Length > 1)
+                {
+                    Drag(words[1], words.Length > 2 ? words[2] : null);
+                }
                 break;
             case "open":
-                UIControl._instance.ShowDlg((DlgId)Enum.Parse(typeof(DlgId), words[1]));
+                Open(words.Length > 1 ? words[1] : "");
+                break;
+            case "type":
+                // the text is the rest of the line
+                string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                TypeInto(parts.Length > 1 ? parts[1] : "", parts.Length > 2 ? parts[2] : "");
+                break;
+            case "back":
+                // the Java SDK hands the phone's back key to the game as a message to SDKTool
+                Call(SDKTool._instan.gameObject, "ExitAndroid");
                 break;
             case "show":
                 Show();
@@ -110,9 +144,8 @@ public class Host
     /// Touch 0 for the next frame: "began X Y" puts the finger down, "moved DX DY" moves it,
     /// "ended" lifts it.
     /// </summary>
-    private void Touch(string phase, Vector2 value)
+    private void Touch(TouchPhase touchPhase, Vector2 value)
     {
-        TouchPhase touchPhase = (TouchPhase)Enum.Parse(typeof(TouchPhase), phase, true);
         Vector2 delta = new Vector2(0, 0);
         if (touchPhase == TouchPhase.Began)
         {
@@ -202,6 +235,10 @@ public class Host
     private void Tap(string name)
     {
         GameObject target = Find(name);
+        if (target == null)
+        {
+            return;
+        }
         PointerEventData data = Pointer(target);
         foreach (IPointerDownHandler handler in target.transform.GetComponents<IPointerDownHandler>())
         {
@@ -219,12 +256,16 @@ public class Host
     private void Drag(string name, string onto)
     {
         GameObject target = Find(name);
+        GameObject end = onto != null ? Find(onto) : target;
+        if (target == null || end == null)
+        {
+            return;
+        }
         PointerEventData data = Pointer(target);
         foreach (IBeginDragHandler handler in target.transform.GetComponents<IBeginDragHandler>())
         {
             handler.OnBeginDrag(data);
         }
-        GameObject end = onto != null ? Find(onto) : target;
         data.pointerEnter = end;
         data.position = end.transform.position;
         foreach (IDragHandler handler in target.transform.GetComponents<IDragHandler>())
@@ -242,9 +283,63 @@ public class Host
         GameObject target = Active().LastOrDefault(go => go.name == name);
         if (target == null)
         {
-            throw new ArgumentException("no active object " + name);
+            output.WriteLine("no active object " + name);
         }
         return target;
+    }
+
+    /// <summary>
+    /// Opens a dialog by its DlgId, or a panel under Canvas_UI by its object name, as the home
+    /// screen's buttons would: one of UIControl.dlgList through ShowDlg, any other set active.
+    /// </summary>
+    private void Open(string name)
+    {
+        DlgId id;
+        if (Enum.TryParse(name, out id) && Enum.IsDefined(typeof(DlgId), id))
+        {
+            UIControl._instance.ShowDlg(id);
+            return;
+        }
+        GameObject canvas = EngineHost.Roots.FirstOrDefault(root => root.name == "Canvas_UI");
+        GameObject panel = canvas == null ? null : Tree(canvas.transform).FirstOrDefault(go => go.name == name);
+        if (panel == null)
+        {
+            output.WriteLine("no panel " + name);
+        }
+        else if (UIControl._instance.dlgList.Contains(panel))
+        {
+            UIControl._instance.ShowDlg((DlgId)UIControl._instance.dlgList.IndexOf(panel));
+        }
+        else
+        {
+            panel.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// Types text into the topmost active InputField of that name, as a player's typing does.
+    /// </summary>
+    private void TypeInto(string name, string text)
+    {
+        InputField field = Active().Where(go => go.name == name).Select(go => go.GetComponent<InputField>()).LastOrDefault(f => f != null);
+        if (field == null)
+        {
+            output.WriteLine("no input field " + name);
+            return;
+        }
+        field.text = text;
+    }
+
+    private static IEnumerable<GameObject> Tree(Transform t)
+    {
+        yield return t.gameObject;
+        for (int i = 0; i < t.childCount; i++)
+        {
+            foreach (GameObject go in Tree(t.GetChild(i)))
+            {
+                yield return go;
+            }
+        }
     }
 
     private static PointerEventData Pointer(GameObject target)
@@ -292,7 +387,21 @@ public class Host
     }
 
     /// <summary>
-    /// Prints what a player would read: the open dialogs and the text of every active Text.
+    /// The active panels and tips that open over the dialogs: the children of Canvas_UI with a game
+    /// script that are not in UIControl.dlgList, and the objects under it named as the game names
+    /// its popups (…Tip, …Dlg, …UI).
+    /// </summary>
+    private static IEnumerable<GameObject> Panels()
+    {
+        Transform canvas = UIControl._instance.transform;
+        return Active().Where(go => go.transform.parent != null && !UIControl._instance.dlgList.Contains(go) && Ancestors(go.transform.parent.gameObject).Contains(canvas.gameObject)
+            && (go.transform.parent == canvas && go.transform.GetComponents<MonoBehaviour>().Any(m => m.GetType().Assembly == typeof(UIControl).Assembly)
+                || go.name.EndsWith("Tip") || go.name.EndsWith("Dlg") || go.name.EndsWith("UI")));
+    }
+
+    /// <summary>
+    /// Prints what a player would read: the open dialogs, the panels and tips over them and the
+    /// text of every active Text.
     /// </summary>
     private void Show()
     {
@@ -300,6 +409,7 @@ public class Host
         if (UIControl._instance != null)
         {
             output.WriteLine("dialogs: " + string.Join(", ", UIControl._instance.dlgList.Where(d => d.activeInHierarchy).Select(d => d.name)));
+            output.WriteLine("panels: " + string.Join(", ", Panels().Select(p => p.name)));
         }
         foreach (GameObject go in Active().ToList())
         {

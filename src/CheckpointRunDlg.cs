@@ -13,6 +13,10 @@ public class CheckpointRunDlg : MonoBehaviour
     public GameObject Tips;
     [Header("暂停按钮")]
     public GameObject PauseBtn;
+    [Header("暂停界面：继续和返回按钮")]
+    public GameObject pauseUI;
+    [Header("结算界面：暂停后返回和它的返回按钮一样离开关卡")]
+    public ResultDlg resultDlg;
     [Header("计时动画，死亡时停止")]
     public Animator timeGo;
     [Header("用时显示")]
@@ -126,6 +130,35 @@ public class CheckpointRunDlg : MonoBehaviour
     }
 
     /// <summary>
+    /// 暂停、暂停界面的继续和返回
+    /// </summary>
+    public void onBtnLisenter(Button btn)
+    {
+        AudioManager._instance.PlayAudioEffect("Btn", false);
+        switch (btn.name)
+        {
+            case "PauseBtn":
+                Player._instance.isPlay = false;
+                Player._instance.des = true;
+                timeGo.speed = 0;
+                PauseBtn.SetActive(false);
+                pauseUI.SetActive(true);
+                break;
+            case "ContinueBtn":
+                // DaojishiControl 的暂停后继续：倒计时结束后球和计时继续，暂停按钮重新显示
+                pauseUI.SetActive(false);
+                Player._instance.daojishi.SetActive(true);
+                break;
+            case "ReturnBtn":
+                // 下一局开局时 isPlay 不会再被置回，球要能操作
+                pauseUI.SetActive(false);
+                Player._instance.isPlay = true;
+                resultDlg.onBtnLisenter(btn);
+                break;
+        }
+    }
+
+    /// <summary>
     /// 教学关中死亡不复活：和选关进入一样重新铺第0关的赛道，从头开始教学
     /// </summary>
     public void AgainTeach()
@@ -142,6 +175,7 @@ public class CheckpointRunDlg : MonoBehaviour
         Tips.SetActive(!isDeathInteach);
         isDeathInteach = false;
         PauseBtn.SetActive(false);
+        pauseUI.SetActive(false);
         timeGo.speed = 0;
         daojishiText.gameObject.SetActive(false);
         praise.gameObject.SetActive(false);

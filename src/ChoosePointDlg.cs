@@ -63,6 +63,19 @@ public class ChoosePointDlg : MonoBehaviour
     }
 
     /// <summary>
+    /// 刚通关解锁了下一关（UserData.isJiesuo）：打开后在新解锁的关卡按钮上播放解锁特效，只播一次。
+    /// 放在 Update 里，因为关卡按钮的 OnEnable 在这个界面的 OnEnable 之后才把特效隐藏。
+    /// </summary>
+    private void Update()
+    {
+        if (UserData._instance.isJiesuo)
+        {
+            UserData._instance.isJiesuo = false;
+            pointInfos[_maxPointID].JiesuoShow.SetActive(true);
+        }
+    }
+
+    /// <summary>
     /// 进入关卡模式：和复活界面的再来一次一样重建关卡道路，打开关卡模式的游戏界面，
     /// 关卡ID已由 PointInfo 存进 GameData 的 currentPointID。
     /// </summary>
@@ -125,9 +138,9 @@ public class ChoosePointDlg : MonoBehaviour
 
     /// <summary>
     /// PlayerControl 的几种模式开局：清掉上一局的路段，按当前模式用 Road.InitInfo 重新铺路，
-    /// 球回到起点，再打开 RunIngDlg2 等玩家按开始。
+    /// 球回到起点，再打开 RunIngDlg2 等玩家按开始。无尽模式从主界面的按钮直接开局（MainDlg）。
     /// </summary>
-    void StartRun()
+    public void StartRun()
     {
         UserData._instance.getCoinNumOnce = 0;
         PlayerControl._instance.Info();

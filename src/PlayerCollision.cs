@@ -29,32 +29,40 @@ public class PlayerCollision : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         AudioManager._instance.PlayAudioEffect(flySound[UnityEngine.Random.Range(0, flySound.Count)],false);
     }
+    /// <summary>
+    /// 触发大招：特殊机关 Prop_R 和游戏界面的大招按钮（RunIngDlg2）都从这里放大招
+    /// </summary>
+    public void UseR()
+    {
+        AudioManager._instance.PlayAudioEffect("R_prop", false);
+        RunIngDlg2._instance.R_propAnima.gameObject.SetActive(true);
+        RunIngDlg2._instance.R_propAnima.Play("R_propAnima");
+        // The animation is stopped and hidden only once its callback fires, after the
+        // R_propAnima clip has finished.
+        StartCoroutine(UserData._instance.AnimListener(RunIngDlg2._instance.R_propAnima, "R_propAnima", () =>
+        {
+            RunIngDlg2._instance.R_propAnima.Stop();
+            RunIngDlg2._instance.R_propAnima.gameObject.SetActive(false);
+        }));
+        PlayerControl._instance.playerSpeed = 50;
+        PlayerControl._instance._isR = true;
+        PlayerControl._instance.PropCollision.SetActive(true);
+        PlayerControl._instance.R_Effect.transform.localPosition = Vector3.zero;
+        PlayerControl._instance.R_Effect.SetActive(true);
+        PlayerControl._instance.R_suduxian.SetActive(true);
+        PlayerControl._instance._rTimer = 0;
+        Debug.Log("触发大招。。。");
+        PlayerControl._instance.R_camera.gameObject.SetActive(true);
+        RunIngDlg2._instance.Mengban.color = new Color(0, 0, 0, 0);
+        RunIngDlg2._instance.Mengban.gameObject.SetActive(true);
+    }
+
     private void OnTriggerEnter(Collider other)
     {
         //碰到特殊机关
         if (other.gameObject.tag == "Prop_R")
         {
-            AudioManager._instance.PlayAudioEffect("R_prop", false);
-            RunIngDlg2._instance.R_propAnima.gameObject.SetActive(true);
-            RunIngDlg2._instance.R_propAnima.Play("R_propAnima");
-            // The animation is stopped and hidden only once its callback fires, after the
-            // R_propAnima clip has finished.
-            StartCoroutine(UserData._instance.AnimListener(RunIngDlg2._instance.R_propAnima, "R_propAnima", () =>
-            {
-                RunIngDlg2._instance.R_propAnima.Stop();
-                RunIngDlg2._instance.R_propAnima.gameObject.SetActive(false);
-            }));
-            PlayerControl._instance.playerSpeed = 50;
-            PlayerControl._instance._isR = true;
-            PlayerControl._instance.PropCollision.SetActive(true);
-            PlayerControl._instance.R_Effect.transform.localPosition = Vector3.zero;
-            PlayerControl._instance.R_Effect.SetActive(true);
-            PlayerControl._instance.R_suduxian.SetActive(true);
-            PlayerControl._instance._rTimer = 0;
-            Debug.Log("触发大招。。。");
-            PlayerControl._instance.R_camera.gameObject.SetActive(true);
-            RunIngDlg2._instance.Mengban.color = new Color(0, 0, 0, 0);
-            RunIngDlg2._instance.Mengban.gameObject.SetActive(true);
+            UseR();
         }
         //碰到一级跳
         if (other.gameObject.tag == "Item_Jump")

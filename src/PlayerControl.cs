@@ -899,16 +899,25 @@ public class PlayerControl : MonoBehaviour
         }
         else
         {
-            if (UIControl._instance.gameMode == GameMode.EndlessGame||UIControl._instance.gameMode == GameMode.WarMode)
-            {
-                UIControl._instance.ShowDlg(DlgId.mainDlg);
-            }
-            else
-            {
-                UIControl._instance.ShowDlg(DlgId.ChoosePointDlg);
-            }
-            Road.Instance.desAll();
+            ReturnMenu();
         }
+    }
+
+    /// <summary>
+    /// 离开这一局：无尽模式回主界面，其它模式回选关界面，清掉路段。死亡时 RunIngDlg2.isReturn 为 true，
+    /// 或者开局前按返回按钮（RunIngDlg2.BackMainBtn）
+    /// </summary>
+    public void ReturnMenu()
+    {
+        if (UIControl._instance.gameMode == GameMode.EndlessGame||UIControl._instance.gameMode == GameMode.WarMode)
+        {
+            UIControl._instance.ShowDlg(DlgId.mainDlg);
+        }
+        else
+        {
+            UIControl._instance.ShowDlg(DlgId.ChoosePointDlg);
+        }
+        Road.Instance.desAll();
     }
     /// <summary>
     /// 就地复活

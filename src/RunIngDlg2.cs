@@ -16,6 +16,8 @@ public class RunIngDlg2 : MonoBehaviour
     public Button BackMainBtn;
     [Header("暂停按钮")]
     public GameObject PauseBtn;
+    [Header("暂停界面：继续和返回按钮")]
+    public GameObject pauseUI;
     [Header("开局的任务提示")]
     public Animation Passtips;
     [Header("无尽模式的任务")]
@@ -74,6 +76,7 @@ public class RunIngDlg2 : MonoBehaviour
         RunIngCheckpointInfo.collectHaveNum.gameObject.SetActive(UIControl._instance.gameMode == GameMode.SameBallGame);
 
         R_propNum.text = AppData.Instance.R_propNum.ToString();
+        isGetR = AppData.Instance.R_propNum <= 0;
         R_propAnima.gameObject.SetActive(false);
         Mengban.color = new Color(0, 0, 0, 0);
         Mengban.gameObject.SetActive(false);
@@ -83,6 +86,7 @@ public class RunIngDlg2 : MonoBehaviour
         }
         daojishi.gameObject.SetActive(false);
         noXinReliveTip.SetActive(false);
+        pauseUI.SetActive(false);
         isReturn = false;
 
         // 跳跃模式：这一关的跳板数在 ChoosePointDlg.GoInJumppoint 里取自 JumpConfig
@@ -116,6 +120,60 @@ public class RunIngDlg2 : MonoBehaviour
             {
                 Pass();
             }
+        }
+    }
+
+    /// <summary>
+    /// 游戏界面的按钮：大招、开局前返回、暂停，暂停界面的继续和返回
+    /// </summary>
+    public void onBtnLisenter(Button btn)
+    {
+        AudioManager._instance.PlayAudioEffect("Btn", false);
+        switch (btn.name)
+        {
+            case "R_propBtn":
+                // 大招教学暂停了游戏：按下大招按钮继续，放一次大招，以后不再教学
+                if (UserData._instance.isR_teach)
+                {
+                    Time.timeScale = 1;
+                    foreach (GameObject go in R_teachObjs)
+                    {
+                        go.SetActive(false);
+                    }
+                    UserData._instance.isR_teach = false;
+                    AppData.Instance._RteachTimes++;
+                    PlayerControl._instance.Ball.GetComponent<PlayerCollision>().UseR();
+                }
+                else if (!isGetR)
+                {
+                    AppData.Instance.R_propNum--;
+                    R_propNum.text = AppData.Instance.R_propNum.ToString();
+                    isGetR = AppData.Instance.R_propNum <= 0;
+                    PlayerControl._instance.Ball.GetComponent<PlayerCollision>().UseR();
+                }
+                break;
+            case "BackMainBtn":
+                PlayerControl._instance.ReturnMenu();
+                break;
+            case "PauseBtn":
+                // PlayerControl 只在 timeScale 为1时移动
+                Time.timeScale = 0;
+                PauseBtn.SetActive(false);
+                pauseUI.SetActive(true);
+                break;
+            case "ContinueBtn":
+                // 和复活一样走倒计时，最后的 DojishiEvent.Go 把 timeScale 恢复为1
+                pauseUI.SetActive(false);
+                daojishi.gameObject.SetActive(true);
+                PauseBtn.SetActive(true);
+                break;
+            case "ReturnBtn":
+                // 主动离开：PlayerControl.Death 不弹复活，直接回菜单并清掉路段
+                pauseUI.SetActive(false);
+                Time.timeScale = 1;
+                isReturn = true;
+                PlayerControl._instance.Death();
+                break;
         }
     }
 

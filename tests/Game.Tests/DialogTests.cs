@@ -38,9 +38,7 @@ public class DialogTests
     public void LettersInTheWordsOrderSpellItAndPassTheLevel()
     {
         Host host = TestGame.Game5(new StringWriter());
-        // the home screen's word-mode button
-        UIControl._instance.gameMode = GameMode.WordGame;
-        host.Execute("open ChoosePointDlg");
+        host.Execute("click WordGameBtn");
         host.Execute("click pointInfos 0");
         Assert.Equal(DlgId.RunIngDlg2, UIControl._instance.GetDlgId());
         RunIngDlg2 run = RunIngDlg2._instance;
@@ -63,9 +61,7 @@ public class DialogTests
     public void TheRacesEndLeadsToTheMatchResult()
     {
         Host host = TestGame.Game5(new StringWriter());
-        // the home screen's race button
-        UIControl._instance.gameMode = GameMode.WarMode;
-        host.Execute("open readyDlg");
+        host.Execute("click WarModeBtn");
         host.Execute("click startRankBtn");
         for (int i = 0; i < 600 && UIControl._instance.GetDlgId() != DlgId.runDlg; i++)
         {

@@ -69,7 +69,7 @@ public class LevelAndWarTests
     // ball reads input (after its first half second).
     private static void PlayLevel(Host host, int level)
     {
-        host.Execute("open ChoosePointDlg");
+        host.Execute("click CheckpointBtn");
         host.Execute("click pointInfos " + level);
         Until(host, () => UIControl._instance.isGame);
         host.Execute("frames 30");
@@ -93,7 +93,7 @@ public class LevelAndWarTests
     public void Job05_TheChosenLevelIsRunToItsFinishWhichUnlocksTheNext()
     {
         Host host = TestGame.Game5(new StringWriter());
-        host.Execute("open ChoosePointDlg");
+        host.Execute("click CheckpointBtn");
         // level 1 is past MaxPointID: its button is locked
         host.Execute("click pointInfos 1");
         Assert.True(Shown(DlgId.ChoosePointDlg));
@@ -119,8 +119,13 @@ public class LevelAndWarTests
         Assert.Equal(1, GameData._instance.GetInt("MaxPointID", 0));
         Assert.Equal(1, GameData._instance.GetInt("currentPointID", 0));
         Assert.True(ResultDlg._instance.passButtons.All(b => b.activeSelf));
-        host.Execute("open ChoosePointDlg");
+        host.Execute("click ReturnBtn");
+        host.Execute("click CheckpointBtn");
         Assert.Equal(2, ChoosePointDlg._intance.points.Count);
+        // the newly unlocked level shows its unlock effect once
+        host.Execute("frames 1");
+        Assert.True(ChoosePointDlg._intance.pointInfos[1].JiesuoShow.activeSelf);
+        Assert.False(UserData._instance.isJiesuo);
     }
 
     // A save whose parks earn getSpeed (the entry fee is 200 * getSpeed / 2) and holds coins.
@@ -164,8 +169,7 @@ public class LevelAndWarTests
         StringWriter log = new StringWriter();
         Host host = TestGame.Game5(log);
         Save(2, 1000);
-        host.Execute("open ResultDlg2");
-        host.Execute("click MatchBtn");
+        host.Execute("click WarModeBtn");
         Assert.True(Shown(DlgId.readyDlg));
         Assert.Equal(GameMode.WarMode, UIControl._instance.gameMode);
         EngineHost.Seed(2);
@@ -285,6 +289,32 @@ public class LevelAndWarTests
         Until(host, () => Shown(DlgId.ResultDlg2));
         Assert.True(Ball.position.z > diedAt);
         Assert.True(Player._instance.player.isFnish);
+        Assert.Equal(2, GameData._instance.GetInt("MaxPointID", 0));
+    }
+
+    [Fact]
+    public void APausedLevelRunStandsStillAndGoesOnAfterTheCountdown()
+    {
+        Host host = TestGame.Game5(new StringWriter());
+        Passed(0);
+        PlayLevel(host, 1);
+        host.Execute("click PauseBtn");
+        float z = Ball.position.z;
+        float time = CheckpointRunDlg._instance._fNum;
+        host.Execute("frames 100");
+        Assert.Equal(z, Ball.position.z);
+        Assert.Equal(time, CheckpointRunDlg._instance._fNum);
+        Assert.False(CheckpointRunDlg._instance.PauseBtn.activeSelf);
+
+        // the countdown (3 s) first, then the ball, the clock and the pause button are back
+        host.Execute("click ContinueBtn");
+        host.Execute("frames 100");
+        Assert.Equal(z, Ball.position.z);
+        Until(host, () => CheckpointRunDlg._instance.PauseBtn.activeSelf);
+        host.Execute("frames 10");
+        Assert.True(Ball.position.z > z);
+        Assert.True(CheckpointRunDlg._instance._fNum > time);
+        Until(host, () => Shown(DlgId.ResultDlg2));
         Assert.Equal(2, GameData._instance.GetInt("MaxPointID", 0));
     }
 

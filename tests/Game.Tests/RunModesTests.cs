@@ -34,26 +34,20 @@ public class RunModesTests
         get { return UIControl._instance.dlgList[12]; }
     }
 
-    // The home screen's mode buttons are not in the first commit: the mode is set as they would
-    // set it, then the level chooser opens and the player clicks a level button.
+    // The home screen's button of the mode opens the level chooser and the player clicks a level
+    // button.
     private static void ChooseLevel(Host host, GameMode mode, int level)
     {
-        UIControl._instance.gameMode = mode;
-        host.Execute("open ChoosePointDlg");
+        host.Execute("click " + mode + "Btn");
         host.Execute("click pointInfos " + level);
         host.Execute("frames 2");
     }
 
-    // Endless has no level chooser and its home-screen button is not in the first commit: this is
-    // what that button would do (the start every mode of the second ball shares, as
-    // ChoosePointDlg's level buttons run it), then the player presses the start button.
+    // Endless has no level chooser: its home-screen button starts the run, then the player presses
+    // the start button.
     private static void StartEndless(Host host)
     {
-        UIControl._instance.gameMode = GameMode.EndlessGame;
-        GameInfo._instance.ShowGameTypeInfn();
-        PlayerControl._instance.Info();
-        PlayerControl._instance.Revive(true);
-        UIControl._instance.ShowDlg(DlgId.RunIngDlg2);
+        host.Execute("click EndlessGameBtn");
         host.Execute("frames 2");
         host.Execute("tap StartBtn");
     }
@@ -109,29 +103,34 @@ public class RunModesTests
     public void Job07_EndlessRunSpeedsUpDiesRevivesWithAHeartAndEndsInTheResult()
     {
         Host host = TestGame.Game5(log);
-        // the R-prop tutorial already seen and one heart, as a save would hold them
-        AppData.Instance._RteachTimes = 1;
+        // one heart, as a save would hold it
         AppData.Instance._xinNum = 1;
         UserData._instance._xinNum = 1;
         StartEndless(host);
         // a big jump pad on the third start piece shifts the gear
         Place(Road.Instance.road5List[2], "DaTiaoBan", 0);
 
-        Until(host, () => BallZ > 100);
+        // a new player's first run stops at z = 100 for the R teaching, until the R button fires
+        // the power
+        Until(host, () => UserData._instance.isR_teach);
+        float taughtAt = BallZ;
+        host.Execute("frames 10");
+        Assert.Equal(taughtAt, BallZ);
         Assert.Equal(20f, PlayerControl._instance.playerSpeed);
+        host.Execute("click R_propBtn");
+        Assert.Equal(1, AppData.Instance._RteachTimes);
+        Assert.True(PlayerControl._instance._isR);
+        Assert.Equal(50f, PlayerControl._instance.playerSpeed);
         Until(host, () => BallZ > 300);
         Assert.Equal(1, PlayerControl._instance.increaseId);
         Assert.Equal(22f, PlayerControl._instance.playerSpeed);
 
-        // W jumps over the obstacle in the middle of the first ordinary piece (z 375); the one of
-        // the second (z 475) kills it, and the revive dialog opens 1.5 s later
-        Until(host, () => BallZ > 364);
-        host.Execute("key W");
-        Until(host, () => BallZ > 380);
-        Assert.False(PlayerControl._instance.death);
+        // the power is over (7 s) before the obstacle of the first ordinary piece (z 375), which
+        // kills, and the revive dialog opens 1.5 s later
         Until(host, () => PlayerControl._instance.death);
+        Assert.False(PlayerControl._instance._isR);
         float diedAt = BallZ;
-        Assert.InRange(diedAt, 470f, 476f);
+        Assert.InRange(diedAt, 370f, 376f);
         Until(host, () => ReviveDlg.activeSelf, 100);
         Assert.Equal("1", ReviveDlg.GetComponent<InSituReviveDlg>().xinNumT.text);
 
@@ -148,11 +147,63 @@ public class RunModesTests
         Until(host, () => Showing(DlgId.ResultDlg2));
         Assert.False(ReviveDlg.activeSelf);
 
-        // a new run starts again from the first gear
+        // back on the home screen, a new run starts again from the first gear, with no teaching;
+        // W jumps over the obstacle at z 375
+        host.Execute("click ReturnBtn");
         StartEndless(host);
         Until(host, () => BallZ > 100);
         Assert.Equal(0, PlayerControl._instance.increaseId);
         Assert.Equal(20f, PlayerControl._instance.playerSpeed);
+        Until(host, () => BallZ > 364);
+        Assert.False(UserData._instance.isR_teach);
+        host.Execute("key W");
+        Until(host, () => BallZ > 380);
+        Assert.False(PlayerControl._instance.death);
+    }
+
+    [Fact]
+    public void TheRButtonSpendsAHeldPropOnThePowerAndDoesNothingWithNone()
+    {
+        Host host = TestGame.Game5(log);
+        // one R prop, as a reward gives it
+        AppData.Instance.R_propNum = 1;
+        StartEndless(host);
+        host.Execute("frames 10");
+        host.Execute("click R_propBtn");
+        Assert.Equal(0, GameData._instance.GetInt("R_propNum", -1));
+        Assert.Equal("0", RunIngDlg2._instance.R_propNum.text);
+        Assert.True(PlayerControl._instance._isR);
+        Assert.Equal(50f, PlayerControl._instance.playerSpeed);
+
+        host.Execute("frames 10");
+        float timer = PlayerControl._instance._rTimer;
+        host.Execute("click R_propBtn");
+        Assert.Equal(0, AppData.Instance.R_propNum);
+        Assert.Equal(timer, PlayerControl._instance._rTimer);
+    }
+
+    [Fact]
+    public void LeavingARunBeforeTheStartOrWhenPausedShowsTheMenuWithoutARevive()
+    {
+        Host host = TestGame.Game5(log);
+        // before the start a level of the word mode goes back to the level chooser
+        ChooseLevel(host, GameMode.WordGame, 0);
+        host.Execute("click BackMainBtn");
+        Assert.True(Showing(DlgId.ChoosePointDlg));
+
+        host.Execute("open MainDlg");
+        StartEndless(host);
+        host.Execute("frames 30");
+        host.Execute("click PauseBtn");
+        float z = BallZ;
+        host.Execute("frames 20");
+        Assert.Equal(z, BallZ);
+        Assert.True(RunIngDlg2._instance.pauseUI.activeSelf);
+        host.Execute("click ReturnBtn");
+        host.Execute("frames 100");
+        Assert.True(Showing(DlgId.MainDlg));
+        Assert.False(ReviveDlg.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

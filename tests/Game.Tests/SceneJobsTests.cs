@@ -96,11 +96,11 @@ public class SceneJobsTests
 
         host.Execute("open ChoosePointDlg");
         host.Execute("click pointInfos 0");
-        SDKTool._instan.ExitAndroid();
+        host.Execute("back");
         Assert.False(exitTip.activeSelf);
 
         host.Execute("open MainDlg");
-        SDKTool._instan.ExitAndroid();
+        host.Execute("back");
         Assert.True(exitTip.activeSelf);
     }
 }

@@ -29,26 +29,11 @@ public class ServerJobsTests
         Assert.True(done(), "no reply within 10 s");
     }
 
-    // Opens a panel as the scene's button for it would.
-    private static GameObject Open(string name)
-    {
-        Transform canvas = GameObject.Find("Canvas_UI").transform;
-        GameObject panel = Enumerable.Range(0, canvas.childCount).Select(i => canvas.GetChild(i).gameObject).First(go => go.name == name);
-        panel.SetActive(true);
-        return panel;
-    }
-
     // The size of a downloaded image (the engine keeps it from the PNG header); a failed
     // download gives 1.
     private static int Width(Texture texture)
     {
         return texture == null ? 0 : (int)typeof(Texture2D).GetField("width", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(texture);
-    }
-
-    // A button named as the scene's, for the handler the scene wires to it.
-    private static UnityEngine.UI.Button Button(string name)
-    {
-        return new GameObject(name).AddComponent<UnityEngine.UI.Button>();
     }
 
     private static void Post(string json)
@@ -87,13 +72,14 @@ public class ServerJobsTests
         StringWriter log = new StringWriter();
         Host host = TestGame.Game5(log);
         Until(host, () => GameData._instance.GetInt("EndlessIndex_", 0) == 10000);
-        SetDlg set = Open("SetDlg").GetComponent<SetDlg>();
+        host.Execute("open SetDlg");
+        SetDlg set = GameObject.Find("SetDlg").GetComponent<SetDlg>();
 
-        set.InputField.text = "";
-        set.onBtnLisenter(Button("UploadNameBtn"));
+        host.Execute("type InputField");
+        host.Execute("click UploadNameBtn");
         Assert.Equal("昵称不能为空!", set.tipMsg.text);
-        set.InputField.text = "小球";
-        set.onBtnLisenter(Button("UploadNameBtn"));
+        host.Execute("type InputField 小球");
+        host.Execute("click UploadNameBtn");
         Until(host, () => set.tipMsg.text == "修改成功！");
         Assert.Equal("小球", GameData._instance.GetString("PlayerID", ""));
         Assert.Equal("小球", UIControl._instance.MyName.text);
@@ -101,11 +87,11 @@ public class ServerJobsTests
         set.CheckTouxiang(2);
         Until(host, () => log.ToString().Contains("头像修改成功..."));
 
-        set.proposalInput.text = "";
-        set.onBtnLisenter(Button("UploadProposalBtn"));
+        host.Execute("type proposalInput");
+        host.Execute("click UploadProposalBtn");
         Assert.Equal("输入不能为空!", set.tipMsg.text);
-        set.proposalInput.text = "再多几关";
-        set.onBtnLisenter(Button("UploadProposalBtn"));
+        host.Execute("type proposalInput 再多几关");
+        host.Execute("click UploadProposalBtn");
         Until(host, () => set.tipMsg.text == "反馈成功！");
     }
 
@@ -114,22 +100,23 @@ public class ServerJobsTests
     {
         Host host = TestGame.Game5(new StringWriter());
         Until(host, () => GameData._instance.GetInt("EndlessIndex_", 0) == 10000);
-        NoticeTip notice = Open("NoticeTip").GetComponent<NoticeTip>();
+        host.Execute("open NoticeTip");
+        NoticeTip notice = NoticeTip._instance;
 
-        notice.inputField.text = "COIN500";
-        notice.OnClickList(new GameObject("OKBtn"));
+        host.Execute("type inputField COIN500");
+        host.Execute("click OKBtn");
         Until(host, () => OpenBoxTip._instance != null && OpenBoxTip._instance.gameObject.activeSelf);
         Assert.Equal("金币x500", OpenBoxTip._instance.RewardT.text);
         Assert.True(OpenBoxTip._instance.Coin.activeSelf);
         Assert.Equal(500, OpenBoxTip._instance.addNum);
 
-        notice.OnClickList(new GameObject("OKBtn"));
+        host.Execute("click OKBtn");
         Until(host, () => notice.text2.text == "兑换码已经兑换过了");
-        notice.inputField.text = "NO-SUCH-CODE";
-        notice.OnClickList(new GameObject("OKBtn"));
+        host.Execute("type inputField NO-SUCH-CODE");
+        host.Execute("click OKBtn");
         Until(host, () => notice.text2.text == "无效的兑换码");
-        notice.inputField.text = "";
-        notice.OnClickList(new GameObject("OKBtn"));
+        host.Execute("type inputField");
+        host.Execute("click OKBtn");
         Assert.Equal("请输入兑换码!", notice.text2.text);
         Assert.True(notice.tip.activeSelf);
     }
@@ -153,7 +140,8 @@ public class ServerJobsTests
         GameData._instance.SetInt("MaxPointID", 7);
         GameData._instance.SetInt("currentPointID", 7);
 
-        RankingsDlg rankings = Open("RankingsDlg").GetComponent<RankingsDlg>();
+        host.Execute("open RankingsDlg");
+        RankingsDlg rankings = GameObject.Find("RankingsDlg").GetComponent<RankingsDlg>();
         Until(host, () => rankings.MyRank.text == "3");
         Assert.Equal(new[] { "小明", "小红", GameData._instance.GetString("PlayerID", "") }, new[] { rankings.FirstName.text, rankings.SecondName.text, rankings.ThirdName.text });
         Assert.Equal(new[] { "12M", "9M", "7M" }, new[] { rankings.FirstScore.text, rankings.SecondScore.text, rankings.ThirdScore.text });

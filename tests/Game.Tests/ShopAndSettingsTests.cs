@@ -56,7 +56,7 @@ public class ShopAndSettingsTests
     public void Job14_SkinsAreBoughtWatchedMadeFromShardsAndChosen()
     {
         Host host = TestGame.Game5(new StringWriter());
-        host.Execute("open 10");
+        host.Execute("open TypeDlg");
         host.Execute("frames 2");
         UserData._instance.CoinNum = 1500;
 
@@ -105,7 +105,7 @@ public class ShopAndSettingsTests
     public void Job14_TooFewCoinsShowTheCoinTipAndTooFewShardsTheNoSkinTip()
     {
         Host host = TestGame.Game5(new StringWriter());
-        host.Execute("open 10");
+        host.Execute("open TypeDlg");
         host.Execute("frames 2");
         UserData._instance.CoinNum = 999;
         UserData._instance.SkinNum = 9;
@@ -128,7 +128,7 @@ public class ShopAndSettingsTests
     public void Job14_TheSkinLotteryGivesTheBallItStopsOn()
     {
         Host host = TestGame.Game5(new StringWriter());
-        host.Execute("open 10");
+        host.Execute("open TypeDlg");
         host.Execute("frames 2");
         UserData._instance.CoinNum = 2000;
         AppData.Instance.getSpeed = 2;
@@ -154,7 +154,7 @@ public class ShopAndSettingsTests
         Host host = TestGame.Game5(new StringWriter());
         UserData._instance.DiamondNum = 40;
         NewRewardShow shop = Named("NewRewardShow").GetComponent<NewRewardShow>();
-        shop.gameObject.SetActive(true);
+        host.Execute("open NewRewardShow");
         Assert.Equal("默认", shop.tailName.text);
 
         host.Execute("click NextBtn");
@@ -184,7 +184,7 @@ public class ShopAndSettingsTests
     {
         Host host = TestGame.Game5(new StringWriter());
         NewRewardShow shop = Named("NewRewardShow").GetComponent<NewRewardShow>();
-        shop.gameObject.SetActive(true);
+        host.Execute("open NewRewardShow");
 
         host.Execute("click NextBtn");
         host.Execute("click PayBtn");
@@ -206,7 +206,7 @@ public class ShopAndSettingsTests
         Host host = TestGame.Game5(new StringWriter());
         GameObject wheel = Named("TableTip");
         TableTip table = wheel.GetComponent<TableTip>();
-        wheel.SetActive(true);
+        host.Execute("open TableTip");
         Assert.True(table.LuckBtn.gameObject.activeSelf);
         Assert.False(table.WatchBtn.gameObject.activeSelf);
 
@@ -218,8 +218,8 @@ public class ShopAndSettingsTests
         Until(host, () => !OpenBoxTip._instance.gameObject.activeSelf);
 
         // while the timer runs only the watched spin is offered
-        wheel.SetActive(false);
-        wheel.SetActive(true);
+        host.Execute("click CloseBtn");
+        host.Execute("open TableTip");
         Assert.False(table.LuckBtn.gameObject.activeSelf);
         Assert.True(table.WatchBtn.gameObject.activeSelf);
         host.Execute("click WatchBtn");
@@ -230,8 +230,8 @@ public class ShopAndSettingsTests
 
         UIControl._instance._time = 0.01f;
         host.Execute("frames 1");
-        wheel.SetActive(false);
-        wheel.SetActive(true);
+        host.Execute("click CloseBtn");
+        host.Execute("open TableTip");
         Assert.True(table.LuckBtn.gameObject.activeSelf);
     }
 
@@ -244,7 +244,7 @@ public class ShopAndSettingsTests
         double[] coins = { 200, 0, 400, 0, 1000, 0, 100, 0 };
         for (int prize = 0; prize < 8; prize++)
         {
-            wheel.SetActive(true);
+            host.Execute("open TableTip");
             int feidie = UserData._instance.FeidieNum;
             int huzhao = UserData._instance.HuzhaoNum;
             int skins = Enumerable.Range(0, 47).Count(i => GameData._instance.GetBool("Player" + i));
@@ -262,7 +262,7 @@ public class ShopAndSettingsTests
             Assert.Equal(huzhao + (prize == 5 ? 1 : 0), GameData._instance.GetInt("Huzhao", 0));
             Assert.Equal(skins + (prize == 3 || prize == 7 ? 1 : 0), Enumerable.Range(0, 47).Count(i => GameData._instance.GetBool("Player" + i)));
             Until(host, () => !OpenBoxTip._instance.gameObject.activeSelf);
-            wheel.SetActive(false);
+            host.Execute("click CloseBtn");
         }
     }
 
@@ -272,7 +272,7 @@ public class ShopAndSettingsTests
         Host host = TestGame.Game5(new StringWriter());
         GameObject wheel = Named("TableTip");
         TableTip table = wheel.GetComponent<TableTip>();
-        wheel.SetActive(true);
+        host.Execute("open TableTip");
         table._index = 2;
         table.isGet = true;
         Until(host, () => Named("OpenBoxTip").activeSelf && OpenBoxTip._instance.WatchForBtn.gameObject.activeSelf);
@@ -300,7 +300,7 @@ public class ShopAndSettingsTests
         string folder = TestGame.NewFolder();
         Host host = TestGame.Game5(new StringWriter(), folder);
         AudioSource music = Named("AudioManager").GetComponent<AudioSource>();
-        host.Execute("open 11");
+        host.Execute("open SetDlg");
         host.Execute("frames 1");
         Assert.True(music.isPlaying);
 
@@ -321,7 +321,7 @@ public class ShopAndSettingsTests
         // the next start keeps them
         host = TestGame.Game5(new StringWriter(), folder);
         music = Named("AudioManager").GetComponent<AudioSource>();
-        host.Execute("open 11");
+        host.Execute("open SetDlg");
         SetDlg set = Named("SetDlg").GetComponent<SetDlg>();
         Assert.True(set.BgmBtnOn.activeSelf && set.SoundBtnOn.activeSelf && set.ShockBtnOn.activeSelf);
         Assert.False(set.BgmBtnOff.activeSelf || set.SoundBtnOff.activeSelf || set.ShockBtnOff.activeSelf);
@@ -339,7 +339,7 @@ public class ShopAndSettingsTests
     {
         StringWriter log = new StringWriter();
         Host host = TestGame.Game5(log);
-        host.Execute("open 11");
+        host.Execute("open SetDlg");
         SetDlg set = Named("SetDlg").GetComponent<SetDlg>();
 
         host.Execute("click RemoveAD");
