@@ -91,6 +91,11 @@ public static class Game5Scene
         ("Canvas_UI/MergeDlg/ShowBallInfo", new[] { typeof(RectTransform), typeof(ShowBallInfo) }),
         ("Canvas_UI/MergeDlg/ShowCoinInfo", new[] { typeof(RectTransform), typeof(ShowCoinInfo) }),
         ("!Canvas_UI/MergeDlg/AdvancedDlg", new[] { typeof(RectTransform), typeof(AdvancedDlg), typeof(MergeUIUM) }),
+        // the new-ball screen and the level-up screen, with their buttons
+        ("!Canvas_UI/MergeDlg/MergeUI", new[] { typeof(RectTransform) }),
+        ("Canvas_UI/MergeDlg/MergeUI/CloseMergeBtn", new[] { typeof(RectTransform), typeof(Image), typeof(Button) }),
+        ("!Canvas_UI/MergeDlg/LvUpUI", new[] { typeof(RectTransform) }),
+        ("Canvas_UI/MergeDlg/LvUpUI/LvUpGetBtn", new[] { typeof(RectTransform), typeof(Image), typeof(Button) }),
         ("!Canvas_UI/TypeDlg", new[] { typeof(RectTransform), typeof(TypeDlg) }),
         ("Canvas_UI/TypeDlg/Scroll", new[] { typeof(RectTransform), typeof(ScrollRect), typeof(ScrollRectHelper) }),
         ("Canvas_UI/TypeDlg/RotaryTable", new[] { typeof(RectTransform), typeof(RotaryTable) }),
@@ -102,6 +107,7 @@ public static class Game5Scene
         // the other panels and the tips
         ("!Canvas_UI/RankingsDlg", new[] { typeof(RectTransform), typeof(RankingsDlg) }),
         ("Canvas_UI/RankingsDlg/Scrollbar", new[] { typeof(RectTransform), typeof(Scrollbar), typeof(ScrollbarHelper) }),
+        ("Canvas_UI/RankingsDlg/Scrollbar/Handle", new[] { typeof(RectTransform), typeof(Image) }),
         ("!Canvas_UI/NewRewardShow", new[] { typeof(RectTransform), typeof(NewRewardShow) }),
         ("!Canvas_UI/TableTip", new[] { typeof(RectTransform), typeof(TableTip) }),
         ("!Canvas_UI/OpenBoxTip", new[] { typeof(RectTransform), typeof(OpenBoxTip) }),
@@ -152,6 +158,12 @@ public static class Game5Scene
         { "PlayerControl.mCamera", "Main Camera" },
         { "JumpBallInfo.player", "JumpBall/Ball" },
         { "InSituReviveDlg.playerCollision", "PlayerControl/Ball" },
+        // the rankings' level bar and its handle
+        { "ScrollbarHelper.scrollbar", "Canvas_UI/RankingsDlg/Scrollbar" },
+        { "ScrollbarHelper.barPos", "Canvas_UI/RankingsDlg/Scrollbar/Handle" },
+        { "MergeDlg.MergeUI", "Canvas_UI/MergeDlg/MergeUI" },
+        { "MergeDlg.CloseMergeBtn", "Canvas_UI/MergeDlg/MergeUI/CloseMergeBtn" },
+        { "MergeDlg.LvUpUI", "Canvas_UI/MergeDlg/LvUpUI" },
         // the pause panels, with their continue and return buttons
         { "CheckpointRunDlg.pauseUI", "Canvas_UI/CheckpointRunDlg/pauseUI" },
         { "RunIngDlg2.pauseUI", "Canvas_UI/RunIngDlg2/pauseUI" },
@@ -338,10 +350,10 @@ public static class Game5Scene
         { typeof(RandomChooseBtn), "RandomChoose" },
     };
 
-    // Placeholders the scene keeps inactive until the code shows them (countdowns).
+    // Placeholders the scene keeps inactive until the code shows them (countdowns, tips).
     private static readonly HashSet<string> Hidden = new HashSet<string>
     {
-        "RunIngDlg2.daojishi", "Player.daojishi", "UIControl.lastTime",
+        "RunIngDlg2.daojishi", "Player.daojishi", "UIControl.lastTime", "TypeDlg.NoSkinTip", "MergeDlg.Tip",
     };
 
     // The tags the merge drop reads (DragOnPic.OnEndDrag): a ball, a park, the sell area.
@@ -413,6 +425,25 @@ public static class Game5Scene
                 c.GetComponent<Button>().onClick.AddListener(() => owner.GetType().GetMethod(method).Invoke(owner, null));
             }
         }
+        // buttons the scene wires straight to a game method of another object: the race's prop
+        // and egg buttons (the player's ball), the settings' avatars (each holds its check mark),
+        // each skin tile's shard button (on its preview), the merge screen's ad buttons
+        PlayerTrigger player = s_Paths["Player/Slide/Ball"].GetComponent<PlayerTrigger>();
+        Wire(Find<RunDlg>().PropObj, "PropBtn", player.UseProp);
+        Wire(Find<RunDlg>().EggsNum.gameObject, "EggsBtn", player.LayEggs);
+        for (int i = 0; i < 3; i++)
+        {
+            int index = i;
+            Avatar(Find<SetDlg>().checkImage[i], "Touxiang " + i, () => Find<SetDlg>().CheckTouxiang(index));
+            Avatar(Find<SetTip>().checkImage[i], "Touxiang " + i, () => Find<SetTip>().CheckTouxiang(index));
+        }
+        foreach (TypeBallBtn tile in AllComponents().OfType<TypeBallBtn>())
+        {
+            Wire(Placeholders.Blank(typeof(GameObject), "SkinBtn", tile.current.transform) as GameObject, "SkinBtn", tile.PayForSkin);
+        }
+        ShowCoinInfo coinInfo = Find<ShowCoinInfo>();
+        Wire(Placeholders.Blank(typeof(GameObject), "DiamondAdBtn", coinInfo.transform) as GameObject, "DiamondAdBtn", coinInfo.ShowAdforDiamond);
+        Wire(Placeholders.Blank(typeof(GameObject), "XinAdBtn", coinInfo.transform) as GameObject, "XinAdBtn", coinInfo.ShowAdforXin);
         // each ball of the skin shop at its own place: RotaryTable finds the ball its marquee stopped
         // on by position
         foreach (TypeBallBtn ball in AllComponents().OfType<TypeBallBtn>())
@@ -427,6 +458,18 @@ public static class Game5Scene
             ahead.size = new Vector3(12, 2, ai.AIplayer.distance);
             ahead.center = new Vector3(0, 0, ai.AIplayer.distance / 2);
         }
+        // what a finger swipes: each scroll view with a page a child of its content (the level
+        // chooser has three levels in view, its two end children among them), and the rankings'
+        // level bar, 660 long
+        foreach (ScrollHelper carousel in AllComponents().OfType<ScrollHelper>())
+        {
+            Scrolls(carousel.GetComponent<ScrollRect>(), carousel.listItem, 1);
+        }
+        Scrolls(Find<ScrollRectPointControl>().GetComponent<ScrollRect>(), Find<ScrollRectPointControl>().listItem, 3);
+        Scrolls(Find<ScrollRectHelper>().GetComponent<ScrollRect>(), Find<ScrollRectHelper>().listItem, 1);
+        Scrollbar bar = Find<ScrollbarHelper>().scrollbar;
+        ((RectTransform)bar.transform).sizeDelta = new Vector2(660, 20);
+        bar.handleRect = (RectTransform)Find<ScrollbarHelper>().barPos;
         // the in-place countdown also resumes a paused run, so it plays while Time.timeScale is 0
         // (DojishiEvent.Go sets it back), as an animation set to unscaled time does
         Find<RunIngDlg2>().daojishi.GetComponent<Animation>().unscaledTime = true;
@@ -435,6 +478,36 @@ public static class Game5Scene
         net.url = ServerUrl;
         net.tjURL = ServerUrl;
         net.rcURL = ServerUrl;
+    }
+
+    /// <summary>
+    /// Makes the object a button of that name whose onClick calls click.
+    /// </summary>
+    private static void Wire(GameObject go, string name, UnityEngine.Events.UnityAction click)
+    {
+        go.name = name;
+        go.AddComponent<Button>().onClick.AddListener(click);
+    }
+
+    /// <summary>
+    /// An avatar button of that name in the check mark's place, holding the check mark.
+    /// </summary>
+    private static void Avatar(GameObject check, string name, UnityEngine.Events.UnityAction click)
+    {
+        GameObject avatar = (GameObject)Placeholders.Blank(typeof(GameObject), name, check.transform.parent);
+        check.transform.SetParent(avatar.transform);
+        Wire(avatar, name, click);
+    }
+
+    /// <summary>
+    /// A scroll view's content, a page 300 wide a child, and its view, inView pages wide.
+    /// </summary>
+    private static void Scrolls(ScrollRect scroll, GameObject content, int inView)
+    {
+        RectTransform rect = content.transform as RectTransform ?? content.AddComponent<RectTransform>();
+        rect.sizeDelta = new Vector2(300 * content.transform.childCount, 300);
+        ((RectTransform)scroll.transform).sizeDelta = new Vector2(300 * inView, 300);
+        scroll.content = rect;
     }
 
     /// <summary>

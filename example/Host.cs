@@ -94,9 +94,13 @@ public class Host
                 Tap(string.Join(" ", words.Skip(1)));
                 break;
             case "drag":
+                // "drag NAME DX DY": a finger that travels DX, DY; "drag NAME [ONTO]": one that lifts
+                // over ONTO (the rest of the line)
+                float dx = 0, dy = 0;
+                bool travel = words.Length == 4 && float.TryParse(words[2], out dx) && float.TryParse(words[3], out dy);
                 if (words.Length > 1)
                 {
-                    Drag(words[1], words.Length > 2 ? words[2] : null);
+                    Drag(words[1], travel || words.Length == 2 ? null : string.Join(" ", words.Skip(2)), new Vector2(dx, dy));
                 }
                 break;
             case "open":
@@ -251,14 +255,21 @@ public class Host
     }
 
     /// <summary>
-    /// A finger drags the object and lifts over the object named onto (or over itself).
+    /// A finger drags the object, travelling by delta, and lifts over the object named onto (the
+    /// topmost one of that name other than the dragged object, which no longer blocks the finger),
+    /// or over itself.
     /// </summary>
-    private void Drag(string name, string onto)
+    private void Drag(string name, string onto, Vector2 delta)
     {
         GameObject target = Find(name);
-        GameObject end = onto != null ? Find(onto) : target;
-        if (target == null || end == null)
+        GameObject end = onto == null ? target : Active().LastOrDefault(go => go.name == onto && go != target);
+        if (target == null)
         {
+            return;
+        }
+        if (end == null)
+        {
+            output.WriteLine("no active object " + onto);
             return;
         }
         PointerEventData data = Pointer(target);
@@ -267,7 +278,8 @@ public class Host
             handler.OnBeginDrag(data);
         }
         data.pointerEnter = end;
-        data.position = end.transform.position;
+        data.position = onto == null ? new Vector2(data.position.x + delta.x, data.position.y + delta.y) : (Vector2)end.transform.position;
+        data.delta = delta;
         foreach (IDragHandler handler in target.transform.GetComponents<IDragHandler>())
         {
             handler.OnDrag(data);

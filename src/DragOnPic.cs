@@ -423,9 +423,9 @@ public class DragOnPic :  BaseImage, IBeginDragHandler, IDragHandler, IEndDragHa
                                             UserData._instance.currentExp += Mathf.Pow(2, id - 2);
                                             if (UserData._instance.currentExp >= UserData._instance.upExp)
                                             {
-                                                // This path only flags the level-up through isUp.
-                                                // The in-place merge path below applies the level-up
-                                                // directly.
+                                                // This path only flags the level-up through isUp;
+                                                // closing the new-ball screen applies it
+                                                // (MergeDlg.LvUp), as the in-place path does at once.
                                                 MergeDlg._instance.isUp = true;
                                             }
                                             else
@@ -514,44 +514,7 @@ public class DragOnPic :  BaseImage, IBeginDragHandler, IDragHandler, IEndDragHa
                                             UserData._instance.currentExp += Mathf.Pow(2, id - 2);
                                             if (UserData._instance.currentExp >= UserData._instance.upExp)
                                             {
-                                                // Level-up carries surplus experience into the next
-                                                // level. The next threshold is (int)(6 * 2.2^(level
-                                                // - 1)), so reaching level 2 sets it to 13.
-                                                UserData._instance.MyLevel += 1;
-                                                double currentExp2 = UserData._instance.currentExp - UserData._instance.upExp;
-                                                UserData._instance.upExp = (int)(6 * Mathf.Pow(2.2f, UserData._instance.MyLevel - 1));
-                                                UserData._instance.currentExp = currentExp2;
-                                                MergeDlg._instance.myLevel.text = UserData._instance.MyLevel.ToString();
-                                                MergeDlg._instance.GashaponLv.text = UserData._instance.MyLevel.ToString();
-                                                MergeDlg._instance.exp.fillAmount = (float)(UserData._instance.currentExp / UserData._instance.upExp);
-                                                MergeDlg._instance.GashaponSlider.fillAmount = (float)(UserData._instance.currentExp / UserData._instance.upExp);
-
-                                                // Below 12 slots, a level-up adds a slot and no
-                                                // coins. At 12 slots it pays 400000 * 3.3^(level -
-                                                // 10) coins instead, which is 400000 at level 10.
-                                                if (AppData.Instance.ballLv.Count < 12)
-                                                {
-                                                    MergeDlg._instance.CreatePark();
-                                                    MergeDlg._instance.upPark.text = "球坪+1";
-                                                    MergeDlg._instance.getCoin = 0;
-                                                    MergeDlg._instance.upCoin.text = "金币+0";
-                                                    MergeDlg._instance.upCoin.gameObject.SetActive(false);
-                                                    MergeDlg._instance.upPark.gameObject.SetActive(true);
-                                                }
-                                                else
-                                                {
-                                                    MergeDlg._instance.upPark.text = "球坪+0";
-                                                    MergeDlg._instance.getCoin = (int)(400000 * Mathf.Pow(3.3f, UserData._instance.MyLevel - 10));
-                                                    MergeDlg._instance.upCoin.text = "金币+" + UserData._instance.SetNumGUI(MergeDlg._instance.getCoin);
-                                                    MergeDlg._instance.upCoin.gameObject.SetActive(true);
-                                                    MergeDlg._instance.upPark.gameObject.SetActive(false);
-                                                }
-                                                MergeDlg._instance.upLv.text = UserData._instance.MyLevel.ToString();
-                                                MergeDlg._instance.upDiamond.gameObject.SetActive(true);
-                                                MergeDlg._instance.getDiamond = (int)Mathf.Ceil(UserData._instance.MyLevel / 4) + 1;
-                                                MergeDlg._instance.upDiamond.text = "钻石+" + UserData._instance.SetNumGUI(MergeDlg._instance.getDiamond);
-                                                MergeDlg._instance.LvUpUI.SetActive(true);
-                                                AudioManager._instance.PlayAudioEffect("upLv", false);
+                                                MergeDlg._instance.LvUp();
                                             }
                                             else
                                             {
@@ -634,10 +597,7 @@ public class DragOnPic :  BaseImage, IBeginDragHandler, IDragHandler, IEndDragHa
             transform.SetParent(target.transform);
             transform.localPosition = Vector3.zero;
             gameObject.SetActive(false);
-            // Sale price for id 1 is 100 * 1.07^rate. For higher ids it is 3.1^(id - 2) * 1600 *
-            // 1.175^rate, where rate is coinRatesDic[id]. With a rate of 0, id 2 sells for 1600
-            // and id 3 for 4960.
-            double normalGet = id == 1 ? (100 * Mathf.Pow(1.07f, AppData.Instance.coinRatesDic[id])) : (Mathf.Pow(3.1f, id - 2) * 1600 * (Mathf.Pow(1.175f, AppData.Instance.coinRatesDic[id])));
+            double normalGet = SellPrice(id);
             UIControl._instance.CollectCoin(target.transform, UIControl._instance.coinEnd, 10, normalGet);
             MergeDlg._instance.PayBtn.enabled = true;
             cg.blocksRaycasts = true;
@@ -686,6 +646,16 @@ public class DragOnPic :  BaseImage, IBeginDragHandler, IDragHandler, IEndDragHa
         MergeDlg._instance.RefreshGetSpeed();
         MergeDlg._instance.CreateOrRefresh();
         AppData.Instance.SaveData();
+    }
+    /// <summary>
+    /// 卖掉这个等级的球得到的金币，也是合成界面买这个等级的球的价格（MergeDlg 的 PayBtn）
+    /// </summary>
+    public static double SellPrice(int id)
+    {
+        // Sale price for id 1 is 100 * 1.07^rate. For higher ids it is 3.1^(id - 2) * 1600 *
+        // 1.175^rate, where rate is coinRatesDic[id]. With a rate of 0, id 2 sells for 1600
+        // and id 3 for 4960.
+        return id == 1 ? (100 * Mathf.Pow(1.07f, AppData.Instance.coinRatesDic[id])) : (Mathf.Pow(3.1f, id - 2) * 1600 * (Mathf.Pow(1.175f, AppData.Instance.coinRatesDic[id])));
     }
     /// <summary>
     /// Clears the hover tint on a ball when the pointer leaves, then refreshes this ball's labels.

@@ -289,6 +289,99 @@ public class MergeDlg : MonoBehaviour
     }
 
     /// <summary>
+    /// 经验满了升一级，显示升级界面和它的奖励（getCoin、getDiamond 由 LvUpGetBtn 领取）。
+    /// 原地合成时直接升级（DragOnPic），合成新球时关掉新球界面才升级（isUp）
+    /// </summary>
+    public void LvUp()
+    {
+        // Level-up carries surplus experience into the next level. The next threshold is
+        // (int)(6 * 2.2^(level - 1)), so reaching level 2 sets it to 13.
+        UserData._instance.MyLevel += 1;
+        double currentExp2 = UserData._instance.currentExp - UserData._instance.upExp;
+        UserData._instance.upExp = (int)(6 * Mathf.Pow(2.2f, UserData._instance.MyLevel - 1));
+        UserData._instance.currentExp = currentExp2;
+        myLevel.text = UserData._instance.MyLevel.ToString();
+        GashaponLv.text = UserData._instance.MyLevel.ToString();
+        exp.fillAmount = (float)(UserData._instance.currentExp / UserData._instance.upExp);
+        GashaponSlider.fillAmount = (float)(UserData._instance.currentExp / UserData._instance.upExp);
+
+        // Below 12 slots, a level-up adds a slot and no coins. At 12 slots it pays
+        // 400000 * 3.3^(level - 10) coins instead, which is 400000 at level 10.
+        if (AppData.Instance.ballLv.Count < 12)
+        {
+            CreatePark();
+            upPark.text = "球坪+1";
+            getCoin = 0;
+            upCoin.text = "金币+0";
+            upCoin.gameObject.SetActive(false);
+            upPark.gameObject.SetActive(true);
+        }
+        else
+        {
+            upPark.text = "球坪+0";
+            getCoin = (int)(400000 * Mathf.Pow(3.3f, UserData._instance.MyLevel - 10));
+            upCoin.text = "金币+" + UserData._instance.SetNumGUI(getCoin);
+            upCoin.gameObject.SetActive(true);
+            upPark.gameObject.SetActive(false);
+        }
+        upLv.text = UserData._instance.MyLevel.ToString();
+        upDiamond.gameObject.SetActive(true);
+        getDiamond = (int)Mathf.Ceil(UserData._instance.MyLevel / 4) + 1;
+        upDiamond.text = "钻石+" + UserData._instance.SetNumGUI(getDiamond);
+        LvUpUI.SetActive(true);
+        AudioManager._instance.PlayAudioEffect("upLv", false);
+    }
+
+    /// <summary>
+    /// 合成界面的按钮：买球，关闭新球界面，领取升级奖励
+    /// </summary>
+    public void onBtnLisenter(Button btn)
+    {
+        AudioManager._instance.PlayAudioEffect("Btn", false);
+        switch (btn.name)
+        {
+            case "PayBtn":
+                PayBall();
+                break;
+            case "CloseMergeBtn":
+                MergeUI.SetActive(false);
+                if (isUp)
+                {
+                    isUp = false;
+                    LvUp();
+                }
+                break;
+            case "LvUpGetBtn":
+                UIControl._instance.CollectCoin(upCoin.transform, UIControl._instance.coinEnd, 10, getCoin, 0);
+                UIControl._instance.CollectCoin(upDiamond.transform, UIControl._instance.diamondEnd, 10, getDiamond, 1);
+                LvUpUI.SetActive(false);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// 用金币买一个球放到第一个空车位：等级和空投宝箱开出的一样，价格是卖掉这个等级的球得到的金币，
+    /// 每买一次这个等级涨一次价。金币不够弹金币不足，没有空车位什么也不买
+    /// </summary>
+    void PayBall()
+    {
+        int lv = AppData.Instance.MaxBallLv / 2 == 0 ? 1 : AppData.Instance.MaxBallLv / 2;
+        double price = DragOnPic.SellPrice(lv);
+        if (UserData._instance.CoinNum < price)
+        {
+            UIControl._instance.ShowTips(TipsId.CoinTip);
+            return;
+        }
+        if (CreateBall(lv))
+        {
+            UserData._instance.CoinNum -= price;
+            AppData.Instance.CoinNum = UserData._instance.CoinNum;
+            AppData.Instance.coinRatesDic[lv]++;
+            AppData.Instance.SaveData();
+        }
+    }
+
+    /// <summary>
     /// 开始拖球，回收区域放大
     /// </summary>
     public void onScaleDes()
@@ -397,9 +490,9 @@ public class MergeDlg : MonoBehaviour
     }
 
     /// <summary>
-    /// 第一个空车位上放一个该等级的球
+    /// 第一个空车位上放一个该等级的球，没有空车位返回 false
     /// </summary>
-    void CreateBall(int lv)
+    bool CreateBall(int lv)
     {
         for (int i = 0; i < showParks.Count; i++)
         {
@@ -414,9 +507,10 @@ public class MergeDlg : MonoBehaviour
                 RefreshGetSpeed();
                 CreateOrRefresh();
                 AppData.Instance.SaveData();
-                return;
+                return true;
             }
         }
+        return false;
     }
 
     /// <summary>

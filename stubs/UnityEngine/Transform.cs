@@ -155,5 +155,10 @@ namespace UnityEngine
     /// <summary>The Transform of a UI object.</summary>
     public class RectTransform : Transform
     {
+        /// <summary>
+        /// The rectangle's size, as the scene lays it out; the scroll views and the scroll bar
+        /// read its width.
+        /// </summary>
+        public Vector2 sizeDelta { get; set; }
     }
 }

@@ -126,6 +126,19 @@ public class LevelAndWarTests
         host.Execute("frames 1");
         Assert.True(ChoosePointDlg._intance.pointInfos[1].JiesuoShow.activeSelf);
         Assert.False(UserData._instance.isJiesuo);
+
+        // a swipe of the levels (a level 300 wide) brings the chosen one in; a locked one is refused
+        host.Execute("frames 60");
+        host.Execute("drag Scroll 100 0");
+        Assert.Equal(0, GameData._instance.GetInt("currentPointID", -1));
+        Assert.Equal("教学关卡", ChoosePointDlg._intance.GetComponentInChildren<ScrollRectPointControl>().btnShowT.text);
+        host.Execute("frames 60");
+        host.Execute("drag Scroll -600 0");
+        Assert.Equal(0, GameData._instance.GetInt("currentPointID", -1));
+        host.Execute("frames 60");
+        host.Execute("drag Scroll -100 0");
+        Assert.Equal(1, GameData._instance.GetInt("currentPointID", -1));
+        Assert.Equal("第1关", ChoosePointDlg._intance.GetComponentInChildren<ScrollRectPointControl>().currentPointT.text);
     }
 
     // A save whose parks earn getSpeed (the entry fee is 200 * getSpeed / 2) and holds coins.
@@ -238,13 +251,13 @@ public class LevelAndWarTests
         host.Execute("key A");
         host.Execute("frames 3");
         Assert.True(ball.jump);
-        ball.UseProp();
+        host.Execute("click PropBtn");
         Assert.Equal(PropType.Niba, ball._prop);
         Assert.True(RunDlg._instance.PropObj.activeSelf);
         // on the ground it lays the mud
         host.Execute("frames 40");
         int laid = UserData._instance.obsList.Count;
-        ball.UseProp();
+        host.Execute("click PropBtn");
         Assert.Equal(PropType.NO, ball._prop);
         Assert.False(RunDlg._instance.PropObj.activeSelf);
         Assert.Equal(laid + 1, UserData._instance.obsList.Count);
@@ -497,7 +510,7 @@ public class LevelAndWarTests
         host.Execute("frames 1");
         UnityEngine.Object.Destroy(box);
         Assert.Equal(PropType.Huzhao, ball._prop);
-        ball.UseProp();
+        host.Execute("click PropBtn");
         host.Execute("frames 1");
         Assert.True(Player._instance.zhaozi.activeSelf);
         GameObject second = Place("obstacle", Layer.obstacle, "Untagged", 3);
@@ -582,7 +595,7 @@ public class LevelAndWarTests
         Assert.Same(RunDlg._instance.NumSprites[1], RunDlg._instance.EggsNum.sprite);
         // RunDlg's egg button lays it behind the ball
         int laid = UserData._instance.obsList.Count;
-        ball.LayEggs();
+        host.Execute("click EggsBtn");
         Assert.Equal(0, ball.EggNum);
         Assert.True(RunDlg._instance.maskImage.activeSelf);
         Assert.Equal(laid + 1, UserData._instance.obsList.Count);

@@ -1,8 +1,6 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -14,15 +12,6 @@ public class SceneJobsTests
     private static ScrollHelper HomeCarousel()
     {
         return MainDlg._instance.GetComponentInChildren<ScrollHelper>();
-    }
-
-    // A finger swipes the carousel forward and lets go a little short of the page (one of 30).
-    private static void Swipe(ScrollHelper carousel, int page)
-    {
-        PointerEventData data = new PointerEventData(EventSystem.current);
-        carousel.OnBeginDrag(data);
-        carousel.GetComponent<ScrollRect>().horizontalNormalizedPosition = page / 29f - 0.02f;
-        carousel.OnEndDrag(data);
     }
 
     [Fact]
@@ -50,13 +39,17 @@ public class SceneJobsTests
         Host host = TestGame.Game5(new StringWriter());
         host.Execute("frames 20");
         AppData.Instance.MaxBallLv = 3;
-        ScrollHelper carousel = HomeCarousel();
 
-        Swipe(carousel, 2);
+        // a ball is a page 300 wide; the carousel snaps to the page nearest the finger's lift,
+        // pushed a little on in the swipe's direction
+        host.Execute("drag Scroll -400 0");
+        host.Execute("frames 60");
+        Assert.Equal(2, HomeCarousel().nowindex);
         Assert.Equal(3, AppData.Instance.curTank);
         Assert.Equal("球球3", MainDlg._instance.skinName.text);
 
-        Swipe(carousel, 5);
+        host.Execute("drag Scroll -650 0");
+        Assert.Equal(5, HomeCarousel().nowindex);
         Assert.Equal(3, AppData.Instance.curTank);
         Assert.Equal("???", MainDlg._instance.skinName.text);
     }

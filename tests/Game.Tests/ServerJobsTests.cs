@@ -84,7 +84,7 @@ public class ServerJobsTests
         Assert.Equal("小球", GameData._instance.GetString("PlayerID", ""));
         Assert.Equal("小球", UIControl._instance.MyName.text);
 
-        set.CheckTouxiang(2);
+        host.Execute("click Touxiang 2");
         Until(host, () => log.ToString().Contains("头像修改成功..."));
 
         host.Execute("type proposalInput");
@@ -146,6 +146,13 @@ public class ServerJobsTests
         Assert.Equal(new[] { "小明", "小红", GameData._instance.GetString("PlayerID", "") }, new[] { rankings.FirstName.text, rankings.SecondName.text, rankings.ThirdName.text });
         Assert.Equal(new[] { "12M", "9M", "7M" }, new[] { rankings.FirstScore.text, rankings.SecondScore.text, rankings.ThirdScore.text });
         Assert.Equal(GameData._instance.GetString("PlayerID", ""), rankings.MyName.text);
+
+        // the level bar (660 long, a level each 33) dragged back to level 3 asks for its board,
+        // where nobody has a record
+        host.Execute("drag Scrollbar -132 0");
+        Assert.Equal("第3关", GameObject.Find("pointShow").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(3, GameData._instance.GetInt("currentPointID", 0));
+        Until(host, () => rankings.MyRank.text == "无");
     }
 
     [Fact]

@@ -83,10 +83,11 @@ public class ShopAndSettingsTests
         host.Execute("frames 60");
         host.Execute("click CloseBtn");
 
-        // ten shards for ball 5 (its shard button calls the previewed ball's PayForSkin)
+        // ten shards for ball 5, through the shard button on its preview
         UserData._instance.SkinNum = 10;
         host.Execute("click Ball 5");
-        Ball(5).PayForSkin();
+        host.Execute("frames 1");
+        host.Execute("click SkinBtn");
         Assert.True(GameData._instance.GetBool("Player5"));
         Assert.Equal(0, GameData._instance.GetInt("Skin", -1));
         Assert.Equal(5, UserData._instance.reallyBallID);
@@ -99,6 +100,13 @@ public class ShopAndSettingsTests
         Assert.Equal(3, GameData._instance.GetInt("chooseBallID", -1));
         Assert.Equal(3, GameData._instance.GetInt("reallyBallID", -1));
         Assert.False(UserData._instance.isRandom);
+
+        // a swipe of the shop's pages (300 wide) shows another page: the push of its lift (half the
+        // pages) carries it two on
+        host.Execute("drag Scroll -50 0");
+        Assert.Equal(2, TypeDlg._instance.pageIndex);
+        Assert.True(Named("Page 2").activeSelf);
+        Assert.False(Named("Page 0").activeSelf);
     }
 
     [Fact]
@@ -116,7 +124,8 @@ public class ShopAndSettingsTests
         Assert.Equal(999, UserData._instance.CoinNum);
         Assert.True(Named("PayJiesuoBtn").activeSelf);
 
-        Ball(3).PayForSkin();
+        host.Execute("frames 1");
+        host.Execute("click SkinBtn");
         Assert.True(TypeDlg._instance.NoSkinTip.activeSelf);
         Assert.Equal(9, UserData._instance.SkinNum);
         host.Execute("click CloseTipBtn");
@@ -313,8 +322,7 @@ public class ShopAndSettingsTests
         host.Execute("click ShockBtnOff");
         Assert.Equal(effects + 1, Effects());
         Assert.Equal(new[] { 1, 1, 1 }, new[] { "Music", "Sound", "Shock" }.Select(key => GameData._instance.GetInt(key, 0)));
-        // the avatar buttons (one per avatar) call CheckTouxiang with their index
-        Named("SetDlg").GetComponent<SetDlg>().CheckTouxiang(2);
+        host.Execute("click Touxiang 2");
         Assert.Equal(2, GameData._instance.GetInt("TouxiangID", 0));
         Assert.Same(UserData._instance._touxiangSprites[2], UIControl._instance.MyTouxiang.sprite);
 

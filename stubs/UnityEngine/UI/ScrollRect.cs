@@ -1,7 +1,7 @@
 // Part of a plain stand-in for Unity (UnityEngine.UI): a scroll view; it keeps its horizontal scroll position.
-// Unity moves the content with the finger and works the position out of the content's and the view's
-// rectangles; the stand-in lays out no rectangles, so a drag or a scroll leaves the position where the
-// game set it.
+// A finger's drag moves the position by its travel over the content's scrollable width (the content's
+// width less the view's), as Unity's content follows the finger; the content does not glide on after
+// the finger lifts.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -19,6 +19,16 @@ namespace UnityEngine.UI
             set { m_HorizontalNormalizedPosition = value; }
         }
 
+        /// <summary>
+        /// The scrolled content, as the scene sets it.
+        /// </summary>
+        public RectTransform content { get; set; }
+
+        /// <summary>
+        /// The view the content shows through; none means the scroll view's own rectangle.
+        /// </summary>
+        public RectTransform viewport { get; set; }
+
         public virtual void OnInitializePotentialDrag(PointerEventData eventData)
         {
             // Unity stops the content's glide here; the stand-in lets the content glide nowhere.
@@ -26,7 +36,7 @@ namespace UnityEngine.UI
 
         public virtual void OnBeginDrag(PointerEventData eventData)
         {
-            // Unity notes the content's place under the finger, a rectangle not laid out here.
+            // Unity notes the content's place under the finger; the drag's travel is read in OnDrag.
         }
 
         public virtual void OnEndDrag(PointerEventData eventData)
@@ -34,14 +44,26 @@ namespace UnityEngine.UI
             // Unity lets the content glide on from here; the stand-in lets it glide nowhere.
         }
 
+        /// <summary>
+        /// The content follows the finger: a travel to the left shows more of its right side.
+        /// </summary>
         public virtual void OnDrag(PointerEventData eventData)
         {
-            // The content follows the finger only through the rectangles, which are not laid out here.
+            RectTransform view = viewport != null ? viewport : transform as RectTransform;
+            if (content == null || view == null)
+            {
+                return;
+            }
+            float scrollable = content.sizeDelta.x - view.sizeDelta.x;
+            if (scrollable > 0)
+            {
+                horizontalNormalizedPosition = Mathf.Clamp(horizontalNormalizedPosition - eventData.delta.x / scrollable, 0f, 1f);
+            }
         }
 
         public virtual void OnScroll(PointerEventData eventData)
         {
-            // The wheel moves the content only through the rectangles, which are not laid out here.
+            // The game's scroll views are moved by fingers only.
         }
     }
 }
