@@ -421,7 +421,11 @@ public class Host
         if (UIControl._instance != null)
         {
             output.WriteLine("dialogs: " + string.Join(", ", UIControl._instance.dlgList.Where(d => d.activeInHierarchy).Select(d => d.name)));
-            output.WriteLine("panels: " + string.Join(", ", Panels().Select(p => p.name)));
+            List<string> panels = Panels().Select(p => p.name).ToList();
+            if (panels.Count > 0)
+            {
+                output.WriteLine("panels: " + string.Join(", ", panels));
+            }
         }
         foreach (GameObject go in Active().ToList())
         {

@@ -363,11 +363,11 @@ public class Net : MonoBehaviour
         UploadScoreJson _uploadScoreJson = new UploadScoreJson();
         _uploadScoreJson.rpc = 104; //调用方法
         _uploadScoreJson.deviceID = GameData._instance.GetString("deviceID", ""); //设备唯一ID
-        // Shares rpc 104 with UploadScore. Level and stars are sent as -1, and pointIndex goes
-        // into both score and type.
+        // Shares rpc 104 with UploadScore. Level and stars are sent as -1, the level's saved best
+        // time in whole seconds goes into score and pointIndex into type.
         _uploadScoreJson.level = -1; //关卡id
         _uploadScoreJson.startsNum = -1; //获得的星星个数
-        _uploadScoreJson.score = pointIndex; //获得的时间
+        _uploadScoreJson.score = (int)GameData._instance.GetFloat("point_" + pointIndex, 10000); //获得的时间
         Debug.LogError(pointIndex);
         _uploadScoreJson.type = pointIndex;
         Dictionary<string, UploadScoreJson> newd = new Dictionary<string, UploadScoreJson>();

@@ -98,6 +98,8 @@ public class PlayerTrigger : MonoBehaviour
     public Camera UICamera;
     [Header("画布")]
     public Transform canvas;
+    [Header("关卡新纪录弹窗")]
+    public NewRewardTip newRewardTip;
     [Header("关卡模式收集金币位置")]
     public Transform pointCoinPos;
     //手指按下一瞬间记录的位置
@@ -1945,6 +1947,14 @@ public class PlayerTrigger : MonoBehaviour
         int lastIndex = GameData._instance.GetInt("currentPointID", 0);
         if (isFnish)
         {
+            // 用时比这一关的最佳纪录（没有纪录时是10000）短就是新纪录：存下并上传，关卡ID移到下一关后弹出新纪录。
+            // 教学关没有纪录
+            bool isRecord = lastIndex > 0 && CheckpointRunDlg._instance._fNum < GameData._instance.GetFloat("point_" + lastIndex, 10000);
+            if (isRecord)
+            {
+                GameData._instance.SetFloat("point_" + lastIndex, CheckpointRunDlg._instance._fNum);
+                Net._Instance.UploadTime(lastIndex);
+            }
             if (lastIndex >= maxIndex)
             {
                 if (lastIndex < 20)
@@ -1969,6 +1979,10 @@ public class PlayerTrigger : MonoBehaviour
                 UserData._instance.isJiesuo = true;
                 lastIndex += 1;
                 GameData._instance.SetInt("currentPointID", lastIndex);
+            }
+            if (isRecord)
+            {
+                newRewardTip.gameObject.SetActive(true);
             }
         }
     }

@@ -20,8 +20,8 @@ public class GameServer
     private readonly string folder = Path.GetDirectoryName(typeof(GameServer).Assembly.Location);
     // The devices that have logged in: the nickname and avatar the server knows each by.
     private readonly Dictionary<string, (string nickName, int avatarID)> players = new Dictionary<string, (string nickName, int avatarID)>();
-    // The boards by game mode (type): the last result each device uploaded, best score first; a tie
-    // keeps the earlier upload ahead.
+    // The boards by game mode (type): the last result each device uploaded, best first (the highest
+    // score, or on a level's board the shortest time); a tie keeps the earlier upload ahead.
     private readonly Dictionary<int, List<(string deviceID, int level, int starsNum, int score)>> boards = new Dictionary<int, List<(string deviceID, int level, int starsNum, int score)>>();
     // "deviceId code" of each code a device has redeemed.
     private readonly HashSet<string> redeemed = new HashSet<string>();
@@ -184,7 +184,7 @@ public class GameServer
     }
 
     // rpc 104: the device's result replaces its last one on the board of its type; the reply is its
-    // place there, counted from 0.
+    // place there, counted from 0. A level's board (type above 0) holds times, the shortest first.
     private JsonObject UploadScore(JsonObject call)
     {
         string device = (string)call["deviceID"];
@@ -192,7 +192,7 @@ public class GameServer
         var board = Board(type);
         board.RemoveAll(s => s.deviceID == device);
         board.Add((device, (int)call["level"], (int)call["startsNum"], (int)call["score"]));
-        boards[type] = board.OrderByDescending(s => s.score).ToList();
+        boards[type] = (type > 0 ? board.OrderBy(s => s.score) : board.OrderByDescending(s => s.score)).ToList();
         return Msgs(104, new JsonObject { ["rankIndex"] = RankOf(type, device) });
     }
 

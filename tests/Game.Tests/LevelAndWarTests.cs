@@ -141,6 +141,42 @@ public class LevelAndWarTests
         Assert.Equal("第1关", ChoosePointDlg._intance.GetComponentInChildren<ScrollRectPointControl>().currentPointT.text);
     }
 
+    // Plays the chosen level to its result, boosting all the way (W held) or not at all.
+    private static void Finish(Host host, int level, bool boost)
+    {
+        PlayLevel(host, level);
+        for (int i = 0; i < 2000 && !Shown(DlgId.ResultDlg2); i++)
+        {
+            host.Execute(boost ? "key W" : "frames 0");
+            host.Execute("frames 1");
+        }
+        Assert.True(Shown(DlgId.ResultDlg2));
+    }
+
+    [Fact]
+    public void Job05_AFasterFinishIsTheLevelsRecordSavedSentAndShownASlowerOneKeepsIt()
+    {
+        Host host = TestGame.Game5(new StringWriter());
+        Reply(host, () => GameData._instance.GetInt("EndlessIndex_", 0) == 10000);
+        Passed(0);
+        Finish(host, 1, true);
+        float best = GameData._instance.GetFloat("point_1", 10000);
+        Assert.InRange(best, 1, 10);
+        GameObject popup = GameObject.Find("NewRewardTip");
+        Assert.Equal(best + "`S", popup.GetComponent<NewRewardTip>().currentPointScore.text);
+        // the upload's reply is the player's place on the level's board
+        Reply(host, () => GameData._instance.GetInt("EndlessIndex_", 0) != 10000);
+        Assert.InRange(GameData._instance.GetInt("EndlessIndex_", 0), 1, 100);
+        Reply(host, () => ResultDlg._instance.MyScore.text == best + "`S");
+
+        host.Execute("click CloseBtn");
+        Assert.False(popup.activeSelf);
+        host.Execute("click ReturnBtn");
+        Finish(host, 1, false);
+        Assert.Equal(best, GameData._instance.GetFloat("point_1", 10000));
+        Assert.False(popup.activeSelf);
+    }
+
     // A save whose parks earn getSpeed (the entry fee is 200 * getSpeed / 2) and holds coins.
     private static void Save(double getSpeed, double coins)
     {
@@ -339,6 +375,11 @@ public class LevelAndWarTests
         GameObject coin = Place("coin", Layer.coin, "Untagged", 3, typeof(Obstem));
         Until(host, () => Shown(DlgId.ResultDlg2));
         UnityEngine.Object.Destroy(coin);
+        // a time that beat the level's record opened its popup over the result
+        if (GameObject.Find("NewRewardTip") != null)
+        {
+            host.Execute("click CloseBtn");
+        }
     }
 
     [Fact]

@@ -122,9 +122,9 @@ public class ServerJobsTests
     }
 
     [Fact]
-    public void Job23_RankingsShowTheTopThreeAndMyRankFromTheScoresSent()
+    public void Job23_RankingsShowTheTopThreeAndMyRankFromTheTimesSent()
     {
-        // Three other players' games log in and send their records of level 7.
+        // Three other players' games log in and send their times of level 7.
         string[] names = { "小明", "小红", "小刚" };
         int[] scores = { 12, 9, 2 };
         for (int i = 0; i < 3; i++)
@@ -135,24 +135,30 @@ public class ServerJobsTests
         }
         Host host = TestGame.Game5(new StringWriter());
         Until(host, () => GameData._instance.GetInt("EndlessIndex_", 0) == 10000);
-        Net._Instance.UploadTime(7);
-        Until(host, () => Net._Instance.isGet);
+        // a save that has reached level 7 plays it to its end: the time is the level's record,
+        // sent to its board
         GameData._instance.SetInt("MaxPointID", 7);
         GameData._instance.SetInt("currentPointID", 7);
+        host.Execute("click CheckpointBtn");
+        host.Execute("click pointInfos 7");
+        for (int i = 0; i < 2000 && !ResultDlg._instance; i++)
+        {
+            host.Execute("frames 1");
+        }
+        Until(host, () => GameData._instance.GetInt("EndlessIndex_", 0) != 10000);
+        int time = (int)GameData._instance.GetFloat("point_7", 10000);
 
+        // the rankings open on the next level; the level bar (660 long, a level each 33) dragged
+        // back into level 7's stretch asks for its board, the shortest time first
         host.Execute("open RankingsDlg");
         RankingsDlg rankings = GameObject.Find("RankingsDlg").GetComponent<RankingsDlg>();
-        Until(host, () => rankings.MyRank.text == "3");
-        Assert.Equal(new[] { "小明", "小红", GameData._instance.GetString("PlayerID", "") }, new[] { rankings.FirstName.text, rankings.SecondName.text, rankings.ThirdName.text });
-        Assert.Equal(new[] { "12M", "9M", "7M" }, new[] { rankings.FirstScore.text, rankings.SecondScore.text, rankings.ThirdScore.text });
+        host.Execute("drag Scrollbar -20 0");
+        Assert.Equal("第7关", GameObject.Find("pointShow").GetComponent<UnityEngine.UI.Text>().text);
+        Until(host, () => rankings.MyRank.text == "2");
+        Assert.Equal(new[] { "小刚", GameData._instance.GetString("PlayerID", ""), "小红" }, new[] { rankings.FirstName.text, rankings.SecondName.text, rankings.ThirdName.text });
+        Assert.Equal(new[] { "2M", time + "M", "9M" }, new[] { rankings.FirstScore.text, rankings.SecondScore.text, rankings.ThirdScore.text });
         Assert.Equal(GameData._instance.GetString("PlayerID", ""), rankings.MyName.text);
-
-        // the level bar (660 long, a level each 33) dragged back to level 3 asks for its board,
-        // where nobody has a record
-        host.Execute("drag Scrollbar -132 0");
-        Assert.Equal("第3关", GameObject.Find("pointShow").GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal(3, GameData._instance.GetInt("currentPointID", 0));
-        Until(host, () => rankings.MyRank.text == "无");
+        Assert.Equal(7, GameData._instance.GetInt("currentPointID", 0));
     }
 
     [Fact]
