@@ -15,8 +15,6 @@ public class CheckpointRunDlg : MonoBehaviour
     public GameObject PauseBtn;
     [Header("暂停界面：继续和返回按钮")]
     public GameObject pauseUI;
-    [Header("结算界面：暂停后返回和它的返回按钮一样离开关卡")]
-    public ResultDlg resultDlg;
     [Header("计时动画，死亡时停止")]
     public Animator timeGo;
     [Header("用时显示")]
@@ -150,10 +148,10 @@ public class CheckpointRunDlg : MonoBehaviour
                 Player._instance.daojishi.SetActive(true);
                 break;
             case "ReturnBtn":
-                // 下一局开局时 isPlay 不会再被置回，球要能操作
+                // 和结算界面的返回按钮一样离开关卡；下一局开局时 isPlay 不会再被置回，球要能操作
                 pauseUI.SetActive(false);
                 Player._instance.isPlay = true;
-                resultDlg.onBtnLisenter(btn);
+                UIControl._instance.dlgList[(int)DlgId.resultDlg].GetComponent<ResultDlg>().onBtnLisenter(btn);
                 break;
         }
     }

@@ -14,8 +14,6 @@ public class MainDlg : MonoBehaviour
     public Text skinName;
     [Header("选球列表中的球，首尾两个是占位")]
     public List<GameObject> skinInfoList;
-    [Header("选关界面，无尽模式用它的开局")]
-    public ChoosePointDlg choosePointDlg;
 
     private void Awake()
     {
@@ -54,7 +52,8 @@ public class MainDlg : MonoBehaviour
             case "EndlessGameBtn":
                 UIControl._instance.gameMode = GameMode.EndlessGame;
                 GameInfo._instance.ShowGameTypeInfn();
-                choosePointDlg.StartRun();
+                // 和选关界面的几种模式一样开局，选关界面可能还没有打开过
+                UIControl._instance.dlgList[(int)DlgId.ChoosePointDlg].GetComponent<ChoosePointDlg>().StartRun();
                 break;
         }
     }

@@ -365,6 +365,19 @@ public class LevelAndWarTests
         Assert.True(CheckpointRunDlg._instance._fNum > time);
         Until(host, () => Shown(DlgId.ResultDlg2));
         Assert.Equal(2, GameData._instance.GetInt("MaxPointID", 0));
+
+        // left from the pause panel: the home screen, and the next run's ball steers again
+        host.Execute("click CloseBtn");
+        host.Execute("click ReturnBtn");
+        PlayLevel(host, 1);
+        host.Execute("click PauseBtn");
+        host.Execute("click ReturnBtn");
+        Assert.True(Shown(DlgId.MainDlg));
+        Assert.False(UIControl._instance.isGame);
+        PlayLevel(host, 1);
+        host.Execute("key D");
+        host.Execute("frames 10");
+        Assert.Equal(4, Ball.position.x);
     }
 
     // Plays the chosen level to its result with one coin on the lane.
