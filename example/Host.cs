@@ -307,14 +307,13 @@ public class Host
     private void Open(string name)
     {
         DlgId id;
-        if (Enum.TryParse(name, out id) && Enum.IsDefined(typeof(DlgId), id))
+        // the loading scene has no dialogs
+        GameObject panel = UIControl._instance == null ? null : Tree(UIControl._instance.transform).FirstOrDefault(go => go.name == name);
+        if (UIControl._instance != null && Enum.TryParse(name, out id) && Enum.IsDefined(typeof(DlgId), id))
         {
             UIControl._instance.ShowDlg(id);
-            return;
         }
-        GameObject canvas = EngineHost.Roots.FirstOrDefault(root => root.name == "Canvas_UI");
-        GameObject panel = canvas == null ? null : Tree(canvas.transform).FirstOrDefault(go => go.name == name);
-        if (panel == null)
+        else if (panel == null)
         {
             output.WriteLine("no panel " + name);
         }

@@ -142,15 +142,18 @@ public class RunIngDlg2 : MonoBehaviour
                     }
                     UserData._instance.isR_teach = false;
                     AppData.Instance._RteachTimes++;
-                    PlayerControl._instance.Ball.GetComponent<PlayerCollision>().UseR();
                 }
                 else if (!isGetR)
                 {
                     AppData.Instance.R_propNum--;
                     R_propNum.text = AppData.Instance.R_propNum.ToString();
                     isGetR = AppData.Instance.R_propNum <= 0;
-                    PlayerControl._instance.Ball.GetComponent<PlayerCollision>().UseR();
                 }
+                else
+                {
+                    break;
+                }
+                PlayerControl._instance.Ball.GetComponent<PlayerCollision>().UseR();
                 break;
             case "BackMainBtn":
                 PlayerControl._instance.ReturnMenu();

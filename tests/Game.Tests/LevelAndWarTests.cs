@@ -141,16 +141,22 @@ public class LevelAndWarTests
         Assert.Equal("第1关", ChoosePointDlg._intance.GetComponentInChildren<ScrollRectPointControl>().currentPointT.text);
     }
 
-    // Plays the chosen level to its result, boosting all the way (W held) or not at all.
-    private static void Finish(Host host, int level, bool boost)
+    // Runs frames until done, boosting all the way (W held) or not at all.
+    private static void Drive(Host host, bool boost, Func<bool> done)
     {
-        PlayLevel(host, level);
-        for (int i = 0; i < 2000 && !Shown(DlgId.ResultDlg2); i++)
+        for (int i = 0; i < 2000 && !done(); i++)
         {
             host.Execute(boost ? "key W" : "frames 0");
             host.Execute("frames 1");
         }
-        Assert.True(Shown(DlgId.ResultDlg2));
+        Assert.True(done());
+    }
+
+    // Plays the chosen level to its result, boosting all the way or not at all.
+    private static void Finish(Host host, int level, bool boost)
+    {
+        PlayLevel(host, level);
+        Drive(host, boost, () => Shown(DlgId.ResultDlg2));
     }
 
     [Fact]
@@ -202,12 +208,7 @@ public class LevelAndWarTests
     private static MatchResultDlg Race(Host host, bool boost)
     {
         MatchResultDlg result = RunDlg._instance.matchResultDlg;
-        for (int i = 0; i < 2000 && !result.gameObject.activeInHierarchy; i++)
-        {
-            host.Execute(boost ? "key W" : "frames 0");
-            host.Execute("frames 1");
-        }
-        Assert.True(result.gameObject.activeInHierarchy);
+        Drive(host, boost, () => result.gameObject.activeInHierarchy);
         host.Execute("frames 110");
         return result;
     }
