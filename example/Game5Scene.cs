@@ -183,7 +183,8 @@ public static class Game5Scene
     // Lists the code indexes: how many blank items each needs. 48 skins (RoleConfig's 47 and the
     // random ball, 47), 30 balls (AppData's top level; curTank picks one), 7 tiers (LevelConfig
     // rows 1-7), 21 levels (RoadConfig rows, 0-20), 3 avatars, 3 trails (AppData), 5 daily tasks and 25
-    // achievements (UserData's masks), 12 parks (AppData), one prefab per pooled index.
+    // achievements (UserData's masks), 12 parks (AppData), one prefab per pooled index, one toggle
+    // (the wheel's).
     private static readonly Dictionary<string, int> Counts = new Dictionary<string, int>
     {
         { "UserData.dailySprites", 5 },
@@ -196,6 +197,7 @@ public static class Game5Scene
         { "UserData.ballInfoSprites", 30 },
         { "UserData.ObsPlayerColor", 3 },
         { "UIControl.collectIcons", 4 },
+        { "UIControl.Toggles", 1 },
         { "GameInfo.skyList", 1 },
         { "GameInfo.colorList", 1 },
         { "GameInfo.jumpColor1", 1 },
@@ -441,6 +443,11 @@ public static class Game5Scene
         {
             Wire(Placeholders.Blank(typeof(GameObject), "SkinBtn", tile.current.transform) as GameObject, "SkinBtn", tile.PayForSkin);
         }
+        // the bottom bar's toggle that shows the wheel while it is on (UIControl.ResetToggles turns
+        // it off: the wheel's close button, and the wheel itself once its prize shows)
+        Toggle wheel = Find<UIControl>().Toggles[0];
+        wheel.name = "TableTipToggle";
+        wheel.onValueChanged.AddListener(Find<TableTip>().gameObject.SetActive);
         ShowCoinInfo coinInfo = Find<ShowCoinInfo>();
         Wire(Placeholders.Blank(typeof(GameObject), "DiamondAdBtn", coinInfo.transform) as GameObject, "DiamondAdBtn", coinInfo.ShowAdforDiamond);
         Wire(Placeholders.Blank(typeof(GameObject), "XinAdBtn", coinInfo.transform) as GameObject, "XinAdBtn", coinInfo.ShowAdforXin);

@@ -168,12 +168,20 @@ public class Host
     /// its onClick; else
     /// what the scene would wire to it: its own BtnClick(), or the handler of the dialog it is on
     /// (onBtnLisenter, OnClickList, BtnClickList); a button the scene has but the host did not make
-    /// goes to the topmost active dialog with such a handler.
+    /// goes to the topmost active dialog with such a handler. A button the player cannot press (one
+    /// that is not enabled, or one that dialog holds hidden) is not pressed.
     /// </summary>
     private void Click(string name)
     {
         GameObject target = Active().LastOrDefault(go => go.name == name);
         Button button = target != null ? target.GetComponent<Button>() : null;
+        List<GameObject> dialogs = target != null ? Ancestors(target).ToList() : Active().Reverse().ToList();
+        GameObject taker = dialogs.FirstOrDefault(dialog => dialog.transform.GetComponents<MonoBehaviour>().Any(script => Handler(script) != null));
+        if (Disabled(target) || target == null && taker != null && Tree(taker.transform).Any(go => go.name == name))
+        {
+            output.WriteLine("no button " + name);
+            return;
+        }
         if (button != null && Listeners(button) > 0)
         {
             button.OnPointerClick(Pointer(target));
@@ -183,7 +191,6 @@ public class Host
         {
             return;
         }
-        List<GameObject> dialogs = target != null ? Ancestors(target).ToList() : Active().Reverse().ToList();
         GameObject pressed = target ?? Named(name);
         bool handled = dialogs.Any(dialog => dialog.transform.GetComponents<MonoBehaviour>().Any(script => Handle(script, pressed)));
         if (pressed != target)
@@ -203,20 +210,32 @@ public class Host
         return ((System.Collections.IList)calls.GetValue(button.onClick)).Count;
     }
 
+    // The dialog's button handler the scene wires its buttons to, or null.
+    private static MethodInfo Handler(MonoBehaviour script)
+    {
+        return new[] { "onBtnLisenter", "OnClickList", "BtnClickList" }
+            .Select(handler => script.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            .FirstOrDefault(method => method != null && method.GetParameters().Length == 1);
+    }
+
     private static bool Handle(MonoBehaviour script, GameObject button)
     {
-        foreach (string handler in new[] { "onBtnLisenter", "OnClickList", "BtnClickList" })
+        MethodInfo method = Handler(script);
+        if (method == null)
         {
-            MethodInfo method = script.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (method != null && method.GetParameters().Length == 1)
-            {
-                Type parameter = method.GetParameters()[0].ParameterType;
-                Button b = button.GetComponent<Button>() ?? button.AddComponent<Button>();
-                method.Invoke(script, new object[] { parameter == typeof(Button) ? (object)b : button });
-                return true;
-            }
+            return false;
         }
-        return false;
+        Type parameter = method.GetParameters()[0].ParameterType;
+        Button b = button.GetComponent<Button>() ?? button.AddComponent<Button>();
+        method.Invoke(script, new object[] { parameter == typeof(Button) ? (object)b : button });
+        return true;
+    }
+
+    // A button that is there but not enabled: a player's finger does nothing on it.
+    private static bool Disabled(GameObject target)
+    {
+        Button button = target != null ? target.GetComponent<Button>() : null;
+        return button != null && !button.IsActive();
     }
 
     private static bool Call(GameObject target, string method)
@@ -241,6 +260,11 @@ public class Host
         GameObject target = Find(name);
         if (target == null)
         {
+            return;
+        }
+        if (Disabled(target))
+        {
+            output.WriteLine("no button " + name);
             return;
         }
         PointerEventData data = Pointer(target);
@@ -302,7 +326,8 @@ public class Host
 
     /// <summary>
     /// Opens a dialog by its DlgId, or a panel under Canvas_UI by its object name, as the home
-    /// screen's buttons would: one of UIControl.dlgList through ShowDlg, any other set active.
+    /// screen's buttons would: one of UIControl.dlgList through ShowDlg, one with a toggle of
+    /// UIControl.Toggles named after it (NAMEToggle) by turning that on, any other set active.
     /// </summary>
     private void Open(string name)
     {
@@ -320,6 +345,10 @@ public class Host
         else if (UIControl._instance.dlgList.Contains(panel))
         {
             UIControl._instance.ShowDlg((DlgId)UIControl._instance.dlgList.IndexOf(panel));
+        }
+        else if (UIControl._instance.Toggles.Any(t => t.name == name + "Toggle"))
+        {
+            UIControl._instance.Toggles.First(t => t.name == name + "Toggle").isOn = true;
         }
         else
         {

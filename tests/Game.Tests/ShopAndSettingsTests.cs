@@ -212,25 +212,37 @@ public class ShopAndSettingsTests
     [Fact]
     public void Job16_TheFreeSpinWaitsForTheTimerAndTheWatchedSpinGivesAPrize()
     {
-        Host host = TestGame.Game5(new StringWriter());
+        StringWriter output = new StringWriter();
+        Host host = TestGame.Game5(output);
         GameObject wheel = Named("TableTip");
         TableTip table = wheel.GetComponent<TableTip>();
         host.Execute("open TableTip");
         Assert.True(table.LuckBtn.gameObject.activeSelf);
         Assert.False(table.WatchBtn.gameObject.activeSelf);
 
+        // a spin cannot be closed; the wheel closes itself when its prize shows
         host.Execute("click LuckBtn");
         Assert.Equal(900, UIControl._instance._time);
+        host.Execute("frames 30");
+        host.Execute("click CloseBtn");
+        Assert.Contains("no button CloseBtn", output.ToString());
+        Assert.True(wheel.activeSelf);
         Until(host, () => Named("OpenBoxTip").activeSelf && OpenBoxTip._instance.CloseBtn.gameObject.activeSelf);
+        Assert.False(wheel.activeSelf);
         Assert.Equal(Prizes[table._index], OpenBoxTip._instance.RewardT.text);
-        OpenBoxTip._instance.onBtnLisenter(OpenBoxTip._instance.CloseBtn);
+        host.Execute("click CloseBtn");
         Until(host, () => !OpenBoxTip._instance.gameObject.activeSelf);
 
-        // while the timer runs only the watched spin is offered
-        host.Execute("click CloseBtn");
+        // while the timer runs the hidden free spin cannot be pressed; only the watched spin is offered
         host.Execute("open TableTip");
         Assert.False(table.LuckBtn.gameObject.activeSelf);
         Assert.True(table.WatchBtn.gameObject.activeSelf);
+        float time = UIControl._instance._time;
+        host.Execute("click LuckBtn");
+        host.Execute("frames 30");
+        Assert.Contains("no button LuckBtn", output.ToString());
+        Assert.Equal(0f, table.table.localRotation.z);
+        Assert.InRange(UIControl._instance._time, 800, time);
         host.Execute("click WatchBtn");
         Until(host, () => Named("OpenBoxTip").activeSelf);
         Assert.Equal(Prizes[table._index], OpenBoxTip._instance.RewardT.text);
@@ -239,7 +251,6 @@ public class ShopAndSettingsTests
 
         UIControl._instance._time = 0.01f;
         host.Execute("frames 1");
-        host.Execute("click CloseBtn");
         host.Execute("open TableTip");
         Assert.True(table.LuckBtn.gameObject.activeSelf);
     }
@@ -271,7 +282,6 @@ public class ShopAndSettingsTests
             Assert.Equal(huzhao + (prize == 5 ? 1 : 0), GameData._instance.GetInt("Huzhao", 0));
             Assert.Equal(skins + (prize == 3 || prize == 7 ? 1 : 0), Enumerable.Range(0, 47).Count(i => GameData._instance.GetBool("Player" + i)));
             Until(host, () => !OpenBoxTip._instance.gameObject.activeSelf);
-            host.Execute("click CloseBtn");
         }
     }
 
@@ -295,6 +305,7 @@ public class ShopAndSettingsTests
         Assert.Equal(DlgId.MergeDlg, UIControl._instance.GetDlgId());
 
         // the close button, shown a little later, collects the amount once
+        host.Execute("open TableTip");
         table._index = 2;
         table.isGet = true;
         Until(host, () => OpenBoxTip._instance.gameObject.activeSelf && OpenBoxTip._instance.CloseBtn.gameObject.activeSelf);

@@ -1,5 +1,7 @@
-// Part of a plain stand-in for Unity (UnityEngine.Events): the zero-argument callback a UnityEvent calls.
+// Part of a plain stand-in for Unity (UnityEngine.Events): the callbacks a UnityEvent calls.
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
 }

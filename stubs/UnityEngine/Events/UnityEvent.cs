@@ -1,4 +1,5 @@
-// Part of a plain stand-in for Unity (UnityEngine.Events): a zero-argument event with runtime listeners.
+// Part of a plain stand-in for Unity (UnityEngine.Events): events of zero or one argument with runtime
+// listeners.
 using System;
 
 namespace UnityEngine.Events
@@ -19,6 +20,23 @@ namespace UnityEngine.Events
             foreach (Delegate call in PrepareInvoke())
             {
                 ((UnityAction)call)();
+            }
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call)
+        {
+            AddCall(call);
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (Delegate call in PrepareInvoke())
+            {
+                ((UnityAction<T0>)call)(arg0);
             }
         }
     }

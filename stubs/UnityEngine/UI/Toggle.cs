@@ -1,17 +1,34 @@
-// Part of a plain stand-in for Unity (UnityEngine.UI): a switch; a click flips isOn.
+// Part of a plain stand-in for Unity (UnityEngine.UI): a switch; a click flips isOn, and a change of
+// isOn calls onValueChanged.
+using System;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
     public class Toggle : Selectable, IPointerClickHandler
     {
+        [Serializable]
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
         [SerializeField]
         private bool m_IsOn;
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
 
         public bool isOn
         {
             get { return m_IsOn; }
-            set { m_IsOn = value; }
+            set
+            {
+                if (m_IsOn != value)
+                {
+                    m_IsOn = value;
+                    onValueChanged.Invoke(value);
+                }
+            }
         }
 
         /// <summary>
