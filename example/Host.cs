@@ -203,11 +203,12 @@ public class Host
         }
     }
 
-    // The listeners the game's code added to the button (the engine keeps them in m_Calls).
+    // The listeners the game's code added to the button (the engine keeps them in m_Calls) and
+    // those the scene wired.
     private static int Listeners(Button button)
     {
         FieldInfo calls = typeof(UnityEngine.Events.UnityEventBase).GetField("m_Calls", BindingFlags.Instance | BindingFlags.NonPublic);
-        return ((System.Collections.IList)calls.GetValue(button.onClick)).Count;
+        return ((System.Collections.IList)calls.GetValue(button.onClick)).Count + button.onClick.GetPersistentEventCount();
     }
 
     // The dialog's button handler the scene wires its buttons to, or null.

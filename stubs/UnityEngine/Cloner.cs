@@ -10,8 +10,8 @@ namespace UnityEngine
     /// <summary>
     /// Copies a whole GameObject tree: the serialized fields of every game component and every field
     /// of the engine's own (through the class hierarchy); references into the copied tree point at the copies (also inside lists and
-    /// arrays, which are copied); other references stay. Event objects (UnityEvent) start empty,
-    /// as runtime listeners are not copied in Unity.
+    /// arrays, which are copied); other references stay. Event objects (UnityEvent) keep only their
+    /// persistent listeners, on the copied targets, as runtime listeners are not copied in Unity.
     /// </summary>
     internal static class Cloner
     {
@@ -173,7 +173,9 @@ namespace UnityEngine
             }
             if (IsUnityEvent(type))
             {
-                return Activator.CreateInstance(type, true);
+                Events.UnityEventBase copy = (Events.UnityEventBase)Activator.CreateInstance(type, true);
+                ((Events.UnityEventBase)value).CopyPersistentCalls(copy, target => Map(target, map));
+                return copy;
             }
             return value;
         }

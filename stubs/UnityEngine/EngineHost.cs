@@ -91,6 +91,15 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// A listener as a scene file holds it: Instantiate's copy of the event calls the method on
+        /// the copy of its target, where the target is copied with it.
+        /// </summary>
+        public static void AddPersistentListener(Events.UnityEvent unityEvent, Events.UnityAction call)
+        {
+            unityEvent.AddPersistentCall(call);
+        }
+
         /// <summary>Destroys every scene object, then builds the registered scene at once.</summary>
         public static void LoadScene(string name)
         {

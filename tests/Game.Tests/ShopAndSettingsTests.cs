@@ -110,6 +110,20 @@ public class ShopAndSettingsTests
     }
 
     [Fact]
+    public void Job14_TheShopsArrowsTurnOnePageTheSwipeSkips()
+    {
+        Host host = TestGame.Game5(new StringWriter());
+        host.Execute("open TypeDlg");
+        host.Execute("frames 2");
+        host.Execute("click RightBtn");
+        host.Execute("frames 60");
+        Assert.Equal(1, ScrollRectHelper._instance.nowindex);
+        Assert.Equal(0.25f, ScrollRectHelper._instance.GetComponent<UnityEngine.UI.ScrollRect>().horizontalNormalizedPosition, 2);
+        host.Execute("click LeftBtn");
+        Assert.Equal(0, ScrollRectHelper._instance.nowindex);
+    }
+
+    [Fact]
     public void Job14_TooFewCoinsShowTheCoinTipAndTooFewShardsTheNoSkinTip()
     {
         Host host = TestGame.Game5(new StringWriter());
