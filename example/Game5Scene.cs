@@ -451,8 +451,8 @@ public static class Game5Scene
         ShowCoinInfo coinInfo = Find<ShowCoinInfo>();
         Wire(Placeholders.Blank(typeof(GameObject), "DiamondAdBtn", coinInfo.transform) as GameObject, "DiamondAdBtn", coinInfo.ShowAdforDiamond);
         Wire(Placeholders.Blank(typeof(GameObject), "XinAdBtn", coinInfo.transform) as GameObject, "XinAdBtn", coinInfo.ShowAdforXin);
-        // the arrows of the three carousels, and the merge screen's gift box, itself the button
-        // that opens it (each copy of the box opens itself)
+        // the arrows of the three carousels, the skin shop's lottery button, and the merge screen's
+        // gift box, itself the button that opens it (each copy of the box opens itself)
         foreach (ScrollHelper carousel in AllComponents().OfType<ScrollHelper>())
         {
             Wire(Placeholders.Blank(typeof(GameObject), "LeftBtn", carousel.transform) as GameObject, "LeftBtn", carousel.BtnLeftGo);
@@ -461,6 +461,7 @@ public static class Game5Scene
         ScrollRectHelper skins = Find<ScrollRectHelper>();
         Wire(Placeholders.Blank(typeof(GameObject), "LeftBtn", skins.transform) as GameObject, "LeftBtn", skins.BtnLeftGo);
         Wire(Placeholders.Blank(typeof(GameObject), "RightBtn", skins.transform) as GameObject, "RightBtn", skins.BtnRightGo);
+        Wire(Placeholders.Blank(typeof(GameObject), "LotteryBtn", Find<TypeDlg>().transform) as GameObject, "LotteryBtn", Find<TypeDlg>().Lottery);
         GiftBox gift = Find<MergeDlg>().giftBox;
         EngineHost.AddPersistentListener(gift.gameObject.AddComponent<Button>().onClick, gift.CreateBall);
         // each ball of the skin shop at its own place: RotaryTable finds the ball its marquee stopped

@@ -53,6 +53,26 @@ public class TypeDlg : MonoBehaviour
     }
 
     /// <summary>
+    /// 抽奖按钮：跑马灯在当前页的球上转，停在哪个球就花金币得到并穿上它（RotaryTable.AddPlayer）。
+    /// </summary>
+    public void Lottery()
+    {
+        // 转动中不能再抽
+        if (RotaryTable.Instance.operation)
+        {
+            return;
+        }
+        //金币不够
+        if (UserData._instance.CoinNum < 1800 * AppData.Instance.getSpeed / 2)
+        {
+            UIControl._instance.ShowTips(TipsId.CoinTip);
+            return;
+        }
+        ScrollRectHelper._instance.AddPos();
+        RotaryTable.Instance.Move_Marquee(Random.Range(0, RotaryTable.Instance.GoodsTransform.Count));
+    }
+
+    /// <summary>
     /// 展示当前预览的球（UserData.currentBallID）。
     /// </summary>
     /// <param name="b">是否播放展示动画，false 只换展示的球</param>

@@ -148,26 +148,36 @@ public class ShopAndSettingsTests
     }
 
     [Fact]
-    public void Job14_TheSkinLotteryGivesTheBallItStopsOn()
+    public void Job14_TheSkinLotteryGivesTheBallItStopsOnForItsPrice()
     {
         Host host = TestGame.Game5(new StringWriter());
         host.Execute("open TypeDlg");
         host.Execute("frames 2");
-        UserData._instance.CoinNum = 2000;
+        UserData._instance.CoinNum = 1799;
         AppData.Instance.getSpeed = 2;
 
-        // the lottery button: the page's balls are the prizes, the marquee runs to the seventh
-        ScrollRectHelper._instance.AddPos();
-        RotaryTable.Instance.Move_Marquee(7);
+        // 1800 × getSpeed / 2 coins a spin
+        host.Execute("click LotteryBtn");
+        Assert.True(Named("CoinTip").activeSelf);
+        Assert.False(RotaryTable.Instance.operation);
+        Assert.Equal(1799, UserData._instance.CoinNum);
+
+        // the marquee runs over page 0's balls; a click during the spin starts nothing
+        UserData._instance.CoinNum = 2000;
+        host.Execute("click LotteryBtn");
         Assert.True(RotaryTable.Instance.operation);
+        int turns = RotaryTable.Instance.Number_Turns;
+        host.Execute("click LotteryBtn");
+        Assert.Equal(turns, RotaryTable.Instance.Number_Turns);
         for (int i = 0; i < 1000 && RotaryTable.Instance.operation; i++)
         {
             host.Execute("frames 1");
         }
-        Assert.False(RotaryTable.Instance.operation);
-        Assert.Equal(7, UserData._instance.reallyBallID);
-        Assert.Equal(7, GameData._instance.GetInt("chooseBallID", -1));
-        Assert.True(GameData._instance.GetBool("Player7"));
+        int won = UserData._instance.reallyBallID;
+        Transform page = TypeDlg._instance.LeveList[0];
+        Assert.Contains(won, Enumerable.Range(0, page.childCount).Select(i => page.GetChild(i).GetComponent<TypeBallBtn>()).Where(ball => ball != null).Select(ball => ball.ballID));
+        Assert.Equal(won, GameData._instance.GetInt("chooseBallID", -1));
+        Assert.True(GameData._instance.GetBool("Player" + won));
         Assert.Equal(200, UserData._instance.CoinNum);
     }
 
