@@ -441,7 +441,7 @@ public static class Game5Scene
         }
         foreach (TypeBallBtn tile in AllComponents().OfType<TypeBallBtn>())
         {
-            Wire(Placeholders.Blank(typeof(GameObject), "SkinBtn", tile.current.transform) as GameObject, "SkinBtn", tile.PayForSkin);
+            Wire(tile.current.transform, "SkinBtn", tile.PayForSkin);
         }
         // the bottom bar's toggle that shows the wheel while it is on (UIControl.ResetToggles turns
         // it off: the wheel's close button, and the wheel itself once its prize shows)
@@ -449,19 +449,19 @@ public static class Game5Scene
         wheel.name = "TableTipToggle";
         wheel.onValueChanged.AddListener(Find<TableTip>().gameObject.SetActive);
         ShowCoinInfo coinInfo = Find<ShowCoinInfo>();
-        Wire(Placeholders.Blank(typeof(GameObject), "DiamondAdBtn", coinInfo.transform) as GameObject, "DiamondAdBtn", coinInfo.ShowAdforDiamond);
-        Wire(Placeholders.Blank(typeof(GameObject), "XinAdBtn", coinInfo.transform) as GameObject, "XinAdBtn", coinInfo.ShowAdforXin);
+        Wire(coinInfo.transform, "DiamondAdBtn", coinInfo.ShowAdforDiamond);
+        Wire(coinInfo.transform, "XinAdBtn", coinInfo.ShowAdforXin);
         // the arrows of the three carousels, the skin shop's lottery button, and the merge screen's
         // gift box, itself the button that opens it (each copy of the box opens itself)
         foreach (ScrollHelper carousel in AllComponents().OfType<ScrollHelper>())
         {
-            Wire(Placeholders.Blank(typeof(GameObject), "LeftBtn", carousel.transform) as GameObject, "LeftBtn", carousel.BtnLeftGo);
-            Wire(Placeholders.Blank(typeof(GameObject), "RightBtn", carousel.transform) as GameObject, "RightBtn", carousel.BtnRightGo);
+            Wire(carousel.transform, "LeftBtn", carousel.BtnLeftGo);
+            Wire(carousel.transform, "RightBtn", carousel.BtnRightGo);
         }
         ScrollRectHelper skins = Find<ScrollRectHelper>();
-        Wire(Placeholders.Blank(typeof(GameObject), "LeftBtn", skins.transform) as GameObject, "LeftBtn", skins.BtnLeftGo);
-        Wire(Placeholders.Blank(typeof(GameObject), "RightBtn", skins.transform) as GameObject, "RightBtn", skins.BtnRightGo);
-        Wire(Placeholders.Blank(typeof(GameObject), "LotteryBtn", Find<TypeDlg>().transform) as GameObject, "LotteryBtn", Find<TypeDlg>().Lottery);
+        Wire(skins.transform, "LeftBtn", skins.BtnLeftGo);
+        Wire(skins.transform, "RightBtn", skins.BtnRightGo);
+        Wire(Find<TypeDlg>().transform, "LotteryBtn", Find<TypeDlg>().Lottery);
         GiftBox gift = Find<MergeDlg>().giftBox;
         EngineHost.AddPersistentListener(gift.gameObject.AddComponent<Button>().onClick, gift.CreateBall);
         // each ball of the skin shop at its own place: RotaryTable finds the ball its marquee stopped
@@ -510,13 +510,21 @@ public static class Game5Scene
     }
 
     /// <summary>
+    /// A new blank button of that name under parent whose onClick calls click.
+    /// </summary>
+    private static GameObject Wire(Transform parent, string name, UnityEngine.Events.UnityAction click)
+    {
+        GameObject go = (GameObject)Placeholders.Blank(typeof(GameObject), name, parent);
+        Wire(go, name, click);
+        return go;
+    }
+
+    /// <summary>
     /// An avatar button of that name in the check mark's place, holding the check mark.
     /// </summary>
     private static void Avatar(GameObject check, string name, UnityEngine.Events.UnityAction click)
     {
-        GameObject avatar = (GameObject)Placeholders.Blank(typeof(GameObject), name, check.transform.parent);
-        check.transform.SetParent(avatar.transform);
-        Wire(avatar, name, click);
+        check.transform.SetParent(Wire(check.transform.parent, name, click).transform);
     }
 
     /// <summary>

@@ -176,8 +176,9 @@ public class Host
         GameObject target = Active().LastOrDefault(go => go.name == name);
         Button button = target != null ? target.GetComponent<Button>() : null;
         List<GameObject> dialogs = target != null ? Ancestors(target).ToList() : Active().Reverse().ToList();
-        GameObject taker = dialogs.FirstOrDefault(dialog => dialog.transform.GetComponents<MonoBehaviour>().Any(script => Handler(script) != null));
-        if (Disabled(target) || target == null && taker != null && Tree(taker.transform).Any(go => go.name == name))
+        if (Disabled(target) || target == null
+            && dialogs.FirstOrDefault(dialog => dialog.transform.GetComponents<MonoBehaviour>().Any(script => Handler(script) != null)) is GameObject taker
+            && Tree(taker.transform).Any(go => go.name == name))
         {
             output.WriteLine("no button " + name);
             return;
@@ -347,9 +348,9 @@ public class Host
         {
             UIControl._instance.ShowDlg((DlgId)UIControl._instance.dlgList.IndexOf(panel));
         }
-        else if (UIControl._instance.Toggles.Any(t => t.name == name + "Toggle"))
+        else if (UIControl._instance.Toggles.FirstOrDefault(t => t.name == name + "Toggle") is Toggle toggle)
         {
-            UIControl._instance.Toggles.First(t => t.name == name + "Toggle").isOn = true;
+            toggle.isOn = true;
         }
         else
         {

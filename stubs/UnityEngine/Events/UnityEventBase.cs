@@ -44,9 +44,9 @@ namespace UnityEngine.Events
         }
 
         /// <summary>
-        /// A copy of the listeners, the persistent ones first, so a listener that adds or removes listeners changes the next
-        /// Invoke, not the running one. A listener whose target object was destroyed is skipped, as
-        /// in Unity.
+        /// A copy of the listeners, the persistent ones first, so a listener that adds or removes
+        /// listeners changes the next Invoke, not the running one. A listener whose target object was
+        /// destroyed is skipped, as in Unity.
         /// </summary>
         protected List<Delegate> PrepareInvoke()
         {
