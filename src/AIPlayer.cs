@@ -518,6 +518,11 @@ public class AIPlayer : MonoBehaviour
                     }
                 }
                 #endregion
+                // A bubble holds the ball still for its 2 s, whatever the branches above set.
+                if (isGetQipao)
+                {
+                    moveSpeed = 0;
+                }
                 //向前移动每帧运动的速度
                 step = moveSpeed * Time.deltaTime;
                 //向上大跳
@@ -687,8 +692,9 @@ public class AIPlayer : MonoBehaviour
         }
         AICamera.SetActive(false);
         // Respawn points are cleared here, so they must be added again after Init or nearPos will
-        // never update.
+        // never update. Until the first is passed, a crash respawns at the start.
         relivePos = new List<Transform>();
+        nearPos = startV3;
         zhaozi.SetActive(false);
         tTimer = 0;
         _timer = 0;

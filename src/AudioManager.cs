@@ -124,9 +124,9 @@ public class AudioManager : MonoBehaviour {
                 // This local shadows the field, so the field still holds the first part's name
                 // after the second part starts.
                 string bgName = "BG001_2";
-                // Advances by the fixed step, not the frame time, once per rendered frame, so the
-                // switch happens earlier or later than the clip length depending on frame rate.
-                playTime += Time.fixedDeltaTime;
+                // Advances by the real frame time, as the music plays on while timeScale pauses the
+                // game, so the switch comes when the first part's length has played.
+                playTime += Time.unscaledDeltaTime;
 
                 // When the first part's length has elapsed, switch to the matching second part.
                 // With an ID outside 1 to 7 it plays "BG001_2".

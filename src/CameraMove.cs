@@ -76,7 +76,7 @@ public class CameraMove : MonoBehaviour
             float y = UnityEngine.Random.Range(-0.1f, 0.1f);
 
             // 特效结束摄像机还原
-            if (_shakeCount == 1)
+            if (_shakeCount <= 1)
             {
                 y = 0f;
                 _isShake = false;

@@ -35,9 +35,11 @@ public class EffectManager : MonoBehaviour
 
         Effect.SetActive(true);
 
-        // Laser objects delay the sound by 2 s and hide the effect 1 s after that.
+        // Laser objects delay the sound by 2 s and hide the effect 1 s after that, counted from
+        // the last start.
         if (this.gameObject.layer == Layer.jiguangdeng)
         {
+            StopAllCoroutines();
             StartCoroutine(LoadSound());
         }
         else

@@ -142,10 +142,8 @@ public class MaterialControl : MonoBehaviour
     /// </summary>
     public void ChangeColor()
     {
-        // Each channel steps by a fixed amount and is only snapped to the target when it is
-        // exactly equal. A channel whose distance is not a multiple of changeValue overshoots and
-        // then flips back and forth around the target. The colours then never compare equal and
-        // isChangeColor stays true.
+        // Each channel steps by a fixed amount and stops at the target instead of passing it;
+        // alpha takes the target's at once. The fade ends when all three colours have arrived.
         if (isChangeColor)
         {
             //进行场景颜色变化
@@ -153,11 +151,11 @@ public class MaterialControl : MonoBehaviour
             {
                 if (currentSceneColor.r < changeSceneColor.r)
                 {
-                    currentSceneColor.r += changeValue;
+                    currentSceneColor.r = Mathf.Clamp(currentSceneColor.r + changeValue, currentSceneColor.r, changeSceneColor.r);
                 }
                 else if (currentSceneColor.r > changeSceneColor.r)
                 {
-                    currentSceneColor.r -= changeValue;
+                    currentSceneColor.r = Mathf.Clamp(currentSceneColor.r - changeValue, changeSceneColor.r, currentSceneColor.r);
                 }
                 else
                 {
@@ -166,11 +164,11 @@ public class MaterialControl : MonoBehaviour
 
                 if (currentSceneColor.g < changeSceneColor.g)
                 {
-                    currentSceneColor.g += changeValue;
+                    currentSceneColor.g = Mathf.Clamp(currentSceneColor.g + changeValue, currentSceneColor.g, changeSceneColor.g);
                 }
                 else if (currentSceneColor.g > changeSceneColor.g)
                 {
-                    currentSceneColor.g -= changeValue;
+                    currentSceneColor.g = Mathf.Clamp(currentSceneColor.g - changeValue, changeSceneColor.g, currentSceneColor.g);
                 }
                 else
                 {
@@ -179,16 +177,17 @@ public class MaterialControl : MonoBehaviour
 
                 if (currentSceneColor.b < changeSceneColor.b)
                 {
-                    currentSceneColor.b += changeValue;
+                    currentSceneColor.b = Mathf.Clamp(currentSceneColor.b + changeValue, currentSceneColor.b, changeSceneColor.b);
                 }
                 else if (currentSceneColor.b > changeSceneColor.b)
                 {
-                    currentSceneColor.b -= changeValue;
+                    currentSceneColor.b = Mathf.Clamp(currentSceneColor.b - changeValue, changeSceneColor.b, currentSceneColor.b);
                 }
                 else
                 {
                     currentSceneColor.b = changeSceneColor.b;
                 }
+                currentSceneColor.a = changeSceneColor.a;
 
                 // Camera clear colour, UI background and fog are kept equal so the horizon blends
                 // into the background.
@@ -203,11 +202,11 @@ public class MaterialControl : MonoBehaviour
             {
                 if (currentColor.r < changeColor.r)
                 {
-                    currentColor.r += changeValue;
+                    currentColor.r = Mathf.Clamp(currentColor.r + changeValue, currentColor.r, changeColor.r);
                 }
                 else if (currentColor.r > changeColor.r)
                 {
-                    currentColor.r -= changeValue;
+                    currentColor.r = Mathf.Clamp(currentColor.r - changeValue, changeColor.r, currentColor.r);
                 }
                 else
                 {
@@ -216,11 +215,11 @@ public class MaterialControl : MonoBehaviour
 
                 if (currentColor.g < changeColor.g)
                 {
-                    currentColor.g += changeValue;
+                    currentColor.g = Mathf.Clamp(currentColor.g + changeValue, currentColor.g, changeColor.g);
                 }
                 else if (currentColor.g > changeColor.g)
                 {
-                    currentColor.g -= changeValue;
+                    currentColor.g = Mathf.Clamp(currentColor.g - changeValue, changeColor.g, currentColor.g);
                 }
                 else
                 {
@@ -229,16 +228,17 @@ public class MaterialControl : MonoBehaviour
 
                 if (currentColor.b < changeColor.b)
                 {
-                    currentColor.b += changeValue;
+                    currentColor.b = Mathf.Clamp(currentColor.b + changeValue, currentColor.b, changeColor.b);
                 }
                 else if (currentColor.b > changeColor.b)
                 {
-                    currentColor.b -= changeValue;
+                    currentColor.b = Mathf.Clamp(currentColor.b - changeValue, changeColor.b, currentColor.b);
                 }
                 else
                 {
                     currentColor.b = changeColor.b;
                 }
+                currentColor.a = changeColor.a;
 
                 roadMaterial.color = currentColor;
                 pianMaterial.color = currentColor;
@@ -250,11 +250,11 @@ public class MaterialControl : MonoBehaviour
             {
                 if (currentEmission.r < changeEmission.r)
                 {
-                    currentEmission.r += changeValue;
+                    currentEmission.r = Mathf.Clamp(currentEmission.r + changeValue, currentEmission.r, changeEmission.r);
                 }
                 else if (currentEmission.r > changeEmission.r)
                 {
-                    currentEmission.r -= changeValue;
+                    currentEmission.r = Mathf.Clamp(currentEmission.r - changeValue, changeEmission.r, currentEmission.r);
                 }
                 else
                 {
@@ -263,11 +263,11 @@ public class MaterialControl : MonoBehaviour
 
                 if (currentEmission.g < changeEmission.g)
                 {
-                    currentEmission.g += changeValue;
+                    currentEmission.g = Mathf.Clamp(currentEmission.g + changeValue, currentEmission.g, changeEmission.g);
                 }
                 else if (currentEmission.g > changeEmission.g)
                 {
-                    currentEmission.g -= changeValue;
+                    currentEmission.g = Mathf.Clamp(currentEmission.g - changeValue, changeEmission.g, currentEmission.g);
                 }
                 else
                 {
@@ -276,22 +276,22 @@ public class MaterialControl : MonoBehaviour
 
                 if (currentEmission.b < changeEmission.b)
                 {
-                    currentEmission.b += changeValue;
+                    currentEmission.b = Mathf.Clamp(currentEmission.b + changeValue, currentEmission.b, changeEmission.b);
                 }
                 else if (currentEmission.b > changeEmission.b)
                 {
-                    currentEmission.b -= changeValue;
+                    currentEmission.b = Mathf.Clamp(currentEmission.b - changeValue, changeEmission.b, currentEmission.b);
                 }
                 else
                 {
                     currentEmission.b = changeEmission.b;
                 }
+                currentEmission.a = changeEmission.a;
 
-                // Fading writes "_Emission", while Start and InitColor write "_EmissionColor";
-                // these are two different shader properties.
-                roadMaterial.SetColor("_Emission", currentEmission);
-                pianMaterial.SetColor("_Emission", currentEmission);
-                taxianMaterial.SetColor("_Emission", currentEmission);
+                // The same emission property that Start and InitColor write.
+                roadMaterial.SetColor("_EmissionColor", currentEmission);
+                pianMaterial.SetColor("_EmissionColor", currentEmission);
+                taxianMaterial.SetColor("_EmissionColor", currentEmission);
             }
 
 

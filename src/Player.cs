@@ -249,9 +249,9 @@ public class Player : MonoBehaviour
         }
 
         // Speed is distance over time, cut to one decimal place. For example z = 250 and time = 10
-        // give 250, which splits into 25 + 0 * 0.1 = 25.0. While myUseTimes is still 0 the float
-        // division gives infinity or NaN, and the int cast of that is undefined in value.
-        int MySpeedInt = (int)(transform.localPosition.z / myUseTimes * 10f);
+        // give 250, which splits into 25 + 0 * 0.1 = 25.0. While myUseTimes is still 0 the speed
+        // is 0.
+        int MySpeedInt = myUseTimes > 0 ? (int)(transform.localPosition.z / myUseTimes * 10f) : 0;
         MySpeed = MySpeedInt / 10 + (MySpeedInt % 10) * 0.1f;
 
         //玩家在死亡状态下无法操作
@@ -616,6 +616,7 @@ public class Player : MonoBehaviour
 
         GetCoinNum = 0;
         myUseTimes = 0;
+        nearPos = startV3;
         player._prop = PropType.NO;
         isGetQipao = false;
         stopTimer = 0;

@@ -245,10 +245,9 @@ public class PlayerCollision : MonoBehaviour
             if (Road.Instance.roadList.Count != 0)
             {
                 List<GameObject> roadsList = new List<GameObject>();
-                // roadsList refers to road5List itself rather than a copy, so adding roadList
-                // entries below also grows road5List permanently, and repeated calls append
-                // duplicates.
-                roadsList = Road.Instance.road5List;
+                // A copy of road5List, so adding the roadList entries below leaves road5List as
+                // it is.
+                roadsList.AddRange(Road.Instance.road5List);
                 for (int i = 0; i < Road.Instance.roadList.Count; i++)
                 {
                     roadsList.Add(Road.Instance.roadList[i]);

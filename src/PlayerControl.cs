@@ -1365,10 +1365,9 @@ public class PlayerControl : MonoBehaviour
         // from the current speed through Assignment.
         if (UIControl._instance.gameMode == GameMode.JumpGame)
         {
-            // float.Parse uses the current culture, so config strings with a '.' decimal point can
-            // fail to parse on systems that use a comma.
-            jumpSpeed1 = float.Parse(config.GetInfo(increaseId).JumpSpeed);
-            acceleration = float.Parse(config.GetInfo(increaseId).Acceleration);
+            // The config writes a '.' decimal point whatever the device's locale.
+            jumpSpeed1 = float.Parse(config.GetInfo(increaseId).JumpSpeed, System.Globalization.CultureInfo.InvariantCulture);
+            acceleration = float.Parse(config.GetInfo(increaseId).Acceleration, System.Globalization.CultureInfo.InvariantCulture);
         }
         else
         {
@@ -1550,8 +1549,8 @@ public class PlayerControl : MonoBehaviour
 
         }
         var config = ConfigList._instance.IncreaseSpeedConfig;
-        jumpSpeed1 = float.Parse(config.GetInfo(curLevelId).JumpSpeed);
-        acceleration = float.Parse(config.GetInfo(curLevelId).Acceleration);
+        jumpSpeed1 = float.Parse(config.GetInfo(curLevelId).JumpSpeed, System.Globalization.CultureInfo.InvariantCulture);
+        acceleration = float.Parse(config.GetInfo(curLevelId).Acceleration, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     #endregion

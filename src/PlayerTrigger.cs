@@ -1411,9 +1411,9 @@ public class PlayerTrigger : MonoBehaviour
 
                 ballBoom.SetActive(true);
                 StartCoroutine(PlayBoom());
-                // The ball object is deactivated, so this death's coroutine runs on an inactive
-                // object, and the respawn depends on that.
-                gameObject.SetActive(false);
+                // Only the ball's look is hidden, as for an obstacle, so PlayBoom runs on and
+                // shows it again at the respawn.
+                _rotateControlBall.gameObject.SetActive(false);
                 Player._instance.FeidieJiasu_Xian.SetActive(false);
                 Feidie.gameObject.SetActive(false);
                 Player._instance.zhaozi.SetActive(false);
@@ -1460,7 +1460,7 @@ public class PlayerTrigger : MonoBehaviour
                 jiasuEffect.SetActive(false);
                 ballBoom.SetActive(true);
                 StartCoroutine(PlayBoom());
-                gameObject.SetActive(false);
+                _rotateControlBall.gameObject.SetActive(false);
                 Player._instance.FeidieJiasu_Xian.SetActive(false);
                 Feidie.gameObject.SetActive(false);
                 Player._instance.zhaozi.SetActive(false);
@@ -1510,7 +1510,7 @@ public class PlayerTrigger : MonoBehaviour
                 jiasuEffect.SetActive(false);
                 ballBoom.SetActive(true);
                 StartCoroutine(PlayBoom());
-                gameObject.SetActive(false);
+                _rotateControlBall.gameObject.SetActive(false);
                 Player._instance.FeidieJiasu_Xian.SetActive(false);
                 Feidie.gameObject.SetActive(false);
                 Player._instance.zhaozi.SetActive(false);
@@ -2133,7 +2133,7 @@ public class PlayerTrigger : MonoBehaviour
                 obsV = new Vector3(0, 0, 0);
             }
         }
-        else if ((_slideControlObj.transform.localPosition.x >= -0.5f))
+        else if ((_slideControlObj.transform.localPosition.x >= 0f))
         {
             if ((_slideControlObj.transform.localPosition.x <= 0.5f))
             {
@@ -2255,7 +2255,7 @@ public class PlayerTrigger : MonoBehaviour
         }
         else if ((_slideControlObj.transform.localPosition.x >= -0.5f))
         {
-            if ((_slideControlObj.transform.localPosition.x <= 0.5f))
+            if ((_slideControlObj.transform.localPosition.x <= 0f))
             {
                 _slideControlObj.transform.localPosition = new Vector3(0, 0, 0);
                 slideSpeed = ShezhiSlideSpeed;

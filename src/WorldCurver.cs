@@ -53,20 +53,22 @@ public class WorldCurver : MonoBehaviour
 		//变化
 		if (change1)
 		{
-			// Moves 0.5 per frame toward the target and stops when it is reached.
+			// Moves 0.5 per frame toward the target and stops on it when it is reached or passed.
 			if (randomUpOrDown <= UpOrDown)
 			{
 				UpOrDown -= 0.5f;
-				if (randomUpOrDown == UpOrDown)
+				if (randomUpOrDown >= UpOrDown)
 				{
+					UpOrDown = randomUpOrDown;
 					change1 = false;
 				}
 			}
 			else
 			{
 				UpOrDown += 0.5f;
-				if (randomUpOrDown == UpOrDown)
+				if (randomUpOrDown <= UpOrDown)
 				{
+					UpOrDown = randomUpOrDown;
 					change1 = false;
 				}
 			}
@@ -76,16 +78,18 @@ public class WorldCurver : MonoBehaviour
 			if (randomLeftOrRight <= LeftOrRight)
 			{
 				LeftOrRight -= 0.5f;
-				if (randomLeftOrRight == LeftOrRight)
+				if (randomLeftOrRight >= LeftOrRight)
 				{
+					LeftOrRight = randomLeftOrRight;
 					change2 = false;
 				}
 			}
 			else
 			{
 				LeftOrRight += 0.5f;
-				if (randomLeftOrRight == LeftOrRight)
+				if (randomLeftOrRight <= LeftOrRight)
 				{
+					LeftOrRight = randomLeftOrRight;
 					change2 = false;
 				}
 			}

@@ -258,6 +258,12 @@ public class LevelAndWarTests
         Assert.True(Shown(DlgId.runDlg));
         Assert.False(result.gameObject.activeSelf);
         Assert.All(UIControl._instance.AIPlayers, ai => Assert.False(ai.des));
+        // an AI ball that falls into a pit before the new track's first section end comes back
+        // behind it, not where it got to in the last race
+        Place(ai1.AIplayer.transform, "pit", Layer.deathdown, "Untagged", 0).GetComponent<BoxCollider>().size = new Vector3(1, 20, 2);
+        Until(host, () => ai1.des, 60);
+        host.Execute("frames 60");
+        Assert.True(ai1.transform.position.z < RoadControl._instance.roadEndPosfList[0].transform.position.z);
         // the settled rank was sent to the server (rpc 104)
         Reply(host, () => log.ToString().Contains("上传分数后返回来的数据..{\"rpc\":104"));
     }
@@ -379,6 +385,16 @@ public class LevelAndWarTests
         host.Execute("key D");
         host.Execute("frames 10");
         Assert.Equal(4, Ball.position.x);
+
+        // with the lane change's own first step (0.46), the middle lane is left both ways too
+        PlayerTrigger ball = Player._instance.player;
+        ball.ShezhiSlideSpeed = ball.slideSpeed = 0.46f;
+        foreach (var (key, x) in new[] { ("A", 0), ("A", -4), ("D", 0), ("D", 4) })
+        {
+            host.Execute("key " + key);
+            host.Execute("frames 25");
+            Assert.Equal(x, Ball.position.x);
+        }
     }
 
     // Plays the chosen level to its result with one coin on the lane.
@@ -634,6 +650,18 @@ public class LevelAndWarTests
         Place("jiasudai", Layer.jiasudai, "Untagged", 2);
         Until(host, () => Player._instance.moveSpeed == 72, 30);
         Assert.False(Player._instance.des);
+
+        // a big springboard: the track and the sky fade to the scene's palette colour, and the
+        // fade ends there
+        MaterialControl colours = MaterialControl._instance;
+        colours.colorList[0] = new Color(0.5f, 0.3f, 0.71f, 1f);
+        colours.emissionList[0] = new Color(0.25f, 0.1f, 0.33f, 1f);
+        colours.sceneColorList[0] = new Color(0.9f, 0.45f, 0.2f, 1f);
+        Place("dajump", Layer.dajumpUp, "Untagged", 2);
+        Until(host, () => colours.isChangeColor, 30);
+        Until(host, () => !colours.isChangeColor, 200);
+        Assert.True(colours.roadMaterial.color == colours.colorList[0]);
+        Assert.True(colours.mainCamera.backgroundColor == colours.sceneColorList[0]);
     }
 
     [Fact]
@@ -663,6 +691,11 @@ public class LevelAndWarTests
         Assert.True(Ball.position.z > 5);
         Assert.True(ball.ballBoom.activeSelf);
         Assert.True(RunDlg._instance.toEndDistance.gameObject.activeSelf);
+        // the ball comes back at the last section end after the countdown and runs on
+        Until(host, () => Player._instance.daojishi.activeSelf, 100);
+        Assert.True(ball.gameObject.activeInHierarchy);
+        Assert.Equal(RoadControl._instance.roadEndPosfList[0].transform.position.z, Player._instance.transform.position.z);
+        Until(host, () => !Player._instance.des, 300);
     }
 
     [Fact]

@@ -109,6 +109,20 @@ public class RunModesTests
         StartEndless(host);
         // a big jump pad on the third start piece shifts the gear
         Place(Road.Instance.road5List[2], "DaTiaoBan", 0);
+        // on a phone whose locale writes a decimal comma, the jump tuning still reads the config's
+        // "0.4" and "1.1"
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            host.Execute("frames 5");
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal(0.4f, PlayerControl._instance.jumpSpeed1);
+        Assert.Equal(1.1f, PlayerControl._instance.acceleration);
 
         // a new player's first run stops at z = 100 for the R teaching, until the R button fires
         // the power
@@ -136,6 +150,8 @@ public class RunModesTests
 
         host.Execute("click AdRebornBtn");
         Assert.Equal(0, AppData.Instance._xinNum);
+        // the revive hides what is near the ball without adding the track to the start pieces
+        Assert.Equal(5, Road.Instance.road5List.Count);
         Assert.False(ReviveDlg.activeSelf);
         // the countdown clip's last event lets the run go on from where it stopped, shielded
         Until(host, () => !PlayerControl._instance.death, 200);
