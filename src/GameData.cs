@@ -52,10 +52,9 @@ public class GameData
             string[] pieceStrings = strData.Split(new string[] { _bigDelimiter},StringSplitOptions.RemoveEmptyEntries);
             foreach (var piece in pieceStrings)
             {
-                string[] kvstr = piece.Split(new string[] { _smallDelimiter }, StringSplitOptions.RemoveEmptyEntries);
-                // An empty value vanishes under RemoveEmptyEntries and leaves two parts, so that
-                // entry is dropped on load. A key or value that contains either delimiter is
-                // dropped or misread the same way.
+                string[] kvstr = piece.Split(new string[] { _smallDelimiter }, StringSplitOptions.None);
+                // An empty value stays as an empty third part. A key or value that contains either
+                // delimiter is dropped or misread.
                 if (kvstr.Length != 3)
                     continue;
                 if (kvstr[0] == "1")
@@ -201,8 +200,10 @@ public class GameData
     
     public void ClearData()
     {
-        // Wipes every PlayerPrefs key, the time included, but the in-memory dictionaries stay, so
-        // the next Set call writes them all back.
+        // Wipes every PlayerPrefs key, the time included, and the in-memory dictionaries with them.
+        _dictIntData.Clear();
+        _dictFloatData.Clear();
+        _dictStrData.Clear();
         PlayerPrefs.DeleteAll();
         PlayerPrefs.Save();
     }

@@ -4,7 +4,7 @@ using UnityEngine;
 public interface IConfig {}
 
 /// <summary>
-/// Base for table-driven config assets. resetData loads rows, and OnEnable rebuilds the lookup.
+/// Base for table-driven config assets. resetData loads rows and rebuilds the lookup, as OnEnable does.
 /// </summary>
 public abstract class AbstractConfig : ScriptableObject, IConfig
 {
@@ -31,5 +31,6 @@ public abstract class AbstractConfig : ScriptableObject, IConfig
         isCreate = true;
         reset(data);
         isCreate = false;
+        initDict();
     }
 }

@@ -43,7 +43,8 @@ public class IncreaseSpeedConfig : AbstractConfig
         {
             initDict();
         }
-        // Throws for a missing Index; the dictionary is built from the list on first use only.
+        // Throws for a missing Index; the dictionary is built from the list on first use and again
+        // by resetData.
         return _dict[index];
     }
 

@@ -44,8 +44,8 @@ public class LettersRoadNameConfig : AbstractConfig
         {
             initDict();
         }
-        // Throws for an unknown Index; the index is built once from the list as it stands on first
-        // lookup.
+        // Throws for an unknown Index; the index is built from the list on first lookup and again
+        // by resetData.
         return _dict[index];
     }
 

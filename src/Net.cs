@@ -131,6 +131,7 @@ public class Net : MonoBehaviour
                 reciver("error");
             }
         }
+        www.Dispose();
     }
 
     // 网络请求推荐游戏出去
@@ -164,6 +165,7 @@ public class Net : MonoBehaviour
                 reciver("error");
             }
         }
+        www.Dispose();
     }
 
     public void Login()
@@ -348,8 +350,8 @@ public class Net : MonoBehaviour
         {
             if (_msgs_rankIndex != null)
             {
-                // Stored as received, without the plus one applied to the rank at login.
-                GameData._instance.SetInt("myrankIndex", int.Parse(_msgs_rankIndex.ToString()));
+                // Stored plus one, like the rank at login.
+                GameData._instance.SetInt("myrankIndex", int.Parse(_msgs_rankIndex.ToString()) + 1);
             }
         }
     }

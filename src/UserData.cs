@@ -331,9 +331,9 @@ public class UserData : MonoBehaviour {
             MergeDlg._instance.gameLighting.SetActive(false);
         }
 
-        // Only the double-speed timer is copied from AppData here; F_cointimer keeps its field
-        // value even when the five-times flag is set from AppData's timer.
+        // Both boost timers are copied from AppData here, so a boost still running goes on.
         _endTimer = AppData.Instance._endTimer;
+        F_cointimer = AppData.Instance.F_cointimer;
 
         if (AppData.Instance._endTimer > 0)
         {
@@ -442,8 +442,11 @@ public class UserData : MonoBehaviour {
         // them. Each timer is clamped at 0 when it runs out.
         if (isDoubleSpeed)
         {
-            // Update uses MergeDlg._instance without the null check that Start makes.
-            MergeDlg._instance.SpeedEffect.SetActive(true);
+            // Update checks MergeDlg._instance for null, as Start does.
+            if (MergeDlg._instance != null)
+            {
+                MergeDlg._instance.SpeedEffect.SetActive(true);
+            }
             _endTimer -= Time.unscaledDeltaTime;
             if (_endTimer <= 0)
             {//双倍的时候小于0
@@ -453,13 +456,19 @@ public class UserData : MonoBehaviour {
         }
         else
         {
-            MergeDlg._instance.SpeedEffect.SetActive(false);
+            if (MergeDlg._instance != null)
+            {
+                MergeDlg._instance.SpeedEffect.SetActive(false);
+            }
         }
 
 
         if (isFiveCoin)
         {
-            MergeDlg._instance.AddEffect.SetActive(true);
+            if (MergeDlg._instance != null)
+            {
+                MergeDlg._instance.AddEffect.SetActive(true);
+            }
             F_cointimer -= Time.unscaledDeltaTime;
             // When the five-times boost ends, every DragOnPic is refreshed so its shown values
             // drop back to normal.
@@ -468,15 +477,21 @@ public class UserData : MonoBehaviour {
                 F_cointimer = 0;
                 isFiveCoin = false;
                 //建造页面刷新
-                foreach (DragOnPic item in MergeDlg._instance.drags)
+                if (MergeDlg._instance != null)
                 {
-                    item.Refresh();
+                    foreach (DragOnPic item in MergeDlg._instance.drags)
+                    {
+                        item.Refresh();
+                    }
                 }
             }
         }
         else
         {
-            MergeDlg._instance.AddEffect.SetActive(false);
+            if (MergeDlg._instance != null)
+            {
+                MergeDlg._instance.AddEffect.SetActive(false);
+            }
         }
     }
     /// <summary>
@@ -560,7 +575,7 @@ public class UserData : MonoBehaviour {
             month = int.Parse(processstr.Remove(0, 4).Remove(2));
             day = int.Parse(processstr.Remove(0, 6));
             DateTime lastLogInTime = new DateTime(year, month, day);
-            DateTime currentTime = DateTime.Now;
+            DateTime currentTime = DateTime.Today;
 
             if ((currentTime - lastLogInTime).Days == 0)//小于一天
             {

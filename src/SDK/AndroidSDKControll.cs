@@ -388,7 +388,7 @@ namespace SDK {
                 Debug.Log("控制器为空....");
                 return;
             }
-            jc.CallStatic("getIsNetwork",type);
+            jc.CallStatic("jumpShop",type);
         }
         /// <summary>
         /// 下载安装包

@@ -21,6 +21,15 @@ public class SavedDataTests
         Assert.Contains("GameData", stored);
         Assert.DoesNotContain("MaxPointID", stored);
         Assert.DoesNotContain("User_123456", stored);
+
+        // cleared data reads as unset, and the next save does not write it back
+        GameData._instance.ClearData();
+        Assert.Equal(0, GameData._instance.GetInt("MaxPointID", 0));
+        GameData._instance.SetInt("Music", 1);
+        TestGame.Start(new StringWriter(), folder);
+        Assert.Equal(0, GameData._instance.GetInt("MaxPointID", 0));
+        Assert.Equal("", GameData._instance.GetString("nickName", ""));
+        Assert.Equal(1, GameData._instance.GetInt("Music", 0));
     }
 
     [Fact]
