@@ -192,6 +192,7 @@ public class JumpObj : JalveTia.Pool.Pooled_BehaviorUnit
         startPoint = new Vector3(x, -40f, 0f);
         tiaoBanObj.transform.localPosition = startPoint;
         data = ConfigList._instance.JumpConfig;
+        checkpointId = UserData._instance.jumpCheckpointId;
         // With size 0.8, the slide limits are +2.6 and -2.6.
         startPoint2 = new Vector3(2.4f + (1 - size), 0, 0);
         endPoint2 = new Vector3(-2.4f - (1 - size), 0, 0);

@@ -31,6 +31,7 @@ public class MoveLeftOrRight : MonoBehaviour
     private bool oneMoveOpen = false;
     [Header("物体起始坐标")]
     private Vector3 startPosition = Vector3.zero;
+    private Vector3 oneMoveStartPosition = Vector3.zero;
 
     private int leftOrRightUseFlag = 1;
     private float radian = 0f;
@@ -47,9 +48,9 @@ public class MoveLeftOrRight : MonoBehaviour
         {
             moveInfo.obj.transform.localPosition = startPosition;
         }
-        if(OneMove.obj!=null && startPosition != Vector3.zero)
+        if(OneMove.obj!=null && oneMoveStartPosition != Vector3.zero)
         {
-            OneMove.obj.transform.localPosition = startPosition;
+            OneMove.obj.transform.localPosition = oneMoveStartPosition;
         }
     }
 
@@ -57,9 +58,11 @@ public class MoveLeftOrRight : MonoBehaviour
     {
         if(moveInfo.obj!=null || OneMove.obj != null)
         {
-            // Only one start point is stored. If both objects are set, OneMove.obj is reset to
-            // moveInfo.obj's start.
             startPosition = moveInfo.obj != null ? moveInfo.obj.transform.localPosition : OneMove.obj.transform.localPosition;
+        }
+        if (OneMove.obj != null)
+        {
+            oneMoveStartPosition = OneMove.obj.transform.localPosition;
         }
     }
 
@@ -108,13 +111,12 @@ public class MoveLeftOrRight : MonoBehaviour
                     // up the same as for a positive speed.
                     if (moveInfo.speed <= 0)
                     {
-                        // This moves this component's own transform, not moveInfo.obj; x swings
-                        // between startPosition.x ± disLeftOrRight.
-                        transform.localPosition = new Vector3(startPosition.x-change, this.transform.localPosition.y, this.transform.localPosition.z);
+                        // moveInfo.obj's x swings between startPosition.x ± disLeftOrRight.
+                        moveInfo.obj.transform.localPosition = new Vector3(startPosition.x-change, moveInfo.obj.transform.localPosition.y, moveInfo.obj.transform.localPosition.z);
                     }
                     else
                     {
-                        transform.localPosition = new Vector3(startPosition.x+change, this.transform.localPosition.y, this.transform.localPosition.z);
+                        moveInfo.obj.transform.localPosition = new Vector3(startPosition.x+change, moveInfo.obj.transform.localPosition.y, moveInfo.obj.transform.localPosition.z);
                     }
                 }
             }

@@ -58,16 +58,14 @@ public class ObstacleControl : BaseBehavior
         {
             // Counts frames, not seconds, so the pace of reveals depends on frame rate.
             t++;
-            // One battery is revealed every 10 frames; at t = 30 the index is 3.
+            // One battery is revealed every 10 frames; at t = 30 the index is 2.
             if (t % 10 == 0)
             {
-                int n = t / 10;
-                // Index 0 is reached only when t is 0, which never happens after the increment, so
-                // DianchiList[0] stays hidden by this loop.
+                int n = t / 10 - 1;
                 if (n >= DianchiList.Count)
                 {
-                    // Stops once the index passes the list end; t is not reset here, only in
-                    // DesObjAll.
+                    // Stops once the index passes the list end; t is not reset here, but in
+                    // HideDianchi and DesObjAll.
                     isShow = false;
                 }
                 else
@@ -90,6 +88,7 @@ public class ObstacleControl : BaseBehavior
         {
             db.SetActive(false);
         }
+        t = 0;
         isShow = true;
     }
 

@@ -284,6 +284,12 @@ public class Obstacles : MonoBehaviour
 
             if (moveOpen && openObjList.Count != 0)
             {
+                // The halves start to open once the ball is within distance on z, and go on until
+                // OnEnable resets the flag.
+                if (Mathf.Abs(this.transform.position.z - PlayerControl._instance.Ball.transform.position.z) <= distance)
+                {
+                    _moveOpen = true;
+                }
                 if (_moveOpen)
                 {
                     Vector3 A = openObjList[0].localPosition;

@@ -45,10 +45,14 @@ public class PropControl : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Shows the model again on disable so a reused pickup starts visible.
+    /// Shows the model and turns the collider back on at disable, so a reused pickup starts
+    /// visible and can be picked up.
     /// </summary>
     void OnDisable()
     {
         prop.gameObject.SetActive(true);
+        timer = 0;
+        isHide = false;
+        gameObject.GetComponent<BoxCollider>().enabled = true;
     }
 }

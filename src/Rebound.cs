@@ -111,14 +111,14 @@ public class Rebound : MonoBehaviour {
                 speed3 -=reduce2;
                 if (ballObj)
                 {
-                    if (speed != 0)
+                    if (speed3 != 0)
                     {
                         transform.Translate(Vector3.forward * speed3 * Time.deltaTime);
                     }
                 }
                 else
                 {
-                    if (speed != 0)
+                    if (speed3 != 0)
                     {
                         transform.Translate(-Vector3.forward * speed3 * Time.deltaTime);
                     }

@@ -37,8 +37,8 @@ public class RoadMove : MonoBehaviour
         // player is close.
         for (int i = 0; i < UIControl._instance.AIPlayers.Count; i++)//更新玩家和ai距离
         {
-            // The same section is checked once per AI, so _time grows by deltaTime for every
-            // runner in range; two runners in range make the flash and fall happen twice as fast.
+            // The first runner found in range advances _time once and ends the loop, so the flash
+            // and fall keep their timing however many runners are in range.
             if (Mathf.Abs(this.transform.position.z - Player._instance.transform.position.z) <= distance || Mathf.Abs(this.transform.position.z - UIControl._instance.AIPlayers[i].transform.position.z) <= distance)
             {
                 _time += Time.deltaTime;
@@ -127,6 +127,7 @@ public class RoadMove : MonoBehaviour
                         }
                     }
                 }
+                break;
             }
         }
     }

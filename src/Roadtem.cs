@@ -22,14 +22,15 @@ public class Roadtem : JalveTia.Pool.Pooled_BehaviorUnit {
     }
 
     /// <summary>
-    /// Restores the spawned obstacles first and then swaps in a new point list so the next Info
-    /// starts empty; obsList is not cleared here.
+    /// Restores the spawned obstacles first and then swaps in new point and obstacle lists so the
+    /// next Info starts empty.
     /// </summary>
     public override void restore() {
         for (int i = 0; i < obsList.Count; i++) {
             obsList[i].restore();
         }
         obsTransList = new List<Transform>();
+        obsList = new List<Obstem>();
         base.restore();
     }
 

@@ -304,6 +304,20 @@ public class LevelAndWarTests
         Assert.Equal(PropType.NO, ball._prop);
         Assert.False(RunDlg._instance.PropObj.activeSelf);
         Assert.Equal(laid + 1, UserData._instance.obsList.Count);
+
+        // a collapsing section in range of the ball and the AI balls flashes for one second, then
+        // sinks to -10
+        GameObject section = new GameObject("section");
+        section.SetActive(false);
+        section.transform.position = new Vector3(0, 0, Ball.position.z + 30);
+        RoadMove collapse = section.AddComponent<RoadMove>();
+        collapse.dimianMaterial = new Material((Shader)null) { color = Color.white };
+        collapse.isDown = true;
+        section.SetActive(true);
+        host.Execute("frames 40");
+        Assert.Equal(Color.white, collapse.dimianMaterial.color);
+        Assert.Equal(0f, section.transform.localPosition.y);
+        Until(host, () => section.transform.localPosition.y <= -10f, 100);
     }
 
     // A save that has passed the tutorial (level 1 unlocked) and holds hearts.

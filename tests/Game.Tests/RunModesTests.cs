@@ -248,6 +248,27 @@ public class RunModesTests
         Assert.Equal(9, trigger._Num);
         Assert.Equal(1, UserData._instance.jumpMaxID);
         Assert.Equal(1, GameData._instance.GetInt("JumpMaxID", 0));
+
+        // level 1's row makes every platform laid during the run slide, at its own speed
+        JumpInfo row = ConfigList._instance.JumpConfig.GetInfo(1);
+        row.JumpNum = 12;
+        row.RandomNum = 100;
+        row.ObjMoveSpeed = 4f;
+        host.Execute("click ReturnBtn");
+        ChooseLevel(host, GameMode.JumpGame, 1);
+        host.Execute("tap StartBtn");
+        host.Execute("touch began 0 0");
+        JumpObj laid = null;
+        for (int i = 0; i < 3000 && (laid == null || laid.tiaoBanObj.transform.localPosition.y < 0f); i++)
+        {
+            Transform board = JumpBallInfo._instance.endPoint.GetComponent<JumpObj>().tiaoBanObj.transform;
+            float dx = board.position.x - PlayerControl._instance.Ball.transform.localPosition.x;
+            host.Execute("touch moved " + dx / PlayerControl._instance._speed + " 0");
+            host.Execute("frames 1");
+            laid = Road.Instance.jumpPointList.Select(t => t.GetComponent<JumpObj>()).FirstOrDefault(j => j.name == "10");
+        }
+        Assert.True(laid.moveInfo.move);
+        Assert.Equal(4f, laid.moveInfo.speed);
     }
 
     [Fact]
@@ -288,8 +309,41 @@ public class RunModesTests
         GameObject early = Place(Road.Instance.road5List[0], "Item_Obs", -50);
         Place(Road.Instance.road5List[4], "Prop_R", 30);
         GameObject first = Road.Instance.roadList[0].GetComponent<RoadPerfad>().Obstacles.GetChild(0).gameObject;
+        // a gate at z 40 whose two halves open once the ball is within its trigger distance
+        GameObject gate = new GameObject("gate");
+        gate.SetActive(false);
+        gate.transform.SetParent(Road.Instance.road5List[0].transform);
+        gate.transform.localPosition = new Vector3(0, 0, -60);
+        Transform left = new GameObject("left").transform;
+        left.SetParent(gate.transform);
+        left.localPosition = new Vector3(1, 0.3f, 0);
+        Transform right = new GameObject("right").transform;
+        right.SetParent(gate.transform);
+        right.localPosition = new Vector3(-1, 0.3f, 0);
+        Obstacles halves = gate.AddComponent<Obstacles>();
+        halves.openObjList = new System.Collections.Generic.List<Transform> { left, right };
+        halves.unilateral = new Unilateral();
+        halves.OneMove = new OneMove();
+        halves.moveOpen = true;
+        gate.SetActive(true);
+        // a post beside the lane whose top sways once the ball is within its trigger distance
+        GameObject post = new GameObject("post");
+        post.SetActive(false);
+        post.transform.SetParent(Road.Instance.road5List[0].transform);
+        post.transform.localPosition = new Vector3(3, 0, -60);
+        Transform top = new GameObject("top").transform;
+        top.SetParent(post.transform);
+        top.localPosition = new Vector3(0, 1, 0);
+        MoveLeftOrRight sway = post.AddComponent<MoveLeftOrRight>();
+        sway.moveInfo = new MoveInfo { obj = top.gameObject, move = true };
+        sway.OneMove = new OneMove();
+        post.SetActive(true);
 
         Until(host, () => BallZ > 45);
+        Assert.Equal(new Vector3(3f, 0.3f, 0), left.localPosition);
+        Assert.Equal(new Vector3(-3f, 0.3f, 0), right.localPosition);
+        Assert.Equal(new Vector3(3, 0, -60), post.transform.localPosition);
+        Assert.NotEqual(0f, top.localPosition.x);
         Assert.True(PlayerControl._instance.huzhao.activeSelf);
         Until(host, () => BallZ > 60);
         Assert.False(PlayerControl._instance.death);
