@@ -51,7 +51,7 @@ public class DaojishiControl : MonoBehaviour
                 {
                     UIControl._instance.feidieBgAnima.gameObject.SetActive(true);
                     UIControl._instance.feidieBgAnima.Play("feidieBgAnima");
-                    StartCoroutine(UserData._instance.AnimListener(UIControl._instance.feidieBgAnima, "feidieBgAnima", delegate ()
+                    UIControl._instance.StartCoroutine(UserData._instance.AnimListener(UIControl._instance.feidieBgAnima, "feidieBgAnima", delegate ()
                     {
                         Debug.LogError("2222222222222222");
                         UIControl._instance.feidieBgAnima.gameObject.SetActive(false);

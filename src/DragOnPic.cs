@@ -138,6 +138,8 @@ public class DragOnPic :  BaseImage, IBeginDragHandler, IDragHandler, IEndDragHa
         this.go.transform.localPosition = Vector3.zero;
         this.go.ballImage.transform.GetComponent<Image>().color = new Color(1, 1, 1, 0.7f);
         this.go.GetComponent<DragOnPic>().addCoin.gameObject.SetActive(false);
+        // The copy only marks the slot; the dragged ball goes on paying the coins.
+        this.go.enabled = false;
         MergeDlg._instance.onScaleDes();
         MergeDlg._instance.ShowballParks();
         // Lights the merge hint on every slot holding the same level. Level 30 never shows the

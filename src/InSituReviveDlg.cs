@@ -88,6 +88,7 @@ public class InSituReviveDlg : MonoBehaviour
 
         CloseBtn.SetActive(false);
         // Restarts at 8 because a reused dialog would otherwise carry the earlier countdown.
+        time1 = 0;
         time2 = 8;
         time3 = 0;
         numText.text = time2.ToString();
@@ -183,9 +184,7 @@ public class InSituReviveDlg : MonoBehaviour
                                 SDKTool._instan.UMStatistics((int)UMEvent.Bowlingreviveshow, "撞击保龄球复活界面复活次数");
                                 break;
                             }
-                        // This revive path checks WarMode, whereas the show-count in OnEnable
-                        // checks WordGame.
-                        case GameMode.WarMode:
+                        case GameMode.WordGame:
                             {
                                 SDKTool._instan.UMStatistics((int)UMEvent.WordRevive, "滑球记单词复活");
                                 SDKTool._instan.UMStatistics((int)UMEvent.WordReviveShowNumber, "滑球记单词复活界面复活次数");

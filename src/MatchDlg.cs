@@ -109,6 +109,10 @@ public class MatchDlg : MonoBehaviour
             AI1._AIInfo._IDIndex = AI2._AIInfo._IDIndex;
             AI1._AIInfo._LevelIndex = AI2._AIInfo._LevelIndex;
             AI1._AIInfo._TouxiangIndex = AI2._AIInfo._TouxiangIndex;
+            AI1._dIndex = AI2._dIndex;
+            AI1.AIreallyBallID = AI2.AIreallyBallID;
+            AI1.AIPlayerID = AI2.AIPlayerID;
+            AI1.AITouxiangID = AI2.AITouxiangID;
 
             AI1.isAgain = true;
             AI2.isAgain = false;

@@ -175,12 +175,12 @@ public class MatchResultDlg : MonoBehaviour
 
         for (int i = 0; i < SecondBall.Count; i++)
         {
-            FirstBall[i].SetActive(false);
+            SecondBall[i].SetActive(false);
         }
 
         for (int i = 0; i < ThirdBall.Count; i++)
         {
-            FirstBall[i].SetActive(false);
+            ThirdBall[i].SetActive(false);
         }
 
         ScoreNumT.gameObject.SetActive(false);
@@ -954,6 +954,12 @@ public class MatchResultDlg : MonoBehaviour
             case "CloseBtn":
                 break;
             case "AcceptBtn":
+                //检查金币是否足够小于200 弹出提示
+                if (UserData._instance.CoinNum < 200 * AppData.Instance.getSpeed / 2)
+                {
+                    UIControl._instance.ShowTips(TipsId.CoinTip);
+                    break;
+                }
                 //在有人点击在选择AI才可以再次点击
                 AgainBtn.enabled = false;
                 //两个AI都同意，则进入对战，上下浮动模式

@@ -136,7 +136,7 @@ public class PointInfo : MonoBehaviour {
 		} else if (UIControl._instance.gameMode == GameMode.SameBallGame) {
             UserData._instance.sameBallCheckPointId = pointID;
             GameData._instance.SetInt("SameBallCurrentID", pointID);
-            SDKTool._instan.UMStatistics(47 + pointID,"球球向前冲第"+pointID+"关开始次数");
+            SDKTool._instan.UMStatistics(47 + pointID,"撞击保龄球第"+pointID+"关开始次数");
             ChoosePointDlg._intance.GoInSameBallpoint ();
 		} else if (UIControl._instance.gameMode == GameMode.WordGame) {
             UserData._instance.wordGameCheckPointId = pointID;

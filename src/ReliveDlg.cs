@@ -100,6 +100,7 @@ public class ReliveDlg : MonoBehaviour
         timeText.text = _reliveTime.ToString();
 
 
+        time1 = 0;
         time2 = 8;
         time3 = 0;
         startCountDown = true;

@@ -186,9 +186,10 @@ public class ResultDlg : MonoBehaviour
 
         // Cleared on every opening, so a board left over from another level is never reused.
         _rankList = new List<RankData>();
-        if (Player._instance.player.isFnish) {
-            // After a finished run the stored id is taken as one ahead of the level just played.
-            // Subtracting 1 keeps this screen, the leaderboard and the restart on that level.
+        if (Player._instance.player.isFnish && Player._instance.player.isOpenNext) {
+            // After a finished run that opened the next level, the stored id is one ahead of the
+            // level just played. Subtracting 1 keeps this screen, the leaderboard and the restart
+            // on that level; the last level stays stored as it is.
             currentPointID = GameData._instance.GetInt("currentPointID", 0) - 1;
         } else {
             currentPointID = GameData._instance.GetInt("currentPointID", 0);
@@ -429,7 +430,7 @@ public class ResultDlg : MonoBehaviour
                 // Unlike RestartBtn, the stored level id is left as is, so the run starts on
                 // whatever level is stored.
                 Debug.LogError(GameData._instance.GetInt("currentPointID", 0));
-                SDKTool._instan.UMStatistics(13 + currentPointID, "球球向前冲第" + currentPointID + "关开始次数");
+                SDKTool._instan.UMStatistics(13 + GameData._instance.GetInt("currentPointID", 0), "球球向前冲第" + GameData._instance.GetInt("currentPointID", 0) + "关开始次数");
 
                
                 
@@ -601,6 +602,7 @@ public class ResultDlg : MonoBehaviour
                             UIControl._instance.ShowTips(TipsId.OpenBoxTip);
                             OpenBoxTip._instance.getButtonShow.text = "不差钱";
                             OpenBoxTip._instance.isChangeDlg = true;
+                            UserData._instance.isThreeGet = true;
 
                             OpenBoxTip._instance.addNum = Player._instance.GetCoinNum * 3;
                             OpenBoxTip._instance.RewardT.text = "金币X" + (Player._instance.GetCoinNum * 3);

@@ -446,7 +446,9 @@ public class TableTip : MonoBehaviour
                 else
                 {
                     //没有皮肤没有解锁时，从除了皮肤之外的道具随机发放
-                    while (_index == 3)
+                    // 3 and 7 are the skin slots; starting on 3 makes the first roll happen.
+                    _index = 3;
+                    while (_index == 3 || _index == 7)
                     {
                         num = Random.Range(0, 100);
                         if (num < 20)
@@ -547,10 +549,9 @@ public class TableTip : MonoBehaviour
                     else
                     {
                         // Uniform pick from 0 to 6. If it lands on 3, the weighted roll is
-                        // repeated until it gives something other than 3, and 7 is still possible
-                        // there.
+                        // repeated until it gives something other than the skin slots 3 and 7.
                         _index = Random.Range(0, 7);
-                        while (_index == 3)
+                        while (_index == 3 || _index == 7)
                         {
                             num = Random.Range(0, 100);
                             if (num < 20)
@@ -657,7 +658,7 @@ public class TableTip : MonoBehaviour
                         else
                         {
                             _index = Random.Range(0, 7);
-                            while (_index == 3)
+                            while (_index == 3 || _index == 7)
                             {
                                 num = Random.Range(0, 100);
                                 if (num < 20)

@@ -462,6 +462,17 @@ public class LevelAndWarTests
         Assert.True(Shown(DlgId.MainDlg));
         Assert.Equal(GameMode.Checkpoint, UIControl._instance.gameMode);
         Assert.False(UIControl._instance.isGame);
+
+        // the last level opens none after it: its result and restart stay on it
+        GameData._instance.SetInt("MaxPointID", 20);
+        host.Execute("click CheckpointBtn");
+        host.Execute("click pointInfos 20");
+        RunWithACoin(host);
+        host.Execute("frames 110");
+        host.Execute("click GetBtn");
+        Until(host, () => ResultDlg._instance._resultUI2.activeSelf);
+        host.Execute("click RestartBtn");
+        Assert.Equal(20, GameData._instance.GetInt("currentPointID", 0));
     }
 
     [Fact]
@@ -483,6 +494,18 @@ public class LevelAndWarTests
         Assert.True(Shown(DlgId.matchDlg));
         Assert.Equal(0, UserData._instance.CoinNum);
         Assert.Equal(0, AppData.Instance.CoinNum);
+
+        // lost with no coins left: the AI balls' rematch (both invite, after this seed) cannot be
+        // accepted for its fee
+        Until(host, () => UIControl._instance.isGame);
+        EngineHost.Seed(1);
+        MatchResultDlg result = Race(host, false);
+        host.Execute("click PayFailedBtn");
+        Until(host, () => result.acceptBtn.gameObject.activeSelf, 400);
+        host.Execute("click AcceptBtn");
+        Assert.True(UIControl._instance.coinTip.gameObject.activeSelf);
+        Assert.Equal(0, UserData._instance.CoinNum);
+        Assert.True(result.gameObject.activeInHierarchy);
     }
 
     [Fact]

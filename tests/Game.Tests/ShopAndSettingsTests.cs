@@ -277,6 +277,43 @@ public class ShopAndSettingsTests
         host.Execute("frames 1");
         host.Execute("open TableTip");
         Assert.True(table.LuckBtn.gameObject.activeSelf);
+
+        // every skin owned: the free spin rolls again over the skin slots (7, then 2 after this
+        // seed) instead of always giving the first slot
+        Until(host, () => OpenBoxTip._instance.CloseBtn.gameObject.activeSelf);
+        host.Execute("click CloseBtn");
+        Until(host, () => !OpenBoxTip._instance.gameObject.activeSelf);
+        for (int i = 0; i < 47; i++)
+        {
+            GameData._instance.SetBool("Player" + i, true);
+        }
+        host.Execute("open TableTip");
+        EngineHost.Seed(12);
+        host.Execute("click LuckBtn");
+        Until(host, () => Named("OpenBoxTip").activeSelf && OpenBoxTip._instance.CloseBtn.gameObject.activeSelf);
+        Assert.Equal("金币400", OpenBoxTip._instance.RewardT.text);
+        host.Execute("click CloseBtn");
+        Until(host, () => !OpenBoxTip._instance.gameObject.activeSelf);
+
+        // the watched spin, with ads and without them (paying for that also gives every skin): a
+        // 3 is rolled again, and so is the 7 that this roll gives after the seed
+        for (int paid = 0; paid < 2; paid++)
+        {
+            if (paid == 1)
+            {
+                host.Execute("open SetDlg");
+                host.Execute("click RemoveAD");
+                SDKTool._instan.CallbackPay("true");
+                Assert.True(UserData._instance.isRemoveAD);
+            }
+            host.Execute("open TableTip");
+            EngineHost.Seed(413);
+            host.Execute("click WatchBtn");
+            Until(host, () => Named("OpenBoxTip").activeSelf && OpenBoxTip._instance.CloseBtn.gameObject.activeSelf);
+            Assert.Equal("金币100", OpenBoxTip._instance.RewardT.text);
+            host.Execute("click CloseBtn");
+            Until(host, () => !OpenBoxTip._instance.gameObject.activeSelf);
+        }
     }
 
     [Fact]
