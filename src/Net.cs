@@ -477,8 +477,8 @@ public class Net : MonoBehaviour
         {
             JsonData data = JsonMapper.ToObject(str); //解析收到的数据源
             JsonData _msgs = data["msgs"];
-            JsonData _msgs_result = data["msgs"]["result"];
-            JsonData _msgs_error = data["msgs"]["error"];
+            JsonData _msgs_result = data["msgs"].ContainsKey("result") ? data["msgs"]["result"] : null;
+            JsonData _msgs_error = data["msgs"].ContainsKey("error") ? data["msgs"]["error"] : null;
             if (_msgs != null)
             {
                 if (_msgs_result != null)

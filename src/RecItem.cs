@@ -52,5 +52,6 @@ public class RecItem : MonoBehaviour {
         yield return www;
         img.texture = www.texture;
         img.color = color;
+        www.Dispose();
     }
 } 

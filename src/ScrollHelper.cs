@@ -73,7 +73,7 @@ public class ScrollHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 
     public IEnumerator ToTarPage(int tarIndex)
     {
-        m_targetPos = tarIndex;
+        m_targetPos = listPageValue[tarIndex];
         // The high speed lasts one frame only, then the normal speed takes over.
         smooting = highSpeed;
         yield return null;

@@ -63,9 +63,8 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
 
     public IEnumerator ToTarPage(int tarIndex)
     {
-        // Takes an int that is used directly as a normalized position, so only 0 and 1 fall inside
-        // the scroll range.
-        m_targetPos = tarIndex;
+        // Takes the page index and moves to that page's normalized position.
+        m_targetPos = listPageValue[tarIndex];
         smooting = highSpeed;
         // Runs at high speed for a single frame, then goes back to the normal easing speed.
         yield return null;
@@ -98,13 +97,15 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
 
     public void OnEndDrag(PointerEventData eventData)
     {
+        // The finger is let go first, so a release while the rotary table is busy eases back to
+        // the page.
+        isDrag = false;
         if (RotaryTable.Instance.operation)
             return;
-            isDrag = false;
         endDragPos = sRect.horizontalNormalizedPosition;
         // Pushes the release point by sensitivity in the swipe direction, so a short swipe still
-        // reaches the next page. With 0.5 and pages 0.25 apart, a swipe from 0.25 to 0.3 counts as
-        // 0.8 and snaps to 0.75.
+        // reaches the next page. With 0.25 and pages 0.25 apart, a swipe from 0.25 to 0.3 counts as
+        // 0.55 and snaps to 0.5.
         endDragPos = endDragPos > beginDragPos ? endDragPos + sensitivity : endDragPos - sensitivity;
 
         // Picks the page value nearest the pushed release point; on a tie the lower index wins.
@@ -143,7 +144,7 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
         m_targetPos = listPageValue[Convert.ToInt32(nowindex)];
     }
 
-   public float sensitivity = 0.5f;
+   public float sensitivity = 0.25f;
     public void RefreshPage()
     {
         for (int i = 0; i < PageList.Count; i++)

@@ -61,7 +61,7 @@ public class ScrollRectHelper1 : MonoBehaviour, IBeginDragHandler, IEndDragHandl
 
     public IEnumerator ToTarPage(int tarIndex)
     {
-        m_targetPos = tarIndex;
+        m_targetPos = listPageValue[tarIndex];
         smooting = highSpeed;
         yield return null;
         smooting = normalSpeed;
@@ -86,9 +86,11 @@ public class ScrollRectHelper1 : MonoBehaviour, IBeginDragHandler, IEndDragHandl
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        // Unlike the start of a drag, the end is not stopped by the rotary table, so a release
-        // always snaps and refreshes.
+        // As at the start of a drag, a release while the rotary table is busy is ignored; the
+        // finger is let go first, so the carousel eases back to its page.
         isDrag = false;
+        if (RotaryTable.Instance.operation)
+            return;
         endDragPos = sRect.horizontalNormalizedPosition;
         // Moves the release point by sensitivity toward the swipe direction, then snaps to the
         // nearest page value, with the lower index winning a tie.

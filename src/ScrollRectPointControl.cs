@@ -88,9 +88,8 @@ public class ScrollRectPointControl : MonoBehaviour, IBeginDragHandler, IEndDrag
     /// <returns></returns>
     public IEnumerator ToTarPage(int tarIndex)
     {
-        // Uses the page number itself as the normalized target, so anything above 1 is past the
-        // end.
-        m_targetPos = tarIndex;
+        // Moves to the normalized position of that page.
+        m_targetPos = listPageValue[tarIndex];
         smooting = highSpeed;
         // The speed stays high for one frame only, then drops back to normal.
         yield return null;
@@ -189,12 +188,18 @@ public class ScrollRectPointControl : MonoBehaviour, IBeginDragHandler, IEndDrag
     {
         // Clamped to 0..pageIndex so listPageValue is never indexed out of range.
         nowindex = (int)Mathf.Clamp(nowindex - 1, 0, pageIndex);
+        // The level shown becomes the chosen one, and OnEnable shows its labels, as on a swipe.
+        GameData._instance.SetInt("currentPointID", nowindex);
+        OnEnable();
         m_targetPos = listPageValue[System.Convert.ToInt32(nowindex)];
     }
 
     public void BtnRightGo()
     {
-        nowindex = (int)Mathf.Clamp(nowindex + 1, 0, pageIndex);
+        // Stops at the highest unlocked level, as a swipe does.
+        nowindex = (int)Mathf.Clamp(nowindex + 1, 0, System.Math.Min(pageIndex, GameData._instance.GetInt("MaxPointID", 0)));
+        GameData._instance.SetInt("currentPointID", nowindex);
+        OnEnable();
         m_targetPos = listPageValue[System.Convert.ToInt32(nowindex)];
     }
 

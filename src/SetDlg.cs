@@ -205,8 +205,8 @@ public class SetDlg : MonoBehaviour
         {
             JsonData j = JsonMapper.ToObject(str);
             JsonData msgs = j["msgs"];
-            JsonData result = j["msgs"]["result"];
-            JsonData error = j["msgs"]["error"];
+            JsonData result = j["msgs"].ContainsKey("result") ? j["msgs"]["result"] : null;
+            JsonData error = j["msgs"].ContainsKey("error") ? j["msgs"]["error"] : null;
             // The name is stored only when result is "1"; newName is the value captured when the
             // button was pressed.
             if (msgs != null)
@@ -222,6 +222,7 @@ public class SetDlg : MonoBehaviour
                     }
                     else
                     {
+                        tipMsg.text = "修改失败！";
                         Debug.Log("名字修改失败...");
                     }
                 }

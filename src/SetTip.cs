@@ -103,7 +103,7 @@ public class SetTip : MonoBehaviour
         Dictionary<string, UploadName> data = new Dictionary<string, UploadName>();
         data.Add("data", upd);
         string jsonStr = JsonMapper.ToJson(data);
-        StartCoroutine(Net._Instance.Send(jsonStr, UpLoadNameReciver));
+        Net._Instance.StartCoroutine(Net._Instance.Send(jsonStr, UpLoadNameReciver));
     }
     /// <summary>
     /// On "error" nothing changes; a server error text replaces the result text when both are
@@ -120,13 +120,12 @@ public class SetTip : MonoBehaviour
         {
             JsonData j = JsonMapper.ToObject(str);
             JsonData msgs = j["msgs"];
-            JsonData result = j["msgs"]["result"];
-            JsonData error = j["msgs"]["error"];
+            JsonData result = j["msgs"].ContainsKey("result") ? j["msgs"]["result"] : null;
+            JsonData error = j["msgs"].ContainsKey("error") ? j["msgs"]["error"] : null;
             if (msgs != null)
             {
                 if (result != null)
                 {
-                    result = "1";
                     if (result.ToString() == "1")
                     {
                         tipMsg.text = "修改成功！";
@@ -136,6 +135,7 @@ public class SetTip : MonoBehaviour
                     }
                     else
                     {
+                        tipMsg.text = "修改失败！";
                         Debug.Log("名字修改失败...");
                     }
                 }
@@ -196,8 +196,7 @@ public class SetTip : MonoBehaviour
                 else
                 {
                     UploadName(newName);
-                    // Deactivating does not stop the coroutine, since it runs on this object;
-                    // Unity stops coroutines when their owner is disabled.
+                    // The request runs on Net, so closing the popup does not stop it.
                     gameObject.SetActive(false);
                 }
                 break;

@@ -44,8 +44,11 @@ public class ShowBallInfo : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Turns one degree a frame, so the speed follows the frame rate; rotateBool is not read.
-        showPlayer.gameObject.transform.Rotate(Vector3.up * 1f);
+        // Turns one degree a frame while rotateBool is on, so the speed follows the frame rate.
+        if (rotateBool)
+        {
+            showPlayer.gameObject.transform.Rotate(Vector3.up * 1f);
+        }
     }
     void OnRotate()
     {

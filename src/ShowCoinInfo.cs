@@ -81,8 +81,7 @@ public class ShowCoinInfo : MonoBehaviour
             AppData.Instance._GetADTimes++;
             UIControl._instance.ShowTips(TipsId.OpenBoxTip);
             OpenBoxTip._instance.getButtonShow.text = "领取";
-            // Unlike AdBack, this leaves Diamond as it was, so a diamond icon still visible from
-            // an earlier popup would remain.
+            // Like AdBack, every other reward icon is hidden, so only the heart shows.
             OpenBoxTip._instance.addNum = 2;
             OpenBoxTip._instance.isThreeShow = true;
             OpenBoxTip._instance.RewardT.text = "复活爱心2";
@@ -91,6 +90,7 @@ public class ShowCoinInfo : MonoBehaviour
             OpenBoxTip._instance.Prop_Hudun.SetActive(false);
             OpenBoxTip._instance.Ball.SetActive(false);
             OpenBoxTip._instance.Coin.SetActive(false);
+            OpenBoxTip._instance.Diamond.SetActive(false);
             OpenBoxTip._instance.Xin.SetActive(true);
             OpenBoxTip._instance.R_prop.SetActive(false);
         });

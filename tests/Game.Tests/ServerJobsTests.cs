@@ -2,7 +2,11 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -40,6 +44,32 @@ public class ServerJobsTests
     {
         others.PostAsync(TestGame.ServerUrl, new StringContent(json)).Result.EnsureSuccessStatusCode();
     }
+
+    // A server that answers the nickname change (rpc 107) with nameReply and fails every other call.
+    private static string nameReply;
+    private static readonly Lazy<string> NameServer = new Lazy<string>(() =>
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+        probe.Stop();
+        HttpListener listener = new HttpListener();
+        listener.Prefixes.Add(url);
+        listener.Start();
+        Task.Run(() =>
+        {
+            while (true)
+            {
+                HttpListenerContext context = listener.GetContext();
+                bool name = new StreamReader(context.Request.InputStream).ReadToEnd().Contains("\"rpc\":107");
+                context.Response.StatusCode = name ? 200 : 404;
+                byte[] body = Encoding.UTF8.GetBytes(name ? nameReply : "");
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            }
+        });
+        return url;
+    });
 
     [Fact]
     public void Job03_FirstStartSavesTheIdentityLogsInAndListsTheRecommendedGames()
@@ -93,6 +123,51 @@ public class ServerJobsTests
         host.Execute("type proposalInput 再多几关");
         host.Execute("click UploadProposalBtn");
         Until(host, () => set.tipMsg.text == "反馈成功！");
+
+        // the popup's Sure button closes it and the name is still saved and shown
+        host.Execute("open SetTip");
+        SetTip tip = UIControl._instance.setTip;
+        host.Execute("type InputField 大球");
+        host.Execute("click SureBtn");
+        Assert.False(tip.gameObject.activeSelf);
+        Until(host, () => GameData._instance.GetString("PlayerID", "") == "大球");
+        Assert.Equal("大球", UIControl._instance.MyName.text);
+    }
+
+    [Fact]
+    public void Job20_TheNameIsSavedOnlyWhenTheServerSaysSoWhateverKeysItsReplyHas()
+    {
+        // a success without an error key
+        nameReply = "{\"msgs\":{\"result\":1}}";
+        Host host = TestGame.Game5(new StringWriter(), null, NameServer.Value);
+        host.Execute("open SetDlg");
+        SetDlg set = GameObject.Find("SetDlg").GetComponent<SetDlg>();
+        host.Execute("type InputField 小球");
+        host.Execute("click UploadNameBtn");
+        Until(host, () => set.tipMsg.text == "修改成功！");
+        Assert.Equal("小球", GameData._instance.GetString("PlayerID", ""));
+
+        // the popup: a refusal with its error, one with no error, and an error alone
+        host.Execute("open MainDlg");
+        host.Execute("open SetTip");
+        SetTip tip = UIControl._instance.setTip;
+        nameReply = "{\"msgs\":{\"result\":0,\"error\":\"设备未登录\"}}";
+        host.Execute("type InputField 大球");
+        host.Execute("click UploadNameBtn");
+        Until(host, () => tip.Tip.activeSelf);
+        Assert.Equal("设备未登录", tip.tipMsg.text);
+        Assert.Equal("小球", GameData._instance.GetString("PlayerID", ""));
+        host.Execute("click CloseTipBtn");
+        nameReply = "{\"msgs\":{\"result\":0}}";
+        host.Execute("click UploadNameBtn");
+        Until(host, () => tip.Tip.activeSelf);
+        Assert.Equal("小球", GameData._instance.GetString("PlayerID", ""));
+        host.Execute("click CloseTipBtn");
+        nameReply = "{\"msgs\":{\"error\":\"昵称已存在\"}}";
+        host.Execute("click UploadNameBtn");
+        Until(host, () => tip.Tip.activeSelf);
+        Assert.Equal("昵称已存在", tip.tipMsg.text);
+        Assert.Equal("小球", UIControl._instance.MyName.text);
     }
 
     [Fact]

@@ -101,16 +101,16 @@ public class ShopAndSettingsTests
         Assert.Equal(3, GameData._instance.GetInt("reallyBallID", -1));
         Assert.False(UserData._instance.isRandom);
 
-        // a swipe of the shop's pages (300 wide) shows another page: the push of its lift (half the
-        // pages) carries it two on
+        // a short swipe of the shop's pages (300 wide) shows the next page
         host.Execute("drag Scroll -50 0");
-        Assert.Equal(2, TypeDlg._instance.pageIndex);
-        Assert.True(Named("Page 2").activeSelf);
+        Assert.Equal(1, TypeDlg._instance.pageIndex);
+        Assert.True(Named("Page 1").activeSelf);
         Assert.False(Named("Page 0").activeSelf);
+        Assert.False(Named("Page 2").activeSelf);
     }
 
     [Fact]
-    public void Job14_TheShopsArrowsTurnOnePageTheSwipeSkips()
+    public void Job14_TheShopsArrowsTurnOnePageEachWay()
     {
         Host host = TestGame.Game5(new StringWriter());
         host.Execute("open TypeDlg");
