@@ -67,6 +67,15 @@ public class RunModesTests
         return item;
     }
 
+    // A blank object under parent at that local position, as a prefab's part would sit.
+    private static Transform Child(Transform parent, string name, Vector3 at)
+    {
+        Transform child = new GameObject(name).transform;
+        child.SetParent(parent);
+        child.localPosition = at;
+        return child;
+    }
+
     private static float BallZ
     {
         get { return PlayerControl._instance.transform.position.z; }
@@ -310,16 +319,10 @@ public class RunModesTests
         Place(Road.Instance.road5List[4], "Prop_R", 30);
         GameObject first = Road.Instance.roadList[0].GetComponent<RoadPerfad>().Obstacles.GetChild(0).gameObject;
         // a gate at z 40 whose two halves open once the ball is within its trigger distance
-        GameObject gate = new GameObject("gate");
+        GameObject gate = Child(Road.Instance.road5List[0].transform, "gate", new Vector3(0, 0, -60)).gameObject;
         gate.SetActive(false);
-        gate.transform.SetParent(Road.Instance.road5List[0].transform);
-        gate.transform.localPosition = new Vector3(0, 0, -60);
-        Transform left = new GameObject("left").transform;
-        left.SetParent(gate.transform);
-        left.localPosition = new Vector3(1, 0.3f, 0);
-        Transform right = new GameObject("right").transform;
-        right.SetParent(gate.transform);
-        right.localPosition = new Vector3(-1, 0.3f, 0);
+        Transform left = Child(gate.transform, "left", new Vector3(1, 0.3f, 0));
+        Transform right = Child(gate.transform, "right", new Vector3(-1, 0.3f, 0));
         Obstacles halves = gate.AddComponent<Obstacles>();
         halves.openObjList = new System.Collections.Generic.List<Transform> { left, right };
         halves.unilateral = new Unilateral();
@@ -327,13 +330,9 @@ public class RunModesTests
         halves.moveOpen = true;
         gate.SetActive(true);
         // a post beside the lane whose top sways once the ball is within its trigger distance
-        GameObject post = new GameObject("post");
+        GameObject post = Child(Road.Instance.road5List[0].transform, "post", new Vector3(3, 0, -60)).gameObject;
         post.SetActive(false);
-        post.transform.SetParent(Road.Instance.road5List[0].transform);
-        post.transform.localPosition = new Vector3(3, 0, -60);
-        Transform top = new GameObject("top").transform;
-        top.SetParent(post.transform);
-        top.localPosition = new Vector3(0, 1, 0);
+        Transform top = Child(post.transform, "top", new Vector3(0, 1, 0));
         MoveLeftOrRight sway = post.AddComponent<MoveLeftOrRight>();
         sway.moveInfo = new MoveInfo { obj = top.gameObject, move = true };
         sway.OneMove = new OneMove();

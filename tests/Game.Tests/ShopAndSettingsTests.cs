@@ -46,6 +46,19 @@ public class ShopAndSettingsTests
         Assert.True(done());
     }
 
+    // Spins the wheel by that button after the seed; returns the prize its popup shows, closed again.
+    private static string Spin(Host host, string button, int seed)
+    {
+        host.Execute("open TableTip");
+        EngineHost.Seed(seed);
+        host.Execute("click " + button);
+        Until(host, () => Named("OpenBoxTip").activeSelf && OpenBoxTip._instance.CloseBtn.gameObject.activeSelf);
+        string prize = OpenBoxTip._instance.RewardT.text;
+        host.Execute("click CloseBtn");
+        Until(host, () => !OpenBoxTip._instance.gameObject.activeSelf);
+        return prize;
+    }
+
     // The sound effects playing now (AudioManagerPool's items).
     private static int Effects()
     {
@@ -287,13 +300,7 @@ public class ShopAndSettingsTests
         {
             GameData._instance.SetBool("Player" + i, true);
         }
-        host.Execute("open TableTip");
-        EngineHost.Seed(12);
-        host.Execute("click LuckBtn");
-        Until(host, () => Named("OpenBoxTip").activeSelf && OpenBoxTip._instance.CloseBtn.gameObject.activeSelf);
-        Assert.Equal("金币400", OpenBoxTip._instance.RewardT.text);
-        host.Execute("click CloseBtn");
-        Until(host, () => !OpenBoxTip._instance.gameObject.activeSelf);
+        Assert.Equal("金币400", Spin(host, "LuckBtn", 12));
 
         // the watched spin, with ads and without them (paying for that also gives every skin): a
         // 3 is rolled again, and so is the 7 that this roll gives after the seed
@@ -306,13 +313,7 @@ public class ShopAndSettingsTests
                 SDKTool._instan.CallbackPay("true");
                 Assert.True(UserData._instance.isRemoveAD);
             }
-            host.Execute("open TableTip");
-            EngineHost.Seed(413);
-            host.Execute("click WatchBtn");
-            Until(host, () => Named("OpenBoxTip").activeSelf && OpenBoxTip._instance.CloseBtn.gameObject.activeSelf);
-            Assert.Equal("金币100", OpenBoxTip._instance.RewardT.text);
-            host.Execute("click CloseBtn");
-            Until(host, () => !OpenBoxTip._instance.gameObject.activeSelf);
+            Assert.Equal("金币100", Spin(host, "WatchBtn", 413));
         }
     }
 
